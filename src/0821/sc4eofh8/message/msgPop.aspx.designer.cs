@@ -1,0 +1,9 @@
+using System.Web.UI.HtmlControls;
+
+namespace EvaluateOnline.message
+{
+    public partial class msgPop
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,12 @@
+namespace SRMP.DepartmentManage
+{
+    public partial class Run_Extend_SpecialUpdate
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label LblTeacherId;
+        protected global::System.Web.UI.WebControls.TextBox TxtName;
+        protected global::System.Web.UI.WebControls.TextBox TxtMoney;
+        protected global::System.Web.UI.WebControls.Button BtnConfirm;
+        protected global::System.Web.UI.WebControls.Button BtnCancel;
+    }
+}

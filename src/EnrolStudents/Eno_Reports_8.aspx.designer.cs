@@ -1,0 +1,19 @@
+namespace SRMP.Enrol
+{
+    public partial class Eno_Reports_8
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::Telerik.Web.UI.RadScriptManager RadScriptManager1;
+
+        protected global::Telerik.Web.UI.RadWindowManager RadWindowManager1;
+
+        protected global::Telerik.Web.UI.RadGrid grdDataShow;
+
+        protected global::System.Web.UI.WebControls.Button btnTab1Detail;
+
+        protected global::System.Web.UI.WebControls.Button btnTabExport;
+
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+    }
+}

@@ -1,0 +1,7 @@
+namespace EvaluateOnline.message
+{
+    public partial class msgOpenDivision
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,19 @@
+namespace SRMP.Enrol
+{
+    public partial class Eno_Base_8
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox TxtSName;
+
+        protected global::System.Web.UI.WebControls.DropDownList DropArea;
+
+        protected global::System.Web.UI.WebControls.Label LblYear;
+
+        protected global::System.Web.UI.WebControls.TextBox TxtNotes;
+
+        protected global::System.Web.UI.WebControls.Button BtnConfirm;
+
+        protected global::System.Web.UI.WebControls.Button BtnCancel;
+    }
+}

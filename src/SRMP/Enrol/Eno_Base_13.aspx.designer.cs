@@ -1,0 +1,17 @@
+namespace SRMP.Enrol
+{
+    public partial class Eno_Base_13
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox TxtClassName;
+
+        protected global::System.Web.UI.WebControls.RadioButtonList RadBtnState;
+
+        protected global::System.Web.UI.WebControls.TextBox TxtNotes;
+
+        protected global::System.Web.UI.WebControls.Button BtnConfirm;
+
+        protected global::System.Web.UI.WebControls.Button BtnCancel;
+    }
+}

@@ -1,0 +1,12 @@
+namespace SRMP.Enrol
+{
+    public partial class Eno_Base_4
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox TxtSpName;
+        protected global::System.Web.UI.WebControls.DropDownList DropSpecialtys;
+        protected global::System.Web.UI.WebControls.TextBox TxtNotes;
+        protected global::System.Web.UI.WebControls.Button BtnConfirm;
+        protected global::System.Web.UI.WebControls.Button BtnCancel;
+    }
+}

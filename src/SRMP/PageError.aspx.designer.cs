@@ -1,0 +1,7 @@
+namespace SRMP
+{
+    public partial class PageError
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

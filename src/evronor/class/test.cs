@@ -1,0 +1,14 @@
+namespace SRMP
+{
+    public class Classtest
+    {
+        public int test()
+        {
+
+            int result = 2;
+            return result;
+        }
+
+
+    }
+}

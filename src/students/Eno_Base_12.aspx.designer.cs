@@ -1,0 +1,12 @@
+namespace SRMP.Enrol
+{
+    public partial class Eno_Base_12
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox TxtClassName;
+        protected global::System.Web.UI.WebControls.DropDownList DropClYear;
+        protected global::System.Web.UI.WebControls.TextBox TxtNotes;
+        protected global::System.Web.UI.WebControls.Button BtnConfirm;
+        protected global::System.Web.UI.WebControls.Button BtnCancel;
+    }
+}
