@@ -58,9 +58,9 @@ namespace SRMP
         {
             Session["Eo_UserLog"] = null;
             Session["Eo_UserName"] = null;
-            Session["Eo_UserPopedeom"] = null;
-            Session["Eo_DepartmentName"] = null;
-            Session["Eo_TeachingName"] = null;
+            Session["Eo_UserPopedom"] = null;
+            Session["DepartmentName"] = null;
+            Session["TeachingName"] = null;
             Response.Write("<script>window.parent.location='login.aspx'</script>");
         }
         protected void ImageButton3_Click(object sender, ImageClickEventArgs e)

@@ -1,0 +1,71 @@
+using System;
+using System.Configuration;
+using System.Data;
+using MySqlConnector;
+
+namespace ZendaVio.SRMP_BLL.Tool
+{
+    /// <summary>
+    /// 数据库操作：执行SQL（连接字符串为 web.config 中的 "SRMP"），参数以 ? 按顺序传入。
+    /// </summary>
+    public static class DbHelperSQL
+    {
+        private static MySqlCommand Command(MySqlConnection conn, string sql, object[] values)
+        {
+            MySqlCommand cmd = new MySqlCommand(sql, conn);
+            foreach (object value in values)
+            {
+                cmd.Parameters.Add(new MySqlParameter { Value = value ?? DBNull.Value });
+            }
+            return cmd;
+        }
+
+        private static MySqlConnection Open()
+        {
+            MySqlConnection conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["SRMP"].ConnectionString);
+            conn.Open();
+            return conn;
+        }
+
+        /// <summary>执行查询，返回DataSet</summary>
+        public static DataSet Query(string sql, params object[] values)
+        {
+            using (MySqlConnection conn = Open())
+            {
+                DataSet ds = new DataSet();
+                new MySqlDataAdapter(Command(conn, sql, values)).Fill(ds, "ds");
+                return ds;
+            }
+        }
+
+        /// <summary>执行SQL语句，返回影响的记录数</summary>
+        public static int ExecuteSql(string sql, params object[] values)
+        {
+            using (MySqlConnection conn = Open())
+            {
+                return Command(conn, sql, values).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>执行查询，返回第一行第一列</summary>
+        public static object GetSingle(string sql, params object[] values)
+        {
+            using (MySqlConnection conn = Open())
+            {
+                return Command(conn, sql, values).ExecuteScalar();
+            }
+        }
+
+        /// <summary>页面传入的查询条件：为空时不加 where</summary>
+        public static string Where(string strWhere)
+        {
+            return string.IsNullOrEmpty(strWhere) || strWhere.Trim() == "" ? "" : " where " + strWhere;
+        }
+
+        /// <summary>新编号：当前最大值加一</summary>
+        public static string NewId(string table, string column)
+        {
+            return GetSingle("select ifnull(max(" + column + "),0)+1 from " + table).ToString();
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using MySqlConnector;
+
+namespace SRMP.Tests
+{
+    /// <summary>A page as the browser got it.</summary>
+    public class Page
+    {
+        public string Url;
+        public string Html;
+        public override string ToString() { return Url + "\n" + Html; }
+    }
+
+    /// <summary>Drives the started site as a browser does: cookies, GET, post back with the form's fields.</summary>
+    public class Browser
+    {
+        public static readonly string Site = Environment.GetEnvironmentVariable("SRMP_URL") ?? "http://127.0.0.1:8080/";
+        public static readonly string Db = Environment.GetEnvironmentVariable("SRMP_DB")
+            ?? "Server=127.0.0.1;Port=3307;Database=srmp;User ID=root;CharSet=utf8mb4";
+        private readonly CookieContainer cookies = new CookieContainer();
+
+        public static Browser SignedIn(string log = "admin", string password = "123456")
+        {
+            Browser b = new Browser();
+            Page p = b.Click(b.Get("login.aspx"), "Btn_Login", new Dictionary<string, string> { { "txtUsernameLogin", log }, { "txtPasswordLogin", password } });
+            if (!p.Url.EndsWith("Index.aspx")) throw new Exception("sign-in failed: " + p);
+            return b;
+        }
+
+        public Page Get(string url)
+        {
+            return Send(new Uri(new Uri(Site), url), null);
+        }
+
+        /// <summary>Posts the page's form back with its fields, changed as given.</summary>
+        public Page Post(Page page, IDictionary<string, string> changes)
+        {
+            List<KeyValuePair<string, string>> fields = Fields(page.Html);
+            foreach (var c in changes)
+            {
+                fields.RemoveAll(f => f.Key == c.Key);
+                if (c.Value != null) fields.Add(new KeyValuePair<string, string>(c.Key, c.Value));
+            }
+            StringBuilder body = new StringBuilder();
+            foreach (var f in fields) body.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value)).Append('&');
+            string action = HttpUtility.HtmlDecode(Regex.Match(page.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            return Send(new Uri(new Uri(page.Url), action), body.ToString());
+        }
+
+        /// <summary>Clicks a submit button, or an image button (name.x / name.y).</summary>
+        public Page Click(Page page, string button, IDictionary<string, string> changes = null)
+        {
+            var all = new Dictionary<string, string>(changes ?? new Dictionary<string, string>());
+            Match m = Regex.Match(page.Html, "<input[^>]*type=\"(submit|image)\"[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
+            if (!m.Success) m = Regex.Match(page.Html, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*type=\"(submit|image)\"[^>]*>");
+            if (!m.Success) throw new Exception("no button " + button + " in " + page);
+            if (m.Groups[1].Value == "image") { all[button + ".x"] = "5"; all[button + ".y"] = "5"; }
+            else all[button] = HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            return Post(page, all);
+        }
+
+        /// <summary>__doPostBack(target, argument)</summary>
+        public Page PostBack(Page page, string target, string argument, IDictionary<string, string> changes = null)
+        {
+            var all = new Dictionary<string, string>(changes ?? new Dictionary<string, string>());
+            all["__EVENTTARGET"] = target;
+            all["__EVENTARGUMENT"] = argument;
+            return Post(page, all);
+        }
+
+        private static List<KeyValuePair<string, string>> Fields(string html)
+        {
+            var fields = new List<KeyValuePair<string, string>>();
+            foreach (Match m in Regex.Matches(html, "<input[^>]*>"))
+            {
+                string type = Attr(m.Value, "type") ?? "text", name = Attr(m.Value, "name");
+                if (name == null || type == "submit" || type == "image" || type == "button") continue;
+                if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked")) continue;
+                fields.Add(new KeyValuePair<string, string>(name, Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : "")));
+            }
+            foreach (Match m in Regex.Matches(html, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+            {
+                MatchCollection options = Regex.Matches(m.Groups[2].Value, "<option([^>]*)>");
+                foreach (Match o in options)
+                    if (o.Value.Contains("selected")) fields.Add(new KeyValuePair<string, string>(Attr(m.Value, "name"), Attr(o.Value, "value")));
+                if (!m.Groups[1].Value.Contains("multiple") && options.Count > 0 && !m.Groups[2].Value.Contains("selected"))
+                    fields.Add(new KeyValuePair<string, string>(Attr(m.Value, "name"), Attr(options[0].Value, "value")));
+            }
+            foreach (Match m in Regex.Matches(html, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
+                fields.Add(new KeyValuePair<string, string>(Attr(m.Value, "name"), HttpUtility.HtmlDecode(m.Groups[2].Value)));
+            return fields;
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        private Page Send(Uri uri, string body)
+        {
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri);
+            req.CookieContainer = cookies;
+            if (body != null)
+            {
+                req.Method = "POST";
+                req.ContentType = "application/x-www-form-urlencoded";
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                using (Stream s = req.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse res;
+            try { res = (HttpWebResponse)req.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { res = (HttpWebResponse)e.Response; }
+            using (res)
+            using (StreamReader r = new StreamReader(res.GetResponseStream(), Encoding.UTF8))
+                return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd() };
+        }
+
+        /// <summary>Runs SQL against the site's database and gives the first column of the first row.</summary>
+        public static object Sql(string sql)
+        {
+            using (MySqlConnection c = new MySqlConnection(Db))
+            {
+                c.Open();
+                return new MySqlCommand(sql, c).ExecuteScalar();
+            }
+        }
+    }
+}
