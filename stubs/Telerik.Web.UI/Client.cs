@@ -1,0 +1,47 @@
+// Stand-in for Telerik's client-side framework: the few client functions SRMP's markup calls
+// ($find(id), a grid's selected items and their data keys, the ajax manager's ajaxRequest, radopen).
+using System.Web.UI;
+
+namespace Telerik.Web.UI
+{
+    internal static class Client
+    {
+        private const string Script = @"
+function $find(id) { var e = document.getElementById(id); return e ? e.control : null; }
+function SRMPGridSelect(row, multi) {
+  var grid = row.parentNode.parentNode.parentNode, field = document.getElementById(grid.id + '_selected');
+  var rows = grid.getElementsByTagName('tr'), chosen = [];
+  for (var i = 0; i < rows.length; i++) {
+    if (rows[i] == row) rows[i].className = rows[i].className.indexOf('rgSelectedRow') < 0 || !multi ? rows[i].className.replace(' rgSelectedRow', '') + ' rgSelectedRow' : rows[i].className.replace(' rgSelectedRow', '');
+    else if (!multi) rows[i].className = rows[i].className.replace(' rgSelectedRow', '');
+    if (rows[i].className.indexOf('rgSelectedRow') >= 0) chosen.push(rows[i].getAttribute('data-index'));
+  }
+  field.value = chosen.join(',');
+}
+function SRMPGrid(id) {
+  var grid = document.getElementById(id);
+  grid.control = { get_masterTableView: function () { return { get_selectedItems: function () {
+    var rows = grid.getElementsByTagName('tr'), items = [];
+    for (var i = 0; i < rows.length; i++) if (rows[i].className.indexOf('rgSelectedRow') >= 0)
+      items.push({ row: rows[i], getDataKeyValue: function (key) { return this.row.getAttribute('data-key-' + key); } });
+    return items; } }; } };
+}
+function radopen(url, name) {
+  return window.open(url, name || '_blank', 'width=760,height=560,resizable=yes,scrollbars=yes');
+}
+";
+
+        /// <summary>Registers the client functions once per page, and __doPostBack.</summary>
+        internal static void Register(Control control)
+        {
+            Page page = control.Page;
+            page.ClientScript.GetPostBackEventReference(control, "");
+            page.ClientScript.RegisterClientScriptBlock(typeof(Client), "telerik", Script, true);
+        }
+
+        internal static string PostBack(Control control, string argument)
+        {
+            return control.Page.ClientScript.GetPostBackEventReference(control, argument);
+        }
+    }
+}
