@@ -7,6 +7,13 @@
   <telerik:RadPanelBar ID="RadPanelBar1" runat="server">
     <Items>
       <telerik:RadPanelItem Text="个人首页" NavigateUrl="content.aspx" Target="mainFrame" />
+      <telerik:RadPanelItem Text="系统管理">
+        <Items>
+          <telerik:RadPanelItem Text="角色管理" NavigateUrl="SystemManage/Run_UserManage.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="用户管理" NavigateUrl="SystemManage/Run_PopedomManage.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="修改密码" NavigateUrl="YH/User_manage.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
     </Items>
   </telerik:RadPanelBar>
 </form>

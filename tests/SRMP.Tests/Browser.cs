@@ -122,6 +122,13 @@ namespace SRMP.Tests
                 return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd() };
         }
 
+        /// <summary>Adds a staff account, in service, whose password is 123456.</summary>
+        public static void AddUser(string log, string name, string popedom)
+        {
+            Sql("insert into Os_User (Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserPwd, Eo_UserPopedom, Eo_UserState, Eo_UserWeave)"
+                + " select max(Eo_UserId)+1, '" + log + "', '" + name + "', 'E10ADC3949BA59ABBE56E057F20F883E', '" + popedom + "', '在职', '在编' from Os_User");
+        }
+
         /// <summary>Runs SQL against the site's database and gives the first column of the first row.</summary>
         public static object Sql(string sql)
         {

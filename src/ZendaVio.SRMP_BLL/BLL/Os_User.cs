@@ -18,5 +18,20 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             return dal.GetUserResult(strWhere);
         }
+
+        public DataSet GetResult(string where, string strWhere)
+        {
+            return dal.GetResult(where, strWhere);
+        }
+
+        public DataSet GetStructureTeacherResult(string strWhere)
+        {
+            return dal.GetStructureTeacherResult(strWhere);
+        }
+
+        public void Update(Model.Os_User model)
+        {
+            dal.Update(model);
+        }
     }
 }

@@ -13,5 +13,25 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             return dal.GetList(strWhere);
         }
+
+        public string CreateId()
+        {
+            return dal.CreateId();
+        }
+
+        public void Add(Model.Os_UserRole model)
+        {
+            dal.Add(model);
+        }
+
+        public void Update(Model.Os_UserRole model)
+        {
+            dal.Update(model);
+        }
+
+        public void Delete(string PdmId)
+        {
+            dal.Delete(PdmId);
+        }
     }
 }

@@ -125,5 +125,10 @@ namespace SRMP.SystemManage
         {
             DataLoad();
         }
+        protected void grdDataShow_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new Os_UserRole().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PdmId"].ToString());
+            DataLoad();
+        }
     }
 }

@@ -1,0 +1,17 @@
+using System.Data;
+
+namespace ZendaVio.SRMP_BLL.BLL
+{
+    /// <summary>
+    /// 业务逻辑类：Os_OrganizationalStructure（组织大类）
+    /// </summary>
+    public class Os_OrganizationalStructure
+    {
+        private readonly DAL.Os_OrganizationalStructure dal = new DAL.Os_OrganizationalStructure();
+
+        public DataSet GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+    }
+}
