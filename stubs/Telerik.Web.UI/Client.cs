@@ -6,17 +6,20 @@ namespace Telerik.Web.UI
 {
     internal static class Client
     {
+        private const string Find = @"
+var SRMPFind = window.$find;
+window.$find = function (id) { var e = document.getElementById(id); return e && e.control ? e.control : SRMPFind ? SRMPFind(id) : null; };
+";
+
         private const string Script = @"
-function $find(id) { var e = document.getElementById(id); return e ? e.control : null; }
 function SRMPGridSelect(row, multi) {
-  var grid = row.parentNode.parentNode.parentNode, field = document.getElementById(grid.id + '_selected');
-  var rows = grid.getElementsByTagName('tr'), chosen = [];
+  var grid = row.parentNode.parentNode.parentNode, rows = grid.getElementsByTagName('tr'), chosen = [];
+  var on = !multi || row.className.indexOf('rgSelectedRow') < 0;
   for (var i = 0; i < rows.length; i++) {
-    if (rows[i] == row) rows[i].className = rows[i].className.indexOf('rgSelectedRow') < 0 || !multi ? rows[i].className.replace(' rgSelectedRow', '') + ' rgSelectedRow' : rows[i].className.replace(' rgSelectedRow', '');
-    else if (!multi) rows[i].className = rows[i].className.replace(' rgSelectedRow', '');
+    if (rows[i] == row || !multi) rows[i].className = rows[i].className.replace(' rgSelectedRow', '') + (rows[i] == row && on ? ' rgSelectedRow' : '');
     if (rows[i].className.indexOf('rgSelectedRow') >= 0) chosen.push(rows[i].getAttribute('data-index'));
   }
-  field.value = chosen.join(',');
+  document.getElementById(grid.id + '_selected').value = chosen.join(',');
 }
 function SRMPGrid(id) {
   var grid = document.getElementById(id);
@@ -31,12 +34,14 @@ function radopen(url, name) {
 }
 ";
 
-        /// <summary>Registers the client functions once per page, and __doPostBack.</summary>
+        /// <summary>Registers the client functions once per page, and __doPostBack; $find is set after ASP.NET AJAX's own.</summary>
         internal static void Register(Control control)
         {
             Page page = control.Page;
             page.ClientScript.GetPostBackEventReference(control, "");
             page.ClientScript.RegisterClientScriptBlock(typeof(Client), "telerik", Script, true);
+            page.ClientScript.RegisterStartupScript(typeof(Client), "find", Find, true);
+            page.ClientScript.RegisterClientScriptBlock(typeof(Client), "style", "<style type=\"text/css\">.rgSelectedRow { background: #c6dcf5; }</style>", false);
         }
 
         internal static string PostBack(Control control, string argument)

@@ -49,6 +49,7 @@ namespace SRMP.Tests
             Browser b = Browser.SignedIn();
             Assert.Contains("parent.mainFrame.location.href='content.aspx'", b.Click(b.Get("Top.aspx"), "ImageButton3").Html);
             Assert.Contains("<a href=\"content.aspx\" target=\"mainFrame\">", b.Get("Default.aspx").Html);
+            Assert.EndsWith("/SystemManage/Run_UserManage.aspx", b.Click(b.Get("content.aspx"), "ImageButton10").Url);
         }
 
         [Fact]
@@ -57,6 +58,19 @@ namespace SRMP.Tests
             Browser b = new Browser();
             Assert.Contains("数据库连接失败,请与管理员联系！", b.Get("PageError.aspx?ErrorId=数据库连接失败,请与管理员联系！").Html);
             Assert.Contains("您没有此模块的使用权限", b.Get("PageError.aspx").Html);
+            Assert.Contains("出错了", b.Get("message/PageMsgError.aspx?ErrorMsg=出错了").Html);
+        }
+
+        [Fact]
+        public void MessagePagesShowTheirMessage()
+        {
+            Browser b = new Browser();
+            foreach (string page in new[] { "msgPop", "msgUser", "msgOpenDivision" })
+            {
+                string html = b.Get("message/" + page + ".aspx").Html;
+                Assert.Contains("function ShowMsg()", html);
+                Assert.Contains("ShowMsg();", html.Substring(html.IndexOf("</script>")));
+            }
         }
     }
 }
