@@ -59,7 +59,7 @@ namespace ZendaVio.SRMP_BLL.Tool
         /// <summary>页面传入的查询条件：为空时不加 where</summary>
         public static string Where(string strWhere)
         {
-            return string.IsNullOrEmpty(strWhere) || strWhere.Trim() == "" ? "" : " where " + strWhere;
+            return string.IsNullOrWhiteSpace(strWhere) ? "" : " where " + strWhere;
         }
 
         /// <summary>新编号：当前最大值加一</summary>
