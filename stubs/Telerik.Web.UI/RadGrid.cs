@@ -49,7 +49,7 @@ namespace Telerik.Web.UI
                 foreach (string[] row in owner.PageRows())
                 {
                     Hashtable key = new Hashtable();
-                    foreach (string name in dataKeyNames) key[name] = row[owner.FieldIndex(name)];
+                    foreach (string name in dataKeyNames) key[name] = owner.Value(row, name);
                     keys.Add(key);
                 }
                 return keys;
@@ -170,13 +170,13 @@ namespace Telerik.Web.UI
             selected.RemoveAll(i => i >= PageRows().Count);
         }
 
-        internal int FieldIndex(string name)
+        private int FieldIndex(string name)
         {
             int i = fields.FindIndex(f => f == name);
             return i >= 0 ? i : fields.FindIndex(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        private string Value(string[] row, string field)
+        internal string Value(string[] row, string field)
         {
             int i = field == null ? -1 : FieldIndex(field);
             return i >= 0 ? row[i] : "";

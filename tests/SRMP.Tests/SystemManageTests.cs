@@ -31,6 +31,11 @@ namespace SRMP.Tests
             list = b.PostBack(list, "RadAjaxManager1", "Rebind");
             Assert.Contains("后加角色", list.Html);
 
+            list = b.PostBack(list, "grdDataShow", "Sort$PdmName");
+            bool ascending = list.Html.IndexOf("系统管理员") < list.Html.IndexOf("后加角色");
+            list = b.PostBack(list, "grdDataShow", "Sort$PdmName");
+            Assert.NotEqual(ascending, list.Html.IndexOf("系统管理员") < list.Html.IndexOf("后加角色"));
+
             list = b.PostBack(list, "grdDataShow", "Command$Delete$" + RowIndex(list, "PdmId", "901"));
             Assert.DoesNotContain("临时角色", list.Html);
             Assert.Contains("后加角色", list.Html);
