@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public enum GridAggregateFunction { None, Sum, Count, Max, Min, Avg }
+    public enum GridAggregateFunction { None, Sum }
 
     public enum GridButtonColumnType { LinkButton, PushButton, ImageButton }
 

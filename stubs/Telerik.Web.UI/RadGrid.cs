@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Linq;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -160,9 +159,9 @@ namespace Telerik.Web.UI
             if (view != null)
             {
                 foreach (DataColumn column in view.Table.Columns) fields.Add(column.ColumnName);
-                string sort = (string)ViewState["Sort"];
-                if (!string.IsNullOrEmpty(sort) && view.Table.Columns.Contains(sort.Split(' ')[0]))
-                    view = new DataView(view.Table, view.RowFilter, "[" + sort.Split(' ')[0] + "] " + sort.Split(' ')[1], view.RowStateFilter);
+                string[] sort = ((string)ViewState["Sort"] ?? "").Split(' ');
+                if (sort.Length == 2 && view.Table.Columns.Contains(sort[0]))
+                    view = new DataView(view.Table, view.RowFilter, "[" + sort[0] + "] " + sort[1], view.RowStateFilter);
                 foreach (DataRowView row in view)
                     rows.Add(Array.ConvertAll(row.Row.ItemArray, v => Convert.ToString(v, CultureInfo.CurrentCulture)));
             }
@@ -341,23 +340,11 @@ namespace Telerik.Web.UI
         {
             GridBoundColumn bound = column as GridBoundColumn;
             string text = column.FooterText ?? "";
-            if (bound == null || bound.Aggregate == GridAggregateFunction.None) return text;
-            List<decimal> values = new List<decimal>();
+            if (bound == null || bound.Aggregate != GridAggregateFunction.Sum) return text;
+            decimal sum = 0, value;
             foreach (string[] row in rows)
-            {
-                decimal value;
-                if (decimal.TryParse(Value(row, bound.DataField), out value)) values.Add(value);
-            }
-            decimal result = 0;
-            switch (bound.Aggregate)
-            {
-                case GridAggregateFunction.Sum: values.ForEach(v => result += v); break;
-                case GridAggregateFunction.Count: result = rows.Count; break;
-                case GridAggregateFunction.Max: if (values.Count > 0) result = values.Max(); break;
-                case GridAggregateFunction.Min: if (values.Count > 0) result = values.Min(); break;
-                case GridAggregateFunction.Avg: if (values.Count > 0) result = values.Average(); break;
-            }
-            return text + result.ToString(CultureInfo.CurrentCulture);
+                if (decimal.TryParse(Value(row, bound.DataField), out value)) sum += value;
+            return text + sum.ToString(CultureInfo.CurrentCulture);
         }
 
         /// <summary>Sends the grid's rows (all of them with IgnorePaging) as an ExcelML workbook, FileName.xls.</summary>
