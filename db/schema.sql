@@ -52,3 +52,10 @@ create table Os_StructureTeacher (
   History varchar(10) not null default '否',
   Remarks varchar(500) not null default ''
 ) default charset=utf8mb4;
+
+create table Os_DepartmentJob (
+  JobId int not null primary key,
+  JobName varchar(100) not null,
+  JobState varchar(10) not null default '否',
+  JobDepartment int not null
+) default charset=utf8mb4;

@@ -1,5 +1,6 @@
 -- A new SRMP installation: the administrator (staff number admin, password 123456) and its role,
--- which holds every function code the pages check.
+-- which holds every function code the pages check; the administrative (是) organisation category that
+-- the organisation pages start from.
 set names utf8mb4;
 insert into Os_UserRole (PdmId, PdmName, Remarks) values (1, '系统管理员', '全部功能');
 insert into Os_User (Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserPwd, Eo_UserPopedom, Eo_UserState, Eo_UserWeave, Eo_UserRemarks)
@@ -255,3 +256,4 @@ insert into Os_FunctionCollate (ConstrastId, RoleId, FunctionNum) values
   (248, 1, 'SRMP_reportQuery'),
   (249, 1, 'SRMP_reportQuery_btnExport'),
   (250, 1, 'SRMP_reportQuery_btnReturn');
+insert into Os_OrganizationalStructure (OrganizationalStructureNo, OrganizationalStructureName, Administrator, Remarks) values (1, '行政部门', '是', '');

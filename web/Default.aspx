@@ -7,6 +7,12 @@
   <telerik:RadPanelBar ID="RadPanelBar1" runat="server">
     <Items>
       <telerik:RadPanelItem Text="个人首页" NavigateUrl="content.aspx" Target="mainFrame" />
+      <telerik:RadPanelItem Text="组织人事">
+        <Items>
+          <telerik:RadPanelItem Text="组织结构" NavigateUrl="Structure/Str_Manage_1.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="人事管理" NavigateUrl="Structure/Per_Manage_1.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="系统管理">
         <Items>
           <telerik:RadPanelItem Text="角色管理" NavigateUrl="SystemManage/Run_UserManage.aspx" Target="mainFrame" />

@@ -48,7 +48,7 @@ namespace SRMP.Structure
                     DataSet ds = organizationalStructure.GetList("Administrator='是'");
                     DataSet dsStructureTeacher = osStructure.GetReuslt("StructureTeacherId='" + (Request["ID"] ?? "").Replace("'", "''") + "'");
                     Os_StructureTeacher structureTeacher = new Os_StructureTeacher();
-                    DataSet dsResult = structureTeacher.GetResult("TeachersNo='" + dsStructureTeacher.Tables[0].Rows[0]["TeacherNo"].ToString() + "' and OrganizationalStructuresNo='" + ds.Tables[0].Rows[0]["OrganizationalStructureNo"].ToString() + "'");
+                    DataSet dsResult = structureTeacher.GetResult("TeachersNo='" + dsStructureTeacher.Tables[0].Rows[0]["TeacherNo"].ToString() + "' and OrganizationalStructureNo='" + ds.Tables[0].Rows[0]["OrganizationalStructureNo"].ToString() + "'");
                     lblTeachersNo.Text = dsStructureTeacher.Tables[0].Rows[0]["TeacherNo"].ToString();
                     lblTeachersName.Text = dsStructureTeacher.Tables[0].Rows[0]["TeacherName"].ToString();
                     lblTeachersWeave.Text = dsStructureTeacher.Tables[0].Rows[0]["TeacherWeave"].ToString();

@@ -1,5 +1,5 @@
 // Stand-in for Telerik's client-side framework: the few client functions SRMP's markup calls
-// ($find(id), a grid's selected items and their data keys, the ajax manager's ajaxRequest, radopen).
+// ($find(id), a grid's selected items and their data keys, the ajax manager's ajaxRequest, a tree's context menu, radopen).
 using System.Web.UI;
 
 namespace Telerik.Web.UI
@@ -28,6 +28,11 @@ function SRMPGrid(id) {
     for (var i = 0; i < rows.length; i++) if (rows[i].className.indexOf('rgSelectedRow') >= 0)
       items.push({ row: rows[i], getDataKeyValue: function (key) { return this.row.getAttribute('data-key-' + key); } });
     return items; } }; } };
+}
+function SRMPTreeMenu(id, path, value, item, handler) {
+  handler(null, { get_node: function () { return { get_value: function () { return value; },
+      select: function () { document.getElementById(id + '_selected').value = path; } }; },
+    get_menuItem: function () { return { get_value: function () { return item; } }; } });
 }
 function radopen(url, name) {
   return window.open(url, name || '_blank', 'width=760,height=560,resizable=yes,scrollbars=yes');

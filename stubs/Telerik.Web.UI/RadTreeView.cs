@@ -1,8 +1,11 @@
 // Stand-in for Telerik's RadTreeView: nested nodes kept across postbacks, server-side expand (NodeExpand),
-// NodeClick with SelectedNode, and context-menu items that raise ContextMenuItemClick for their node.
+// NodeClick with SelectedNode, and context-menu items that raise ContextMenuItemClick for their node, or call the
+// client function OnClientContextMenuItemClicking (args.get_node(): get_value, select; args.get_menuItem(): get_value);
+// a node selected in the browser posts back with the form.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Text;
 using System.Web;
 using System.Web.UI;
@@ -103,7 +106,7 @@ namespace Telerik.Web.UI
     public delegate void RadTreeViewEventHandler(object sender, RadTreeNodeEventArgs e);
     public delegate void RadTreeViewContextMenuEventHandler(object sender, RadTreeViewContextMenuEventArgs e);
 
-    public class RadTreeView : WebControl, IPostBackEventHandler
+    public class RadTreeView : WebControl, IPostBackEventHandler, IPostBackDataHandler
     {
         private readonly RadTreeNode root = new RadTreeNode();
 
@@ -113,6 +116,8 @@ namespace Telerik.Web.UI
         {
             get { return Find((string)ViewState["Selected"]); }
         }
+
+        public string OnClientContextMenuItemClicking { get; set; }
 
         public event RadTreeViewEventHandler NodeClick;
         public event RadTreeViewEventHandler NodeExpand;
@@ -142,6 +147,16 @@ namespace Telerik.Web.UI
             base.LoadViewState(state[0]);
             Nodes.Clear();
             foreach (RadTreeNode node in RadTreeNode.Load((ArrayList)state[1]).Nodes) Nodes.Add(node);
+        }
+
+        public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            ViewState["Selected"] = postCollection[postDataKey];
+            return false;
+        }
+
+        public void RaisePostDataChangedEvent()
+        {
         }
 
         public void RaisePostBackEvent(string eventArgument)
@@ -180,7 +195,8 @@ namespace Telerik.Web.UI
 
         protected override void Render(HtmlTextWriter writer)
         {
-            StringBuilder html = new StringBuilder("<div id=\"" + ClientID + "\" class=\"RadTreeView\">");
+            StringBuilder html = new StringBuilder("<div id=\"" + ClientID + "\" class=\"RadTreeView\"><input type=\"hidden\" name=\"" + UniqueID + "\" id=\""
+                + ClientID + "_selected\" value=\"" + ViewState["Selected"] + "\" />");
             RenderNodes(html, Nodes, "");
             writer.Write(html.Append("</div>").ToString());
         }
@@ -204,7 +220,10 @@ namespace Telerik.Web.UI
                 html.Append(Link("Click$" + path, path == (string)ViewState["Selected"] ? "<b>" + text + "</b>" : text));
                 RadTreeViewContextMenu menu = NamingContainer.FindControl(node.ContextMenuID ?? "") as RadTreeViewContextMenu;
                 if (menu != null)
-                    for (int m = 0; m < menu.Items.Count; m++) html.Append(" [" + Link("Menu$" + path + "$" + m, HttpUtility.HtmlEncode(menu.Items[m].Text)) + "]");
+                    for (int m = 0; m < menu.Items.Count; m++)
+                        html.Append(" [" + (string.IsNullOrEmpty(OnClientContextMenuItemClicking) ? Link("Menu$" + path + "$" + m, HttpUtility.HtmlEncode(menu.Items[m].Text))
+                            : "<a href=\"javascript:" + HttpUtility.HtmlAttributeEncode("SRMPTreeMenu('" + ClientID + "', '" + path + "', '" + HttpUtility.JavaScriptStringEncode(node.Value)
+                                + "', '" + HttpUtility.JavaScriptStringEncode(menu.Items[m].Value) + "', " + OnClientContextMenuItemClicking + ")") + "\">" + HttpUtility.HtmlEncode(menu.Items[m].Text) + "</a>") + "]");
                 if (node.Expanded && node.Nodes.Count > 0) RenderNodes(html, node.Nodes, path + "_");
                 html.Append("</li>");
             }

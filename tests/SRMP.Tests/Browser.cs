@@ -35,11 +35,11 @@ namespace SRMP.Tests
 
         public Page Get(string url)
         {
-            return Send(new Uri(new Uri(Site), url), null);
+            return Send(new Uri(new Uri(Site), url), null, null);
         }
 
-        /// <summary>Posts the page's form back with its fields, changed as given.</summary>
-        public Page Post(Page page, IDictionary<string, string> changes)
+        /// <summary>Posts the page's form back with its fields, changed as given, and a file where one is given (multipart).</summary>
+        public Page Post(Page page, IDictionary<string, string> changes, string fileField = null, string fileName = null, byte[] file = null)
         {
             List<KeyValuePair<string, string>> fields = Fields(page.Html);
             foreach (var c in changes)
@@ -47,14 +47,26 @@ namespace SRMP.Tests
                 fields.RemoveAll(f => f.Key == c.Key);
                 if (c.Value != null) fields.Add(new KeyValuePair<string, string>(c.Key, c.Value));
             }
-            StringBuilder body = new StringBuilder();
-            foreach (var f in fields) body.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value)).Append('&');
             string action = HttpUtility.HtmlDecode(Regex.Match(page.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return Send(new Uri(new Uri(page.Url), action), body.ToString());
+            Uri uri = new Uri(new Uri(page.Url), action);
+            if (file == null)
+            {
+                StringBuilder body = new StringBuilder();
+                foreach (var f in fields) body.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value)).Append('&');
+                return Send(uri, "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
+            }
+            string boundary = "SRMP" + Guid.NewGuid().ToString("N");
+            MemoryStream multipart = new MemoryStream();
+            Action<string> write = text => { byte[] b = Encoding.UTF8.GetBytes(text); multipart.Write(b, 0, b.Length); };
+            foreach (var f in fields) write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            multipart.Write(file, 0, file.Length);
+            write("\r\n--" + boundary + "--\r\n");
+            return Send(uri, "multipart/form-data; boundary=" + boundary, multipart.ToArray());
         }
 
-        /// <summary>Clicks a submit button, or an image button (name.x / name.y).</summary>
-        public Page Click(Page page, string button, IDictionary<string, string> changes = null)
+        /// <summary>Clicks a submit button, or an image button (name.x / name.y), with a file where one is given.</summary>
+        public Page Click(Page page, string button, IDictionary<string, string> changes = null, string fileField = null, string fileName = null, byte[] file = null)
         {
             var all = new Dictionary<string, string>(changes ?? new Dictionary<string, string>());
             Match m = Regex.Match(page.Html, "<input[^>]*type=\"(submit|image)\"[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
@@ -62,7 +74,7 @@ namespace SRMP.Tests
             if (!m.Success) throw new Exception("no button " + button + " in " + page);
             if (m.Groups[1].Value == "image") { all[button + ".x"] = "5"; all[button + ".y"] = "5"; }
             else all[button] = HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            return Post(page, all);
+            return Post(page, all, fileField, fileName, file);
         }
 
         /// <summary>__doPostBack(target, argument)</summary>
@@ -103,16 +115,15 @@ namespace SRMP.Tests
             return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
         }
 
-        private Page Send(Uri uri, string body)
+        private Page Send(Uri uri, string contentType, byte[] body)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri);
             req.CookieContainer = cookies;
             if (body != null)
             {
                 req.Method = "POST";
-                req.ContentType = "application/x-www-form-urlencoded";
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
-                using (Stream s = req.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+                req.ContentType = contentType;
+                using (Stream s = req.GetRequestStream()) s.Write(body, 0, body.Length);
             }
             HttpWebResponse res;
             try { res = (HttpWebResponse)req.GetResponse(); }

@@ -87,8 +87,7 @@ namespace SRMP.Tests
         [Fact]
         public void TheStaffListFiltersByNameAndOffersTheUnitsOfACategory()
         {
-            Browser.Sql("insert into Os_OrganizationalStructure values (901, '行政部门', '是', '')");
-            Browser.Sql("insert into Os_Structure (StructureNo, StructureName, OrganizationalStructureNo, History) values (9011, '测试系', 901, '否')");
+            Browser.Sql("insert into Os_Structure (StructureNo, StructureName, OrganizationalStructureNo, History) values (9011, '测试系', 1, '否')");
             Browser.AddUser("t905", "筛选教工", "");
             Browser.AddUser("t906", "其他教工", "");
             Browser.Sql("insert into Os_StructureTeacher (StructureTeacherId, TeachersNo, StructureNo, History) values (9051, 't905', 9011, '否'), (9061, 't906', 9011, '否')");
@@ -100,8 +99,8 @@ namespace SRMP.Tests
             Assert.Contains("data-key-Eo_UserLog=\"t905\"", found.Html);
             Assert.DoesNotContain("t906", found.Html);
 
-            Page units = b.PostBack(list, "dropOrgStructure", "", Fields("dropOrgStructure", "901"));
-            Assert.Matches("drpXStructure[^/]*<option value=\"全部\">全部</option>\\s*<option value=\"9011\">测试系</option>\\s*</select>", units.Html);
+            Page units = b.PostBack(list, "dropOrgStructure", "", Fields("dropOrgStructure", "1"));
+            Assert.Matches("drpXStructure[^/]*<option value=\"全部\">全部</option>(\\s*<option[^>]*>[^<]*</option>)*\\s*<option value=\"9011\">测试系</option>", units.Html);
         }
 
         [Fact]

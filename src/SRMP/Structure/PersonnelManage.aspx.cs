@@ -383,14 +383,8 @@ namespace SRMP.Structure
 
          public DataSet ExecleDs(String filenameurl,string table)
         {
-            string strConn = "Provider=Microsoft.Jet.OleDb.4.0;" + "data source=" + filenameurl + ";Extended Properties='Excel 8.0; HDR=YES; IMEX=1'";
-            System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(strConn);
-            conn.Open();
             DataSet myDataSet = new DataSet();
-            System.Data.OleDb.OleDbDataAdapter myCommand = new System.Data.OleDb.OleDbDataAdapter("select * from [Sheet1$]", conn);
-
-            myCommand.Fill(myDataSet, table);
-
+            myDataSet.Tables.Add(ZendaVio.SRMP_BLL.Tool.ExcelFile.Read(filenameurl, table));
             return myDataSet;
 
         }
@@ -413,6 +407,11 @@ namespace SRMP.Structure
             LoadData();
         }
 
+        protected void grdDataShow_DeleteCommand(object source, Telerik.Web.UI.GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP_BLL.BLL.Os_User().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["Eo_UserId"].ToString());
+            LoadData();
+        }
         protected void btnTabConfirm_Click(object sender, EventArgs e)
         {
             LoadData();

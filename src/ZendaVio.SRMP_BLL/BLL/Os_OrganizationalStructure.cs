@@ -13,5 +13,20 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             return dal.GetList(strWhere);
         }
+
+        public string CreateId()
+        {
+            return dal.CreateId();
+        }
+
+        public void Add(Model.Os_OrganizationalStructure model)
+        {
+            dal.Add(model);
+        }
+
+        public void Delete(string OrganizationalStructureNo)
+        {
+            dal.Delete(OrganizationalStructureNo);
+        }
     }
 }

@@ -13,5 +13,40 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             return dal.GetList(strWhere);
         }
+
+        public DataSet GetReuslt(string strWhere)
+        {
+            return dal.GetReuslt(strWhere);
+        }
+
+        public DataSet GetResultStructure(string strWhere)
+        {
+            return dal.GetResultStructure(strWhere);
+        }
+
+        public DataSet GetShenStructure(string strWhere)
+        {
+            return dal.GetShenStructure(strWhere);
+        }
+
+        public string CreateId()
+        {
+            return dal.CreateId();
+        }
+
+        public void Add(Model.Os_Structure model)
+        {
+            dal.Add(model);
+        }
+
+        public void Update(Model.Os_Structure model)
+        {
+            dal.Update(model);
+        }
+
+        public void Delete(string StructureNo)
+        {
+            dal.Delete(StructureNo);
+        }
     }
 }

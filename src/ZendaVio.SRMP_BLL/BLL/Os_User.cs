@@ -33,5 +33,35 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Update(model);
         }
+
+        public Model.Os_User GetModel(string Eo_UserId)
+        {
+            return dal.GetModel(Eo_UserId);
+        }
+
+        public DataSet GetTList(string strWhere)
+        {
+            return dal.GetTList(strWhere);
+        }
+
+        public DataSet GetTTList(string strWhere)
+        {
+            return dal.GetTTList(strWhere);
+        }
+
+        public void Add(Model.Os_User model)
+        {
+            dal.Add(model);
+        }
+
+        public string Services(string[] id, string[] log, string[] name, string[] state, string[] weave, string[] remarks, int count)
+        {
+            return dal.Services(id, log, name, state, weave, remarks, count);
+        }
+
+        public void Delete(string Eo_UserId)
+        {
+            dal.Delete(Eo_UserId);
+        }
     }
 }

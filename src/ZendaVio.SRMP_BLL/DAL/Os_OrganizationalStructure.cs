@@ -12,5 +12,21 @@ namespace ZendaVio.SRMP_BLL.DAL
         {
             return DbHelperSQL.Query("select * from Os_OrganizationalStructure" + DbHelperSQL.Where(strWhere));
         }
+
+        public string CreateId()
+        {
+            return DbHelperSQL.NewId("Os_OrganizationalStructure", "OrganizationalStructureNo");
+        }
+
+        public void Add(Model.Os_OrganizationalStructure model)
+        {
+            DbHelperSQL.ExecuteSql("insert into Os_OrganizationalStructure (OrganizationalStructureNo, OrganizationalStructureName, Administrator, Remarks) values (?, ?, ?, ?)",
+                model.OrganizationalStructureNo, model.OrganizationalStructureName, model.Administrator, model.Remarks);
+        }
+
+        public void Delete(string OrganizationalStructureNo)
+        {
+            DbHelperSQL.ExecuteSql("delete from Os_OrganizationalStructure where OrganizationalStructureNo=?", OrganizationalStructureNo);
+        }
     }
 }

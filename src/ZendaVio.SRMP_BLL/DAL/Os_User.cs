@@ -8,6 +8,16 @@ namespace ZendaVio.SRMP_BLL.DAL
     /// </summary>
     public class Os_User
     {
+        /// <summary>教工当前所在、某类大类（Administrator=…）下的组织</summary>
+        private const string Unit = "select T1.TeachersNo, T2.StructureNo, T2.StructureName from Os_StructureTeacher T1"
+            + " join Os_Structure T2 on T2.StructureNo=T1.StructureNo"
+            + " join Os_OrganizationalStructure T3 on T3.OrganizationalStructureNo=T2.OrganizationalStructureNo"
+            + " where T1.History='否' and T3.Administrator=";
+
+        /// <summary>教工及其当前行政部门（没有时为空）</summary>
+        private const string Staff = "(select U.Eo_UserId, U.Eo_UserLog, U.Eo_UserName, ifnull(D.StructureName,'') as StructureName, U.Eo_UserState,"
+            + " U.Eo_UserWeave, U.Eo_UserRemarks from Os_User U left join (" + Unit + "'是') D on D.TeachersNo=U.Eo_UserLog) R";
+
         public DataSet GetList(string strWhere)
         {
             return DbHelperSQL.Query("select * from Os_User" + DbHelperSQL.Where(strWhere));
@@ -44,16 +54,74 @@ namespace ZendaVio.SRMP_BLL.DAL
         /// <summary>每位教工一行：当前所在部门（Administrator='是'）与教研室（Administrator='教研室'），没有时为空</summary>
         public DataSet GetUserResult(string strWhere)
         {
-            string unit = "select T1.TeachersNo, T2.StructureNo, T2.StructureName from Os_StructureTeacher T1"
-                + " join Os_Structure T2 on T2.StructureNo=T1.StructureNo"
-                + " join Os_OrganizationalStructure T3 on T3.OrganizationalStructureNo=T2.OrganizationalStructureNo"
-                + " where T1.History='否' and T3.Administrator=";
             return DbHelperSQL.Query("select * from (select U.Eo_UserLog as TeachersNo,"
                 + " ifnull(max(D.StructureName),'') as DepartmentName, ifnull(max(D.StructureNo),'') as DepartmentId,"
                 + " ifnull(max(T.StructureName),'') as TeachingName, ifnull(max(T.StructureNo),'') as TeachingId from Os_User U"
-                + " left join (" + unit + "'是') D on D.TeachersNo=U.Eo_UserLog"
-                + " left join (" + unit + "'教研室') T on T.TeachersNo=U.Eo_UserLog"
+                + " left join (" + Unit + "'是') D on D.TeachersNo=U.Eo_UserLog"
+                + " left join (" + Unit + "'教研室') T on T.TeachersNo=U.Eo_UserLog"
                 + " group by U.Eo_UserLog) R" + DbHelperSQL.Where(strWhere));
+        }
+
+        public Model.Os_User GetModel(string Eo_UserId)
+        {
+            DataSet ds = DbHelperSQL.Query("select * from Os_User where Eo_UserId=?", Eo_UserId);
+            if (ds.Tables[0].Rows.Count == 0) return null;
+            DataRow row = ds.Tables[0].Rows[0];
+            return new Model.Os_User
+            {
+                Eo_UserId = row["Eo_UserId"].ToString(), Eo_UserLog = row["Eo_UserLog"].ToString(), Eo_UserName = row["Eo_UserName"].ToString(),
+                Eo_UserPwd = row["Eo_UserPwd"].ToString(), Eo_UserPopedom = row["Eo_UserPopedom"].ToString(), Eo_UserState = row["Eo_UserState"].ToString(),
+                Eo_UserWeave = row["Eo_UserWeave"].ToString(), Eo_UserRemarks = row["Eo_UserRemarks"].ToString()
+            };
+        }
+
+        /// <summary>教工列表及其行政部门</summary>
+        public DataSet GetTList(string strWhere)
+        {
+            return DbHelperSQL.Query("select Eo_UserId, Eo_UserLog, Eo_UserName, StructureName, Eo_UserState, Eo_UserWeave from " + Staff + DbHelperSQL.Where(strWhere) + " order by Eo_UserLog");
+        }
+
+        /// <summary>导出用：教工号、教师名称、行政部门、教师状态、教师编制、备注</summary>
+        public DataSet GetTTList(string strWhere)
+        {
+            return DbHelperSQL.Query("select Eo_UserLog, Eo_UserName, StructureName, Eo_UserState, Eo_UserWeave, Eo_UserRemarks from " + Staff + DbHelperSQL.Where(strWhere) + " order by Eo_UserLog");
+        }
+
+        public string CreateId()
+        {
+            return DbHelperSQL.NewId("Os_User", "Eo_UserId");
+        }
+
+        /// <summary>批量导入的第 i 个编号（导入前生成）</summary>
+        public string CreateExcelId(int i)
+        {
+            return (long.Parse(CreateId()) + i).ToString();
+        }
+
+        public void Add(Model.Os_User model)
+        {
+            DbHelperSQL.ExecuteSql("insert into Os_User (Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserPwd, Eo_UserPopedom, Eo_UserState, Eo_UserWeave, Eo_UserRemarks) values (?, ?, ?, ?, ?, ?, ?, ?)",
+                model.Eo_UserId, model.Eo_UserLog, model.Eo_UserName, model.Eo_UserPwd, model.Eo_UserPopedom, model.Eo_UserState, model.Eo_UserWeave, model.Eo_UserRemarks);
+        }
+
+        /// <summary>一次插入 count 位教工（一条语句），成功返回 "1"</summary>
+        public string Services(string[] id, string[] log, string[] name, string[] state, string[] weave, string[] remarks, int count)
+        {
+            if (count == 0) return "1";
+            string sql = "insert into Os_User (Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserState, Eo_UserWeave, Eo_UserRemarks) values ";
+            object[] values = new object[count * 6];
+            for (int i = 0; i < count; i++)
+            {
+                sql += (i == 0 ? "" : ", ") + "(?, ?, ?, ?, ?, ?)";
+                values[i * 6] = id[i]; values[i * 6 + 1] = log[i]; values[i * 6 + 2] = name[i];
+                values[i * 6 + 3] = state[i]; values[i * 6 + 4] = weave[i]; values[i * 6 + 5] = remarks[i];
+            }
+            return DbHelperSQL.ExecuteSql(sql, values) == count ? "1" : "0";
+        }
+
+        public void Delete(string Eo_UserId)
+        {
+            DbHelperSQL.ExecuteSql("delete from Os_User where Eo_UserId=?", Eo_UserId);
         }
     }
 }

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using ZendaVio.SRMP_BLL.BLL;
-using ZendaVio.SRMP_BLL.Model;
+using Model = ZendaVio.SRMP_BLL.Model;
 using ZendaVio.SRMP;
 using System.Data.OleDb;
 using System.IO;
