@@ -59,3 +59,27 @@ create table Os_DepartmentJob (
   JobState varchar(10) not null default '否',
   JobDepartment int not null
 ) default charset=utf8mb4;
+
+create table PPM_repairclass (
+  tb_repairclassId int not null primary key,
+  tb_repairclass varchar(100) not null
+) default charset=utf8mb4;
+
+create table PPM_repairdetail (
+  tb_repairdetailId int not null primary key,
+  tb_repairtime varchar(10) not null,
+  tb_repairdepartment varchar(20),
+  tb_repairclass varchar(100),
+  tb_repairclassId varchar(20),
+  tb_address varchar(200),
+  tb_grade varchar(100),
+  tb_repaircontent varchar(1000),
+  tb_repairreason varchar(1000),
+  tb_repaircompensation varchar(200),
+  tb_repairpersonNo varchar(50),
+  tb_repaircontact varchar(100),
+  tb_repairremark varchar(1000),
+  tb_repairreverse varchar(1000),
+  tb_repairreversestate varchar(10) default '否',
+  tb_repairresolvestate varchar(10) default '否'
+) default charset=utf8mb4;

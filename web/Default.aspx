@@ -13,6 +13,12 @@
           <telerik:RadPanelItem Text="人事管理" NavigateUrl="Structure/Per_Manage_1.aspx" Target="mainFrame" />
         </Items>
       </telerik:RadPanelItem>
+      <telerik:RadPanelItem Text="报修">
+        <Items>
+          <telerik:RadPanelItem Text="我的报修" NavigateUrl="PPM/ZendaVio_SRMP_PPM_1.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="报修管理" NavigateUrl="PPM/ZendaVio_SRMP_PPM_2.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="系统管理">
         <Items>
           <telerik:RadPanelItem Text="角色管理" NavigateUrl="SystemManage/Run_UserManage.aspx" Target="mainFrame" />

@@ -166,7 +166,7 @@ namespace SRMP.PPM
                                            + "' and tb_repairtime <= '" + dtpEndTime.SelectedDate.Value.ToString("yyyy-MM-dd") + "'";
 
             string username = Session["Eo_UserLog"].ToString();         
-            PPM_repairdetail Sch_DetailC = new PPM_repairdetail();
+            ZendaVio.SRMP_PPM.BLL.PPM_repairdetail Sch_DetailC = new ZendaVio.SRMP_PPM.BLL.PPM_repairdetail();
             DataSet ds = Sch_DetailC.GetList1("tb_repairpersonNo='" + username.Replace("'", "''") + "'" + queryString);
             grdrepairdetail.DataSource = ds.Tables[0];
             grdrepairdetail.Rebind();
@@ -187,6 +187,11 @@ namespace SRMP.PPM
             DataLoad();
         }
 
+        protected void grdrepairdetail_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP_PPM.BLL.PPM_repairdetail().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["tb_repairdetailId"].ToString());
+            DataLoad();
+        }
         protected void btnQuery_Click(object sender, EventArgs e)
         {
             DataLoad();
