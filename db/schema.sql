@@ -83,3 +83,40 @@ create table PPM_repairdetail (
   tb_repairreversestate varchar(10) default '否',
   tb_repairresolvestate varchar(10) default '否'
 ) default charset=utf8mb4;
+
+create table Eo_Term (
+  Eo_TermId int not null primary key,
+  Eo_TermName varchar(100) not null,
+  Eo_TermStart datetime null,
+  Eo_TermEnd datetime null,
+  Eo_TermState varchar(1) not null default '0'
+) default charset=utf8mb4;
+
+create table Eo_OpenDivision (
+  Eo_OpenDivisionId int not null primary key,
+  Eo_OpenDivisionName varchar(200) not null,
+  Eo_OpenDivisionPlace varchar(200) not null default '',
+  Eo_OpenDivisionTer varchar(20) not null default '',
+  Eo_OpenDivisionType varchar(20) not null default '',
+  Eo_OpenDivisionTime varchar(10) not null default '',
+  Eo_ClassNum varchar(20) not null default '',
+  Eo_TermId varchar(20) not null default ''
+) default charset=utf8mb4;
+
+create table Eo_SetStaff (
+  Eo_SetStaffId int not null primary key,
+  Eo_UserId varchar(20) not null,
+  Eo_OpenDivisionId varchar(20) not null,
+  Eo_Time datetime null,
+  Eo_Rating varchar(20) not null default '',
+  Eo_Reviews varchar(2000) not null default ''
+) default charset=utf8mb4;
+
+create table Eo_File (
+  Eo_FileId int not null primary key,
+  Eo_OpenDivision varchar(20) not null,
+  Eo_TeachingPlan longblob,
+  Eo_ClassFile longblob,
+  Eo_TeaPlanType varchar(20),
+  Eo_ClassType varchar(20)
+) default charset=utf8mb4;

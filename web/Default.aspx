@@ -7,6 +7,14 @@
   <telerik:RadPanelBar ID="RadPanelBar1" runat="server">
     <Items>
       <telerik:RadPanelItem Text="个人首页" NavigateUrl="content.aspx" Target="mainFrame" />
+      <telerik:RadPanelItem Text="教学评价">
+        <Items>
+          <telerik:RadPanelItem Text="学期管理" NavigateUrl="GL/Run_Term.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="公开课管理" NavigateUrl="GL/Eo_OpenDivision.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="听课评价" NavigateUrl="YH/Eo_Evaluate.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="教案上传" NavigateUrl="YH/User_UpPlan.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="组织人事">
         <Items>
           <telerik:RadPanelItem Text="组织结构" NavigateUrl="Structure/Str_Manage_1.aspx" Target="mainFrame" />

@@ -137,7 +137,7 @@ namespace SRMP.GL
                 boundColumn = new Telerik.Web.UI.GridBoundColumn();
                 grdDataShow.MasterTableView.Columns.Add(boundColumn);
                 boundColumn.UniqueName = "DepartmentName";
-                boundColumn.DataField = "DepartmentName ";
+                boundColumn.DataField = "DepartmentName";
                 boundColumn.HeaderText = "所属部门 ";
                 boundColumn.HeaderStyle.Width = 100;
 

@@ -38,8 +38,8 @@ namespace SRMP.Tests
             return Send(new Uri(new Uri(Site), url), null, null);
         }
 
-        /// <summary>Posts the page's form back with its fields, changed as given, and a file where one is given (multipart).</summary>
-        public Page Post(Page page, IDictionary<string, string> changes, string fileField = null, string fileName = null, byte[] file = null)
+        /// <summary>Posts the page's form back with its fields, changed as given, and files where they are given (multipart).</summary>
+        public Page Post(Page page, IDictionary<string, string> changes, params (string Field, string Name, byte[] Content)[] files)
         {
             List<KeyValuePair<string, string>> fields = Fields(page.Html);
             foreach (var c in changes)
@@ -49,7 +49,7 @@ namespace SRMP.Tests
             }
             string action = HttpUtility.HtmlDecode(Regex.Match(page.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
             Uri uri = new Uri(new Uri(page.Url), action);
-            if (file == null)
+            if (files.Length == 0)
             {
                 StringBuilder body = new StringBuilder();
                 foreach (var f in fields) body.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value)).Append('&');
@@ -59,14 +59,18 @@ namespace SRMP.Tests
             MemoryStream multipart = new MemoryStream();
             Action<string> write = text => { byte[] b = Encoding.UTF8.GetBytes(text); multipart.Write(b, 0, b.Length); };
             foreach (var f in fields) write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-            multipart.Write(file, 0, file.Length);
-            write("\r\n--" + boundary + "--\r\n");
+            foreach (var file in files)
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + file.Field + "\"; filename=\"" + file.Name + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                multipart.Write(file.Content, 0, file.Content.Length);
+                write("\r\n");
+            }
+            write("--" + boundary + "--\r\n");
             return Send(uri, "multipart/form-data; boundary=" + boundary, multipart.ToArray());
         }
 
-        /// <summary>Clicks a submit button, or an image button (name.x / name.y), with a file where one is given.</summary>
-        public Page Click(Page page, string button, IDictionary<string, string> changes = null, string fileField = null, string fileName = null, byte[] file = null)
+        /// <summary>Clicks a submit button, or an image button (name.x / name.y), with files where they are given.</summary>
+        public Page Click(Page page, string button, IDictionary<string, string> changes = null, params (string Field, string Name, byte[] Content)[] files)
         {
             var all = new Dictionary<string, string>(changes ?? new Dictionary<string, string>());
             Match m = Regex.Match(page.Html, "<input[^>]*type=\"(submit|image)\"[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
@@ -74,7 +78,7 @@ namespace SRMP.Tests
             if (!m.Success) throw new Exception("no button " + button + " in " + page);
             if (m.Groups[1].Value == "image") { all[button + ".x"] = "5"; all[button + ".y"] = "5"; }
             else all[button] = HttpUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            return Post(page, all, fileField, fileName, file);
+            return Post(page, all, files);
         }
 
         /// <summary>__doPostBack(target, argument)</summary>

@@ -172,14 +172,14 @@ namespace SRMP.Tests
             Browser b = Browser.SignedIn();
             Page list = b.Get("Structure/Per_Manage_1.aspx");
             string[] header = { "教工号", "教师名称", "教师状态", "教师编制", "备注" };
-            Assert.Contains("只可以选择Excel文件", b.Click(list, "btnTabFormFile", null, "inptFlie", "staff.txt", new byte[] { 1 }).Html);
+            Assert.Contains("只可以选择Excel文件", b.Click(list, "btnTabFormFile", null, ("inptFlie", "staff.txt", new byte[] { 1 })).Html);
 
             byte[] clash = Xls(header, new[] { "s707a", "导入教工甲", "在职", "在编", "" }, new[] { "admin", "管理员", "在职", "在编", "" });
-            Assert.Contains("教工号:admin已存在", b.Click(list, "btnTabFormFile", null, "inptFlie", "staff.xls", clash).Html);
+            Assert.Contains("教工号:admin已存在", b.Click(list, "btnTabFormFile", null, ("inptFlie", "staff.xls", clash)).Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Os_User where Eo_UserLog='s707a'"));
 
             byte[] fresh = Xls(header, new[] { "s707a", "导入教工甲", "在职", "在编", "甲" }, new[] { "s707b", "导入教工乙", "退休", "不在编", "" });
-            Page imported = b.Click(list, "btnTabFormFile", null, "inptFlie", "staff.xls", fresh);
+            Page imported = b.Click(list, "btnTabFormFile", null, ("inptFlie", "staff.xls", fresh));
             Assert.Contains("Excle表导入成功!", imported.Html);
             Assert.Contains("导入教工乙", imported.Html);
             Assert.Equal("退休不在编", Browser.Sql("select concat(Eo_UserState, Eo_UserWeave) from Os_User where Eo_UserLog='s707b'"));

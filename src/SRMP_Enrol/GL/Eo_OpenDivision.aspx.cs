@@ -228,6 +228,11 @@ namespace SRMP.GL
         }
 
         //查询
+        protected void grdDataShow_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP_BLL.BLL.Eo_OpenDivision().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["Eo_OpenDivisionId"].ToString());
+            LoadData();
+        }
         protected void btnQuery_Click(object sender, EventArgs e)
         {
             LoadData();

@@ -19,6 +19,11 @@ namespace ZendaVio.SRMP_BLL.BLL
             return dal.GetUserResult(strWhere);
         }
 
+        public DataSet GetUserDpResult(string strWhere)
+        {
+            return dal.GetUserDpResult(strWhere);
+        }
+
         public DataSet GetResult(string where, string strWhere)
         {
             return dal.GetResult(where, strWhere);

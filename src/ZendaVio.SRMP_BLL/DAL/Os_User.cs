@@ -52,14 +52,23 @@ namespace ZendaVio.SRMP_BLL.DAL
         }
 
         /// <summary>每位教工一行：当前所在部门（Administrator='是'）与教研室（Administrator='教研室'），没有时为空</summary>
+        internal const string TeacherUnits = "(select U.Eo_UserLog as TeachersNo,"
+            + " ifnull(max(D.StructureName),'') as DepartmentName, ifnull(max(D.StructureNo),'') as DepartmentId,"
+            + " ifnull(max(T.StructureName),'') as TeachingName, ifnull(max(T.StructureNo),'') as TeachingId from Os_User U"
+            + " left join (" + Unit + "'是') D on D.TeachersNo=U.Eo_UserLog"
+            + " left join (" + Unit + "'教研室') T on T.TeachersNo=U.Eo_UserLog"
+            + " group by U.Eo_UserLog)";
+
         public DataSet GetUserResult(string strWhere)
         {
-            return DbHelperSQL.Query("select * from (select U.Eo_UserLog as TeachersNo,"
-                + " ifnull(max(D.StructureName),'') as DepartmentName, ifnull(max(D.StructureNo),'') as DepartmentId,"
-                + " ifnull(max(T.StructureName),'') as TeachingName, ifnull(max(T.StructureNo),'') as TeachingId from Os_User U"
-                + " left join (" + Unit + "'是') D on D.TeachersNo=U.Eo_UserLog"
-                + " left join (" + Unit + "'教研室') T on T.TeachersNo=U.Eo_UserLog"
-                + " group by U.Eo_UserLog) R" + DbHelperSQL.Where(strWhere));
+            return DbHelperSQL.Query("select * from " + TeacherUnits + " R" + DbHelperSQL.Where(strWhere));
+        }
+
+        /// <summary>教工及其部门、教研室（DepartmentId、TeachingId 可作条件）</summary>
+        public DataSet GetUserDpResult(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from (select U.Eo_UserId, U.Eo_UserLog, U.Eo_UserName, U.Eo_UserState, M.DepartmentId, M.DepartmentName, M.TeachingId, M.TeachingName"
+                + " from Os_User U join " + TeacherUnits + " M on M.TeachersNo=U.Eo_UserLog) R" + DbHelperSQL.Where(strWhere) + " order by Eo_UserLog");
         }
 
         public Model.Os_User GetModel(string Eo_UserId)

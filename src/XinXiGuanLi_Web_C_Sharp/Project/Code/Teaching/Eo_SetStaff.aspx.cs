@@ -290,7 +290,7 @@ namespace SRMP.GL
                                                                     + lstAlreadySelect.SelectedValue.ToString().Replace("'", "''") + "'");
                     if (dtSetStaffId.Tables[0].Rows[0]["Eo_Rating"].ToString() != "")
                     {
-                        Response.Redirect("..\\message\\msgPop.aspx");
+                        Response.Redirect("..\\message\\msgPop.aspx", false);
                         return;
                     }
                     Eo_SetStaffBll.Delete(dtSetStaffId.Tables[0].Rows[0]["Eo_SetStaffId"].ToString());
