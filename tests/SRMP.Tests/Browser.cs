@@ -137,6 +137,14 @@ namespace SRMP.Tests
                 return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd() };
         }
 
+        /// <summary>Form fields as name, value pairs.</summary>
+        public static Dictionary<string, string> Fields(params string[] pairs)
+        {
+            var fields = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            return fields;
+        }
+
         /// <summary>Adds a staff account, in service, whose password is 123456.</summary>
         public static void AddUser(string log, string name, string popedom)
         {

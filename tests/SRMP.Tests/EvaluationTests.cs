@@ -1,20 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SRMP.Tests.Browser;
 
 namespace SRMP.Tests
 {
     public class EvaluationTests
     {
-        private static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
-
         private static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
 
         /// <summary>A teaching office (数学教研室) and a department (数学系) with a lecturer (e801) and a listener (e802),

@@ -1,18 +1,11 @@
 using System;
-using System.Collections.Generic;
 using Xunit;
+using static SRMP.Tests.Browser;
 
 namespace SRMP.Tests
 {
     public class RepairTests
     {
-        private static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
-
         private static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
 
         /// <summary>A request filed today by this staff member for this department, in this class.</summary>

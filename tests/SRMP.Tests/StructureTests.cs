@@ -1,21 +1,14 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using static SRMP.Tests.Browser;
 
 namespace SRMP.Tests
 {
     public class StructureTests
     {
-        private static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
-
         /// <summary>The tree path of the node with this text (the argument of its Click postback).</summary>
         private static string NodePath(Page tree, string text)
         {

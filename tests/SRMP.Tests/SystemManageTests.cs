@@ -1,18 +1,11 @@
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SRMP.Tests.Browser;
 
 namespace SRMP.Tests
 {
     public class SystemManageTests
     {
-        private static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
-
         private static string RowIndex(Page page, string key, string value)
         {
             return Regex.Match(page.Html, "data-index=\"(\\d+)\" data-key-" + key + "=\"" + value + "\"").Groups[1].Value;

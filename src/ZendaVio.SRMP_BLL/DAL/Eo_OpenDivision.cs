@@ -8,8 +8,8 @@ namespace ZendaVio.SRMP_BLL.DAL
     /// </summary>
     public class Eo_OpenDivision
     {
-        /// <summary>公开课及开课教师姓名（Eo_UserName）</summary>
-        private const string WithLecturer = "select O.*, U.Eo_UserName from Eo_OpenDivision O left join Os_User U on U.Eo_UserId=O.Eo_OpenDivisionTer";
+        /// <summary>公开课（O）及开课教师（U）</summary>
+        private const string WithLecturer = " from Eo_OpenDivision O left join Os_User U on U.Eo_UserId=O.Eo_OpenDivisionTer";
 
         public DataSet GetList(string strWhere)
         {
@@ -19,8 +19,8 @@ namespace ZendaVio.SRMP_BLL.DAL
         /// <summary>公开课、学期（T12）、开课教师及其部门与教研室</summary>
         public DataSet GetOpenDivisionResult(string strWhere)
         {
-            return DbHelperSQL.Query("select R.*, T12.Eo_TermName from (select L.*, M.DepartmentName, M.DepartmentId, M.TeachingName, M.TeachingId from (" + WithLecturer + ") L"
-                + " left join Os_User U on U.Eo_UserId=L.Eo_OpenDivisionTer left join " + Os_User.TeacherUnits + " M on M.TeachersNo=U.Eo_UserLog) R"
+            return DbHelperSQL.Query("select R.*, T12.Eo_TermName from (select O.*, U.Eo_UserName, M.DepartmentName, M.DepartmentId, M.TeachingName, M.TeachingId" + WithLecturer
+                + " left join " + Os_User.TeacherUnits + " M on M.TeachersNo=U.Eo_UserLog) R"
                 + " join Eo_Term T12 on T12.Eo_TermId=R.Eo_TermId" + DbHelperSQL.Where(strWhere) + " order by R.Eo_OpenDivisionTime, R.Eo_OpenDivisionId");
         }
 
@@ -34,12 +34,12 @@ namespace ZendaVio.SRMP_BLL.DAL
 
         public DataSet GetUpPlanResult(string strWhere)
         {
-            return DbHelperSQL.Query("select * from (" + WithLecturer + ") R" + DbHelperSQL.Where(strWhere) + " order by Eo_OpenDivisionTime");
+            return DbHelperSQL.Query("select * from (select O.*, U.Eo_UserName" + WithLecturer + ") R" + DbHelperSQL.Where(strWhere) + " order by Eo_OpenDivisionTime");
         }
 
         public Model.Eo_OpenDivision GetModel(string Eo_OpenDivisionId)
         {
-            DataSet ds = GetList("Eo_OpenDivisionId='" + (Eo_OpenDivisionId ?? "").Replace("'", "''") + "'");
+            DataSet ds = DbHelperSQL.Query("select * from Eo_OpenDivision where Eo_OpenDivisionId=?", Eo_OpenDivisionId);
             if (ds.Tables[0].Rows.Count == 0) return null;
             DataRow row = ds.Tables[0].Rows[0];
             return new Model.Eo_OpenDivision
