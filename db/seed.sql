@@ -255,5 +255,6 @@ insert into Os_FunctionCollate (ConstrastId, RoleId, FunctionNum) values
   (247, 1, 'SRMP_reportPopExtend_btnReturn'),
   (248, 1, 'SRMP_reportQuery'),
   (249, 1, 'SRMP_reportQuery_btnExport'),
-  (250, 1, 'SRMP_reportQuery_btnReturn');
+  (250, 1, 'SRMP_reportQuery_btnReturn'),
+  (251, 1, 'SRMP_Select_Group');
 insert into Os_OrganizationalStructure (OrganizationalStructureNo, OrganizationalStructureName, Administrator, Remarks) values (1, '行政部门', '是', '');

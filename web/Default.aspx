@@ -15,6 +15,15 @@
           <telerik:RadPanelItem Text="教案上传" NavigateUrl="YH/User_UpPlan.aspx" Target="mainFrame" />
         </Items>
       </telerik:RadPanelItem>
+      <telerik:RadPanelItem Text="查询">
+        <Items>
+          <telerik:RadPanelItem Text="公开课查询" NavigateUrl="CX/Select_Evaluatel.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="全校听课统计" NavigateUrl="CX/Select_Query.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="部门听课统计" NavigateUrl="CX/Select_Department.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="教研室听课统计" NavigateUrl="CX/Select_Group.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="部门人员" NavigateUrl="CX/Select_DepartmentPeople.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="组织人事">
         <Items>
           <telerik:RadPanelItem Text="组织结构" NavigateUrl="Structure/Str_Manage_1.aspx" Target="mainFrame" />

@@ -29,7 +29,7 @@ namespace SRMP.reports
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            BoundColumn();
+            if (!IsPostBack) BoundColumn();
             DataLoad();
             if (!IsPostBack)
             {

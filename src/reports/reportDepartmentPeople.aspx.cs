@@ -34,7 +34,7 @@ namespace SRMP.reports
                 btnReturn.Visible = pcAssist.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_reportDepartmentPeople_btnReturn");
 
                 //2绑定属性列
-                boundColumn();
+                if (!IsPostBack) boundColumn();
                 //3绑定方法
                 dataLoad();
             }

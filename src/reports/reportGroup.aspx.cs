@@ -127,7 +127,7 @@ namespace SRMP.reports
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            this.BoundColumn();
+            if (!base.IsPostBack) this.BoundColumn();
             this.DataLoad();
             if (!base.IsPostBack)
             {

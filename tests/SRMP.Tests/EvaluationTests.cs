@@ -12,7 +12,7 @@ namespace SRMP.Tests
 
         /// <summary>A teaching office (数学教研室) and a department (数学系) with a lecturer (e801) and a listener (e802),
         /// and an open term; gives the open term's id.</summary>
-        private static string Staff()
+        internal static string Staff()
         {
             if (Convert.ToInt64(Browser.Sql("select count(*) from Os_User where Eo_UserLog='e801'")) == 0)
             {
@@ -27,13 +27,13 @@ namespace SRMP.Tests
             return Browser.Sql("select Eo_TermId from Eo_Term where Eo_TermState='1'").ToString();
         }
 
-        private static string UserId(string log)
+        internal static string UserId(string log)
         {
             return Browser.Sql("select Eo_UserId from Os_User where Eo_UserLog='" + log + "'").ToString();
         }
 
         /// <summary>An open class of e801 today in the open term, with e802 as its listener.</summary>
-        private static void OpenClass(int id, string name)
+        internal static void OpenClass(int id, string name)
         {
             string term = Staff();
             Browser.Sql("insert into Eo_OpenDivision values (" + id + ", '" + name + "', '教学楼', '" + UserId("e801") + "', '公开课', '" + Today + "', '1-2节', '" + term + "')");

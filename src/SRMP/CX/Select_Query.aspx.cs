@@ -70,7 +70,7 @@ namespace SRMP.CX
                 }
                 if (dropTeaching.SelectedValue != "全部")
                 {
-                    strQuery = " and TeachingId='" + dropTeaching.SelectedValue.Replace("'", "''") + "'";
+                    strQuery += " and TeachingId='" + dropTeaching.SelectedValue.Replace("'", "''") + "'";
                 }
                 Session["SelectTerm"] = dropTerm.SelectedValue;
                 Eo_SetStaff Eo_SetStaff = new Eo_SetStaff();
@@ -276,7 +276,7 @@ namespace SRMP.CX
                 }
                 if (dropTeaching.SelectedValue != "全部")
                 {
-                    strQuery = " and TeachingId='" + dropTeaching.SelectedValue.Replace("'", "''") + "'";
+                    strQuery += " and TeachingId='" + dropTeaching.SelectedValue.Replace("'", "''") + "'";
                 }
                 string str = "..\\reports\\reportQuery.aspx?strQuery=" + strQuery + "&TermId=" + dropTerm.SelectedValue;
                 Response.Redirect(str);

@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using ZendaVio.SRMP_BLL.BLL;
-using ZendaVio.SRMP_BLL.Models;
+using ZendaVio.SRMP_BLL;
 using System.Text;
 using System.IO;
 using ZendaVio.SRMP_PPM;

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.IO;
 using System.Data.OleDb;
 using ZendaVio.SRMP_BLL.BLL;
-using ZendaVio.SRMP_BLL.Models;
+using ZendaVio.SRMP_BLL;
 using ZendaVio.SRMP_PPM;
 using Telerik.Web.UI;
 using System.Text;

@@ -19,6 +19,11 @@ namespace ZendaVio.SRMP_BLL.BLL
             return dal.GetSetStaffLook(strWhere);
         }
 
+        public DataSet GetReport(string termId, string strWhere)
+        {
+            return dal.GetReport(termId, strWhere);
+        }
+
         public void Add(Model.Eo_SetStaff model)
         {
             dal.Add(model);

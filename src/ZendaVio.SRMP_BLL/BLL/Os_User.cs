@@ -29,6 +29,11 @@ namespace ZendaVio.SRMP_BLL.BLL
             return dal.GetResult(where, strWhere);
         }
 
+        public DataSet GetDepartmentPeople(string strWhere)
+        {
+            return dal.GetDepartmentPeople(strWhere);
+        }
+
         public DataSet GetStructureTeacherResult(string strWhere)
         {
             return dal.GetStructureTeacherResult(strWhere);

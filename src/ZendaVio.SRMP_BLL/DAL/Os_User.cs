@@ -38,6 +38,13 @@ namespace ZendaVio.SRMP_BLL.DAL
             return DbHelperSQL.Query(sql + " order by Eo_UserLog");
         }
 
+        /// <summary>组织（StructureNo）的教工及其任职是否已成历史（History）</summary>
+        public DataSet GetDepartmentPeople(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from (select U.Eo_UserLog, U.Eo_UserName, U.Eo_UserWeave, U.Eo_UserState, T.StructureNo, T.History from Os_User U"
+                + " join Os_StructureTeacher T on T.TeachersNo=U.Eo_UserLog) R" + DbHelperSQL.Where(strWhere) + " order by Eo_UserLog");
+        }
+
         /// <summary>教工所在组织：T1 为 Os_StructureTeacher，T2 为 Os_Structure</summary>
         public DataSet GetStructureTeacherResult(string strWhere)
         {

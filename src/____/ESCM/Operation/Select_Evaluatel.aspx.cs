@@ -10,7 +10,7 @@ using System.Web.UI.WebControls;
 using System.IO;
 using System.Text;
 
-using SRMP.BM;
+using SRMP;
 namespace SRMP.CX
 {
     public partial class Select_Evaluatel : System.Web.UI.Page
@@ -152,7 +152,7 @@ namespace SRMP.CX
                 boundColumn = new Telerik.Web.UI.GridBoundColumn();
                 this.grdDataShow.MasterTableView.Columns.Add(boundColumn);
                 boundColumn.UniqueName = "Eo_OpenDivisionPlace ";
-                boundColumn.DataField = "Eo_OpenDivisionPlace ";
+                boundColumn.DataField = "Eo_OpenDivisionPlace";
                 boundColumn.HeaderText = "公开课地点 ";
 
                 boundColumn = new Telerik.Web.UI.GridBoundColumn();
@@ -164,9 +164,9 @@ namespace SRMP.CX
                 
                 this.grdDataShow.MasterTableView.Columns.Add(boundColumn);
                 boundColumn.UniqueName = "Eo_OpenDivisionType ";
-                boundColumn.DataField = "Eo_OpenDivisionType ";
+                boundColumn.DataField = "Eo_OpenDivisionType";
                 boundColumn.HeaderText = "课程类型 ";
-                this.grdDataShow.MasterTableView.DataKeyNames = new string[1] { "Eo_OpenDivisionID" };
+                this.grdDataShow.MasterTableView.DataKeyNames = new string[1] { "Eo_OpenDivisionId" };
             }
             catch (System.Exception exception)
             {
