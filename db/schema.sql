@@ -120,3 +120,55 @@ create table Eo_File (
   Eo_TeaPlanType varchar(20),
   Eo_ClassType varchar(20)
 ) default charset=utf8mb4;
+
+create table Pe_PrizeType (
+  PrizeNo int not null primary key,
+  PrizeName varchar(100) not null
+) default charset=utf8mb4;
+
+create table Pe_CardType (
+  TypeNo int not null primary key,
+  TypeName varchar(100) not null
+) default charset=utf8mb4;
+
+create table Pe_PrizeCard (
+  Id int not null primary key,
+  TeachersNo varchar(50) not null,
+  TypeNo varchar(20) not null,
+  CardNo varchar(50) not null default '',
+  State varchar(10) not null default '是',
+  Remarks varchar(500) not null default ''
+) default charset=utf8mb4;
+
+create table Pe_AllPrizeExtend (
+  PrizeExtendId int not null primary key,
+  PrizeTypeId varchar(20) not null,
+  CardTypeId varchar(20) not null,
+  AllMoney decimal(18,2) not null default 0,
+  ExtendMonth varchar(20) not null,
+  AccountTime varchar(20) not null default '',
+  Weave varchar(20) not null default '',
+  AuditingState varchar(10) not null default '否',
+  DepartmentCheck varchar(10) not null default '否',
+  Remarks varchar(500) not null default ''
+) default charset=utf8mb4;
+
+create table Pe_DepartmentPeizeExtend (
+  DepartmentExtendId int not null primary key,
+  PrizeExtendId varchar(20) not null,
+  DepartmentId varchar(20) not null,
+  AllMoney decimal(18,2) not null default 0,
+  AuditingState varchar(10) not null default '否',
+  AuditingTime varchar(20) not null default '',
+  Remarks varchar(500) not null default ''
+) default charset=utf8mb4;
+
+create table Pe_PopPrize (
+  PrizeId int not null primary key,
+  PrizeExtendId varchar(20) not null,
+  TeacherId varchar(50) not null,
+  Money decimal(18,2) not null default 0,
+  BoonDepartmentId varchar(20) not null default '',
+  SpecialPeople varchar(10) not null default '否',
+  Remarks varchar(500) not null default ''
+) default charset=utf8mb4;

@@ -30,6 +30,12 @@
           <telerik:RadPanelItem Text="人事管理" NavigateUrl="Structure/Per_Manage_1.aspx" Target="mainFrame" />
         </Items>
       </telerik:RadPanelItem>
+      <telerik:RadPanelItem Text="奖金与卡">
+        <Items>
+          <telerik:RadPanelItem Text="卡管理" NavigateUrl="FinanceManage/Run_PrizeCard.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="奖金发放" NavigateUrl="DepartmentManage/Run_extend.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="报修">
         <Items>
           <telerik:RadPanelItem Text="我的报修" NavigateUrl="PPM/ZendaVio_SRMP_PPM_1.aspx" Target="mainFrame" />

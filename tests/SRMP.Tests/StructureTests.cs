@@ -15,7 +15,7 @@ namespace SRMP.Tests
             return Regex.Match(tree.Html, @"Click\$([0-9_]+)[^>]*>(<b>)?" + text + "<").Groups[1].Value;
         }
 
-        private static byte[] Xls(params string[][] rows)
+        internal static byte[] Xls(params string[][] rows)
         {
             HSSFWorkbook book = new HSSFWorkbook();
             ISheet sheet = book.CreateSheet("Sheet1");

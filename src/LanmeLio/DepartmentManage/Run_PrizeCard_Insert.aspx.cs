@@ -320,17 +320,13 @@ namespace SRMP.DepartmentManage
         public DataSet ExecleDs(string filenameurl, string table)
         {
 
-            string connstr = "Provider=Microsoft.Jet.OleDb.4.0;data source=" + filenameurl + ";Extended Properties='Excel 8.0; HDR=YES; IMEX=1'";
 
-            OleDbConnection objConn = new OleDbConnection(connstr);
 
-            objConn.Open();
 
             System.Data.DataSet ds = new System.Data.DataSet();
 
-            OleDbDataAdapter odda = new OleDbDataAdapter("select * from [Sheet1$]", objConn);
 
-            odda.Fill(ds, table);
+            ds.Tables.Add(ZendaVio.SRMP_BLL.Tool.ExcelFile.Read(filenameurl, table));
 
             return ds;
 

@@ -11,7 +11,7 @@ using System.Linq;
 using Telerik.Web.UI;
 using System.IO;
 using System.Text;
-using DbOperate;
+using ZendaVio.SRMP_BLL.Tool;
 
 namespace SRMP.DepartmentManage
 {

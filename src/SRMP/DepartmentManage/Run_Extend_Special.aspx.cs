@@ -233,5 +233,10 @@ namespace SRMP.DepartmentManage
             sqlcl();
         }
         #endregion
+        protected void RgSpecialPeople_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP_BLL.BLL.Pe_PopPrize().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeId"].ToString());
+            sqlcl();
+        }
     }
 }

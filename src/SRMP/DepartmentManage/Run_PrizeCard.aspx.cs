@@ -200,6 +200,7 @@ namespace SRMP.DepartmentManage
         {
             {
                 dropCardType.Items.Clear();
+                dropCardType.Items.Add("全部");
                 DataSet ds1 = cardlei.GetList("");
                 ListItem aitem = new ListItem();
                 for (int i = 0; i < ds1.Tables[0].Rows.Count; i++)
@@ -318,6 +319,11 @@ namespace SRMP.DepartmentManage
 
 
 
+            datashow();
+        }
+        protected void grdDataShow_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            card.Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["Id"].ToString());
             datashow();
         }
     }

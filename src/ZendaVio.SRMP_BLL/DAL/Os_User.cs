@@ -123,16 +123,8 @@ namespace ZendaVio.SRMP_BLL.DAL
         /// <summary>一次插入 count 位教工（一条语句），成功返回 "1"</summary>
         public string Services(string[] id, string[] log, string[] name, string[] state, string[] weave, string[] remarks, int count)
         {
-            if (count == 0) return "1";
-            string sql = "insert into Os_User (Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserState, Eo_UserWeave, Eo_UserRemarks) values ";
-            object[] values = new object[count * 6];
-            for (int i = 0; i < count; i++)
-            {
-                sql += (i == 0 ? "" : ", ") + "(?, ?, ?, ?, ?, ?)";
-                values[i * 6] = id[i]; values[i * 6 + 1] = log[i]; values[i * 6 + 2] = name[i];
-                values[i * 6 + 3] = state[i]; values[i * 6 + 4] = weave[i]; values[i * 6 + 5] = remarks[i];
-            }
-            return DbHelperSQL.ExecuteSql(sql, values) == count ? "1" : "0";
+            return DbHelperSQL.InsertRows("Os_User", "Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserState, Eo_UserWeave, Eo_UserRemarks", count,
+                i => new object[] { id[i], log[i], name[i], state[i], weave[i], remarks[i] });
         }
 
         public void Delete(string Eo_UserId)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using MySqlConnector;
@@ -54,6 +55,21 @@ namespace ZendaVio.SRMP_BLL.Tool
             {
                 return Command(conn, sql, values).ExecuteScalar();
             }
+        }
+
+        /// <summary>一条语句插入 count 行（row(i) 为第 i 行各列的值），全部插入返回 "1"</summary>
+        public static string InsertRows(string table, string columns, int count, Func<int, object[]> row)
+        {
+            if (count == 0) return "1";
+            string sql = "insert into " + table + " (" + columns + ") values ";
+            List<object> values = new List<object>();
+            for (int i = 0; i < count; i++)
+            {
+                object[] cells = row(i);
+                sql += (i == 0 ? "(" : ", (") + string.Join(", ", Array.ConvertAll(cells, c => "?")) + ")";
+                values.AddRange(cells);
+            }
+            return ExecuteSql(sql, values.ToArray()) == count ? "1" : "0";
         }
 
         /// <summary>页面传入的查询条件：为空时不加 where</summary>

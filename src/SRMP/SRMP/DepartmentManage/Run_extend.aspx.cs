@@ -482,5 +482,10 @@ namespace SRMP.DepartmentManage
         {
             sqlcl();
         }
+        protected void RgAllPrizeExtend_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeExtendId"].ToString());
+            sqlcl();
+        }
     }
 }

@@ -293,9 +293,13 @@ namespace SRMP.DepartmentManage
                         }
                     }
                 }
-                else
+                else if (RdpAccountTime.SelectedDate == null)
                 {
                     Response.Write("<script>alert('到账时间和Excel导入必须选择其中一个，设置失败！')</script>");
+                }
+                else
+                {
+                    ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
                 }
             }
             catch (Exception ex)
@@ -332,15 +336,8 @@ namespace SRMP.DepartmentManage
 
         public DataSet ExecleDs(string filenameurl, string table)
         {
-            string strConn = "Provider=Microsoft.Jet.OleDb.4.0;" + "data source=" + filenameurl + ";Extended Properties='Excel 8.0; HDR=YES; IMEX=1'";
-            OleDbConnection conn = new OleDbConnection(strConn);
-            conn.Open();
             DataSet ds = new DataSet();
-
-            OleDbDataAdapter myCommand = new OleDbDataAdapter("select * from [Sheet1$]", conn);
-
-
-            myCommand.Fill(ds, table);
+            ds.Tables.Add(ZendaVio.SRMP_BLL.Tool.ExcelFile.Read(filenameurl, table));
 
             return ds;
 

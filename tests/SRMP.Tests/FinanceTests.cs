@@ -1,0 +1,174 @@
+using System;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+using static SRMP.Tests.Browser;
+
+namespace SRMP.Tests
+{
+    public class FinanceTests
+    {
+        /// <summary>会计系 (5011) holds f501, 审计系 (5012) f502; card types 501 and 502, prize type 501; f501 holds card 501 6222-501.</summary>
+        private static void Staff()
+        {
+            if (Convert.ToInt64(Browser.Sql("select count(*) from Os_User where Eo_UserLog='f501'")) > 0) return;
+            Browser.Sql("insert into Os_Structure (StructureNo, StructureName, OrganizationalStructureNo, History) values (5011, '会计系', 1, '否'), (5012, '审计系', 1, '否')");
+            Browser.AddUser("f501", "会计教师", "1;");
+            Browser.AddUser("f502", "审计教师", "1;");
+            Browser.Sql("insert into Os_StructureTeacher (StructureTeacherId, TeachersNo, StructureNo, History) values (5011, 'f501', 5011, '否'), (5012, 'f502', 5012, '否')");
+            Browser.Sql("insert into Pe_CardType values (501, '工商银行'), (502, '建设银行')");
+            Browser.Sql("insert into Pe_PrizeType values (501, '课时津贴')");
+            Browser.Sql("insert into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (501, 'f501', '501', '6222-501', '是')");
+        }
+
+        /// <summary>A run of 课时津贴 on 工商银行 cards in 2026年03月 with its two shares and f501's line of 300 in 会计系's share.</summary>
+        private static void Run(int id)
+        {
+            Staff();
+            Browser.Sql("insert into Pe_AllPrizeExtend (PrizeExtendId, PrizeTypeId, CardTypeId, AllMoney, ExtendMonth, Weave, AuditingState, DepartmentCheck) values ("
+                + id + ", '501', '501', 300, '2026年03月', '在编', '否', '是')");
+            Browser.Sql("insert into Pe_DepartmentPeizeExtend (DepartmentExtendId, PrizeExtendId, DepartmentId, AllMoney, AuditingState) values ("
+                + id + ", '" + id + "', '5011', 300, '是'), (" + (id + 1) + ", '" + id + "', '5012', 0, '否')");
+            Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId, SpecialPeople) values (" + id + ", '" + id + "', 'f501', 300, '" + id + "', '否')");
+        }
+
+        private static string Row(Page list, string key, string value)
+        {
+            return Regex.Match(list.Html, "data-index=\"(\\d+)\" data-key-" + key + "=\"" + value + "\"").Groups[1].Value;
+        }
+
+        [Fact]
+        public void CardAndPrizeTypesAreAddedOnceAndKeptWhileInUse()
+        {
+            Staff();
+            Browser b = Browser.SignedIn();
+            Page types = b.Get("DepartmentManage/Run_PrizeCard_CardType.aspx");
+            Assert.Contains(">农业银行</option>", b.Click(types, "btnAdd", Fields("txtAddCard", "农业银行")).Html);
+            Assert.Contains("与已有类别相同", b.Click(types, "btnAdd", Fields("txtAddCard", "农业银行")).Html);
+            Assert.Contains("此卡正在使用当中", b.Click(types, "btnDelete", Fields("lstCardType", "501")).Html);
+            string added = Browser.Sql("select TypeNo from Pe_CardType where TypeName='农业银行'").ToString();
+            Assert.DoesNotContain("农业银行", b.Click(types, "btnDelete", Fields("lstCardType", added)).Html);
+
+            Page prizes = b.Get("DepartmentManage/Run_PrizeCard_PrizeType.aspx");
+            Assert.Contains(">年终奖</option>", b.Click(prizes, "btnAdd", Fields("txtAddPrize", "年终奖")).Html);
+            Run(5101);
+            Assert.Contains("正在使用当中", b.Click(prizes, "btnDelete", Fields("lstPrizeType", "501")).Html);
+        }
+
+        [Fact]
+        public void CardsAreImportedFromAnXlsForKnownStaffWithoutThatCard()
+        {
+            Staff();
+            Browser b = Browser.SignedIn();
+            Page insert = b.Get("DepartmentManage/Run_PrizeCard_Insert.aspx");
+            Assert.Contains("只可以选择Excel文件", b.Click(insert, "btnSure", Fields("dropCardType", "502"), ("File_SpecialPeople", "cards.txt", new byte[] { 1 })).Html);
+            byte[] bad = StructureTests.Xls(new[] { "教工号", "卡号" }, new[] { "f502", "6227-502" }, new[] { "nobody", "6227-000" });
+            Assert.Contains("教工号:nobody不存在", b.Click(insert, "btnSure", Fields("dropCardType", "502"), ("File_SpecialPeople", "cards.xls", bad)).Html);
+            byte[] held = StructureTests.Xls(new[] { "教工号", "卡号" }, new[] { "f501", "6222-999" });
+            Assert.Contains("f501已有该类别卡号存在", b.Click(insert, "btnSure", Fields("dropCardType", "501"), ("File_SpecialPeople", "cards.xls", held)).Html);
+            Assert.Equal(0L, Browser.Sql("select count(*) from Pe_PrizeCard where TeachersNo='f502' and TypeNo='502'"));
+
+            byte[] good = StructureTests.Xls(new[] { "教工号", "卡号" }, new[] { "f502", "6227-502" });
+            Assert.Contains("CloseAndRebind();", b.Click(insert, "btnSure", Fields("dropCardType", "502"), ("File_SpecialPeople", "cards.xls", good)).Html);
+            Assert.Equal("6227-502是", Browser.Sql("select concat(CardNo, State) from Pe_PrizeCard where TeachersNo='f502' and TypeNo='502'"));
+        }
+
+        [Fact]
+        public void TheCardListShowsEveryTypeFiltersByOneAndExportsAndDeletes()
+        {
+            Staff();
+            Browser.Sql("insert into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (502, 'f501', '502', '6227-5010', '是')");
+            Browser b = Browser.SignedIn();
+            Page list = b.Get("FinanceManage/Run_PrizeCard.aspx");
+            Assert.Contains("<td>f501</td><td>会计教师</td><td>工商银行</td><td>6222-501</td><td>会计系</td><td>在编</td><td>在职</td>", list.Html);
+            Assert.Contains("<td>6227-5010</td>", list.Html);
+            list = b.Click(list, "btnSure", Fields("dropCardType", "502", "txtTeacherNo", "f501"));
+            Assert.Contains("<td>6227-5010</td>", list.Html);
+            Assert.DoesNotContain("6222-501<", list.Html);
+
+            string excel = b.Click(list, "btnEduce", Fields("dropCardType", "502", "txtTeacherNo", "f501")).Html;
+            Assert.Contains("<Data ss:Type=\"String\">6227-5010</Data>", excel);
+            Assert.DoesNotContain("6222-501<", excel);
+
+            Assert.DoesNotContain("6227-5010", b.PostBack(list, "grdDataShow", "Command$Delete$" + Row(list, "Id", "502")).Html);
+            Assert.Equal(0L, Browser.Sql("select count(*) from Pe_PrizeCard where Id=502"));
+        }
+
+        [Fact]
+        public void ACardsNumberAndRemarkAreChanged()
+        {
+            Staff();
+            Browser.Sql("insert ignore into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (503, 'f502', '501', '6222-503', '是')");
+            Browser b = Browser.SignedIn();
+            Page look = b.Get("DepartmentManage/Run_PrizeCard_Look.aspx?Id=503");
+            Assert.Contains("审计教师", look.Html);
+            Assert.Contains("审计系", look.Html);
+            Assert.Contains("CloseAndRebind();", b.Click(look, "btnSure", Fields("txtCardNum", "6222-777", "txtRemark", "换卡")).Html);
+            Assert.Equal("6222-777换卡501是", Browser.Sql("select concat(CardNo, Remarks, TypeNo, State) from Pe_PrizeCard where Id=503"));
+        }
+
+        [Fact]
+        public void ARunIsCreatedWithItsSharesAuditedOnceEveryShareIsAndExportsItsPayees()
+        {
+            Staff();
+            Browser b = Browser.SignedIn();
+            Page create = b.Get("DepartmentManage/Run_Extend_Import.aspx");
+            Assert.Contains("CloseAndRebind();", b.Click(create, "Btn_Confirm", Fields("DropPrizeType", "501", "DropCardType", "501", "DropWeave", "在编",
+                "DropYear", "2026", "DropMonth", "04", "ChkDepartmentCheck", "on")).Html);
+            string run = Browser.Sql("select PrizeExtendId from Pe_AllPrizeExtend where ExtendMonth='2026年04月'").ToString();
+            Assert.Equal(Browser.Sql("select count(*) from Os_Structure where OrganizationalStructureNo=1 and History='否'"),
+                Browser.Sql("select count(*) from Pe_DepartmentPeizeExtend where PrizeExtendId='" + run + "' and AllMoney=0 and AuditingState='否'"));
+
+            Page list = b.Click(b.Get("DepartmentManage/Run_extend.aspx"), "BtnSearch", Fields("DropYear", "2026", "DropMonth", "04", "DropCardType", "工商银行"));
+            var selected = Fields("RgAllPrizeExtend", Row(list, "PrizeExtendId", run));
+            Assert.Contains("还有部门没有审核", b.Click(list, "BtnAudit", selected).Html);
+            Browser.Sql("update Pe_DepartmentPeizeExtend set AuditingState='是' where PrizeExtendId='" + run + "'");
+            Assert.Contains("本次发放为通过审核", b.Click(list, "BtnExport", selected).Html);
+            b.Click(list, "BtnAudit", selected);
+            Assert.Equal("是", Browser.Sql("select AuditingState from Pe_AllPrizeExtend where PrizeExtendId=" + run));
+
+            Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId) values (5201, '" + run + "', 'f501', 88.5, '')");
+            string excel = b.Click(list, "BtnExport", selected).Html;
+            Assert.Matches("f501.*会计教师.*6222-501.*88.50.*会计系.*在职.*在编", excel.Replace("\n", ""));
+        }
+
+        [Fact]
+        public void SpecialPeopleAreImportedAndOneAmountChangedTheRunTotalFollowing()
+        {
+            Run(5301);
+            Browser b = Browser.SignedIn();
+            Page update = b.Get("DepartmentManage/Run_Extend_Update.aspx?ID=5301");
+            Assert.Contains("CloseAndRebind();", b.Click(update, "BtnConfirm", Fields("RdpAccountTime", "2026-04-15")).Html);
+            Assert.Equal("2026-04-15", Browser.Sql("select AccountTime from Pe_AllPrizeExtend where PrizeExtendId=5301"));
+            byte[] special = StructureTests.Xls(new[] { "教工号", "金额" }, new[] { "f501", "50" }, new[] { "f502", "20" });
+            Assert.Contains("f501已经考核过", b.Click(update, "BtnConfirm", null, ("File_SpecialPeople", "special.xls", special)).Html);
+            special = StructureTests.Xls(new[] { "教工号", "金额" }, new[] { "f502", "20" });
+            Browser.Sql("insert ignore into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (504, 'f502', '501', '6222-504', '是')");
+            Assert.Contains("CloseAndRebind();", b.Click(update, "BtnConfirm", null, ("File_SpecialPeople", "special.xls", special)).Html);
+            Assert.Equal(320m, Browser.Sql("select AllMoney from Pe_AllPrizeExtend where PrizeExtendId=5301"));
+
+            Page people = b.Get("DepartmentManage/Run_Extend_Special.aspx?ID=5301");
+            Assert.Contains("<td>f502</td><td>审计教师</td><td>20.00</td>", people.Html);
+            Assert.DoesNotContain(">f501<", people.Html);
+            string prize = Browser.Sql("select PrizeId from Pe_PopPrize where PrizeExtendId='5301' and TeacherId='f502'").ToString();
+            Page change = b.Get("DepartmentManage/Run_Extend_SpecialUpdate.aspx?ID=" + prize);
+            Assert.Contains("CloseAndRebind();", b.Click(change, "BtnConfirm", Fields("TxtMoney", "45")).Html);
+            Assert.Equal(345m, Browser.Sql("select AllMoney from Pe_AllPrizeExtend where PrizeExtendId=5301"));
+            Assert.DoesNotContain(">f502<", b.PostBack(people, "RgSpecialPeople", "Command$Delete$0").Html);
+        }
+
+        [Fact]
+        public void ARunsSharesAndAShareLinesShowWithTheirSums()
+        {
+            Run(5401);
+            Browser b = Browser.SignedIn();
+            Page shares = b.Get("DepartmentManage/Run_Extend_Detail.aspx?ID=5401");
+            Assert.Contains("<td>会计系</td><td>300.00</td><td>是</td>", shares.Html);
+            Assert.Contains("data-key-DepartmentExtendId=\"5402\"", shares.Html);
+            Assert.Contains("<td>总金额：300.00</td>", shares.Html);
+            Page lines = b.Get("DepartmentManage/Run_Extend_Detail_Detail.aspx?ID=5401");
+            Assert.Contains("<td>f501</td><td>会计教师</td><td>会计系</td><td>300.00</td>", lines.Html);
+            Assert.DoesNotContain(">f501<", b.Click(lines, "BtnSearch", Fields("TxtUserName", "审计")).Html);
+        }
+    }
+}
