@@ -34,6 +34,10 @@
         <Items>
           <telerik:RadPanelItem Text="卡管理" NavigateUrl="FinanceManage/Run_PrizeCard.aspx" Target="mainFrame" />
           <telerik:RadPanelItem Text="奖金发放" NavigateUrl="DepartmentManage/Run_extend.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="部门奖金考核" NavigateUrl="DepartmentManage/Run_deparentment_audit.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="奖金发放查询" NavigateUrl="FinanceManage/Run_ExtendLookPop.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="部门奖励发放查询" NavigateUrl="CX/Select_PrizeExtend.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="个人奖金与卡" NavigateUrl="CX/Select_PersonalPrize.aspx" Target="mainFrame" />
         </Items>
       </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="报修">

@@ -10,12 +10,24 @@ using System.Text;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public interface Workbook
+    public interface _Workbook
     {
         bool Saved { get; set; }
         Range Cells { get; }
         void SaveCopyAs(object Filename);
         void Close(object SaveChanges, object Filename, object RouteWorkbook);
+    }
+
+    public interface Workbook : _Workbook
+    {
+    }
+
+    public interface Application
+    {
+        Workbooks Workbooks { get; }
+        Range Cells { get; }
+        Workbook ActiveWorkbook { get; }
+        void Quit();
     }
 
     public class Range
@@ -93,7 +105,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class ApplicationClass
+    public class ApplicationClass : Application
     {
         private readonly Workbooks workbooks = new Workbooks();
 

@@ -170,5 +170,98 @@ namespace SRMP.Tests
             Assert.Contains("<td>f501</td><td>会计教师</td><td>会计系</td><td>300.00</td>", lines.Html);
             Assert.DoesNotContain(">f501<", b.Click(lines, "BtnSearch", Fields("TxtUserName", "审计")).Html);
         }
-    }
+    
+        [Fact]
+        public void ADepartmentImportsItsPeopleChangesOneAndAuditsItsShareTheTotalsFollowing()
+        {
+            Run(5501);
+            Browser.Sql("insert ignore into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (5501, 'f502', '501', '6222-5501', '是')");
+            Browser b = Browser.SignedIn("f502");
+            Page shares = b.Get("DepartmentManage/Run_deparentment_audit.aspx");
+            Assert.Contains("data-key-DepartmentExtendId=\"5502\"", shares.Html);
+            Assert.DoesNotContain("data-key-DepartmentExtendId=\"5501\"", shares.Html);
+
+            Page import = b.Get("DepartmentManage/Run_deparentment_auditImport.aspx?ID=5502");
+            Assert.Contains("课时津贴", import.Html);
+            byte[] sheet = StructureTests.Xls(new[] { "教工号", "金额" }, new[] { "f502", "100" }, new[] { "f501", "50" });
+            Assert.Contains("f501不在本部门", b.Click(import, "BtnConfirm", null, ("File_SpecialPeople", "people.xls", sheet)).Html);
+            sheet = StructureTests.Xls(new[] { "教工号", "金额" }, new[] { "f502", "100" });
+            Assert.Contains("CloseAndRebind();", b.Click(import, "BtnConfirm", null, ("File_SpecialPeople", "people.xls", sheet)).Html);
+            Assert.Equal(400m, Browser.Sql("select AllMoney from Pe_AllPrizeExtend where PrizeExtendId=5501"));
+
+            Page lines = b.Get("GL/Run_deparentment_auditViewDetails.aspx?ID=5502");
+            Assert.Contains("<td>f502</td><td>审计教师</td><td>100.00</td>", lines.Html);
+            string prize = Browser.Sql("select PrizeId from Pe_PopPrize where BoonDepartmentId='5502'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("DepartmentManage/Run_Department_auditUpdate.aspx?ID=" + prize), "BtnConfirm", Fields("TxtMoney", "120")).Html);
+            Assert.Equal("120.00/420.00", Browser.Sql("select concat(D.AllMoney, '/', A.AllMoney) from Pe_DepartmentPeizeExtend D join Pe_AllPrizeExtend A on A.PrizeExtendId=D.PrizeExtendId where D.DepartmentExtendId=5502"));
+
+            b.Click(shares, "BtnAudit", Fields("RgDeparentment", Row(shares, "DepartmentExtendId", "5502")));
+            Assert.Equal("是" + DateTime.Now.ToString("yyyy-MM-dd"), Browser.Sql("select concat(AuditingState, AuditingTime) from Pe_DepartmentPeizeExtend where DepartmentExtendId=5502"));
+        }
+
+        [Fact]
+        public void AShareIsClearedAndItsAuditKeptOnceTheRunIsAudited()
+        {
+            Run(5601);
+            Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId) values (5602, '5601', 'f502', 40, '5602')");
+            Browser b = Browser.SignedIn("f502");
+            Page shares = b.Get("DepartmentManage/Run_deparentment_audit.aspx");
+            var share = Fields("RgDeparentment", Row(shares, "DepartmentExtendId", "5602"));
+            Assert.Contains("<Data ss:Type=\"String\">f502</Data>", b.Click(shares, "BtnExport", share).Html);
+            Assert.Contains("清除考核人员成功", b.Click(shares, "btnClear", share).Html);
+            Assert.Equal("0/0.00", Browser.Sql("select concat(count(P.PrizeId), '/', D.AllMoney) from Pe_DepartmentPeizeExtend D left join Pe_PopPrize P on P.BoonDepartmentId='5602' where D.DepartmentExtendId=5602"));
+
+            Browser.Sql("update Pe_DepartmentPeizeExtend set AuditingState='是' where DepartmentExtendId=5602");
+            Browser.Sql("update Pe_AllPrizeExtend set AuditingState='是' where PrizeExtendId=5601");
+            Assert.Contains("本次发放已经审核", b.Click(shares, "BtnCancelAudit", share).Html);
+            Assert.Equal("是", Browser.Sql("select AuditingState from Pe_DepartmentPeizeExtend where DepartmentExtendId=5602"));
+        }
+
+        [Fact]
+        public void TheFinanceLookupAndItsReportShowTheSameLines()
+        {
+            Run(5701);
+            Browser b = Browser.SignedIn();
+            var filter = Fields("DropYear", "2026", "DropMonth", "03", "txtTeacherNo", "f50");
+            Page lookup = b.Click(b.Get("FinanceManage/Run_ExtendLookPop.aspx"), "btnSure", filter);
+            Assert.Contains("<td>f501</td><td>会计教师</td><td>会计系</td><td>300.00</td><td>2026年03月</td>", lookup.Html);
+            Page report = b.Click(lookup, "btnPopExtendReport", filter);
+            Assert.Contains("/reports/reportPopExtend.aspx", report.Url);
+            Assert.Equal(Regex.Matches(lookup.Html, "<td>f501</td>").Count, Regex.Matches(report.Html, "<td>f501</td>").Count);
+            string excel = b.Click(report, "btnExport").Html;
+            Assert.Single(Regex.Matches(excel, ">教工号<"));
+            Assert.Contains("<Data ss:Type=\"String\">f501</Data>", excel);
+        }
+
+        [Fact]
+        public void TheAuditedRunsListAndARunsPeopleShowWithTheirSums()
+        {
+            Run(5801);
+            Browser.Sql("update Pe_AllPrizeExtend set ExtendMonth='2026年05月', AuditingState='是' where PrizeExtendId=5801");
+            Browser b = Browser.SignedIn();
+            Page runs = b.Click(b.Get("CX/Select_PrizeExtend.aspx"), "btnSure", Fields("DropYear", "2026", "dropMonth", "05", "dropPrizeType", "501"));
+            Assert.Contains("data-key-PrizeExtendId=\"5801\"", runs.Html);
+            Assert.Contains("<td>2026年05月</td>", runs.Html);
+            Assert.DoesNotContain("2026年03月", runs.Html);
+            Page people = b.Get("CX/Select_PrizeExtend_Detail.aspx?PrizeExtendId=5801");
+            Assert.Contains("<td>f501</td><td>会计教师</td><td>会计系</td><td>300.00</td>", people.Html);
+            Assert.DoesNotContain(">f501<", b.Click(people, "btnSure", Fields("dropDepartment", "5012")).Html);
+        }
+
+        [Fact]
+        public void ATeacherSeesOnlyTheirOwnAuditedPaymentsAndCards()
+        {
+            Run(5901);
+            Browser.Sql("update Pe_AllPrizeExtend set ExtendMonth='2026年06月', AuditingState='是' where PrizeExtendId=5901");
+            Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId) values (5902, '5901', 'f502', 60, '5902')");
+            Browser b = Browser.SignedIn("f502");
+            Page own = b.Click(b.Get("CX/Select_PersonalPrize.aspx"), "btnSure", Fields("dropYear", "2026", "dropMonth", "06"));
+            Assert.Contains("<td>课时津贴</td><td>2026年06月</td><td>60.00</td>", own.Html);
+            Assert.DoesNotContain("300.00", own.Html);
+            Page cards = b.PostBack(own, "RadTabStrip1", "1");
+            Assert.DoesNotContain("6222-501<", cards.Html);
+            Browser.Sql("insert ignore into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (5901, 'f502', '501', '6222-5901', '是')");
+            Assert.Contains("<td>工商银行</td><td>6222-5901</td>", b.Click(cards, "btnCardSure", Fields("dropPriceCard", "501")).Html);
+        }
+}
 }

@@ -43,7 +43,7 @@ namespace SRMP.reports
                 }
                 try
                 {
-                    BoundColumn();
+                    if (!IsPostBack) BoundColumn();
                     DataShow();
  
 

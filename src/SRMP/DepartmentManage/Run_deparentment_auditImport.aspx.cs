@@ -221,23 +221,8 @@ namespace SRMP.DepartmentManage
         }
         public DataSet ExecleDs(string filenameurl, string table)
         {
-            string strConn = "Provider=Microsoft.Jet.OleDb.4.0;data source=" + filenameurl + ";Extended Properties='Excel 8.0; HDR=YES; IMEX=1'";
-            OleDbConnection conn = new OleDbConnection(strConn);
-            conn.Open();
-            string strExcel = "";
-            OleDbDataAdapter myCommand = null;
-            DataSet ds = null;
-            strExcel = "select * from [Sheet1$]";
-            myCommand = new OleDbDataAdapter(strExcel, conn);
-            ds = new DataSet();
-            try
-            {
-                myCommand.Fill(ds, table);
-            }
-            finally
-            {
-                conn.Close();
-            }
+            DataSet ds = new DataSet();
+            ds.Tables.Add(ZendaVio.SRMP_BLL.Tool.ExcelFile.Read(filenameurl, table));
             return ds;
         }
         protected void BtnCancel_Click(object sender, EventArgs e)

@@ -161,7 +161,7 @@ namespace SRMP.FinanceManage
                 strQuery += "and Eo_UserName like '%" + txtTeacherName.Text.Trim().Replace("'", "''") + "%'";
             }
             string strUrl = "";
-            strUrl = "..\\reports\\reportPopExtend.aspx?strQuery=" + strQuery;
+            strUrl = "..\\reports\\reportPopExtend.aspx?strQuery=" + Server.UrlEncode(strQuery);
             Response.Redirect(strUrl);
         }
 

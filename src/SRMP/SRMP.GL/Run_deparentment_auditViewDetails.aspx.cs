@@ -211,5 +211,10 @@ namespace SRMP.GL
         {
             ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
         }
+        protected void RgDeparentmentDetail_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP_BLL.BLL.Pe_PopPrize().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeId"].ToString());
+            sqlcl();
+        }
     }
 }

@@ -6,15 +6,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using ZendaVio.EnrolStudents.BLL;
 using System.IO;
 using ZendaVio.SRMP_BLL.DAL;
 using ZendaVio.SRMP_BLL.Model;
 using ZendaVio.SRMP_BLL.BLL;
 using Telerik.Web.UI;
-using ZendaVio.SRMP_FunctionManage.BLL;
 using ZendaVio.SRMP_BLL;
-using ZendaVio.SRMP_FunctionManage;
 using System.Reflection;
 
 namespace SRMP.DepartmentManage

@@ -48,5 +48,10 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Delete(StructureNo);
         }
+
+        public DataSet GetList1(string strWhere)
+        {
+            return dal.GetList1(strWhere);
+        }
     }
 }

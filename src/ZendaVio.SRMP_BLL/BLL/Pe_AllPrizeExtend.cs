@@ -58,5 +58,10 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Delete(PrizeExtendId);
         }
+
+        public DataSet GetList1(string strWhere)
+        {
+            return dal.GetList1(strWhere);
+        }
     }
 }

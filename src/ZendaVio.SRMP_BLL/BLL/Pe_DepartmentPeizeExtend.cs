@@ -18,5 +18,25 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Add(model);
         }
+
+        public DataSet GetResult(string where, string strWhere)
+        {
+            return dal.GetResult(where, strWhere);
+        }
+
+        public DataSet GetDetail(string where, string strWhere)
+        {
+            return dal.GetDetail(where, strWhere);
+        }
+
+        public DataSet ExportResult(string strWhere)
+        {
+            return dal.ExportResult(strWhere);
+        }
+
+        public void Update(Model.Pe_DepartmentPeizeExtend model)
+        {
+            dal.Update(model);
+        }
     }
 }

@@ -33,5 +33,20 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Delete(PrizeId);
         }
+
+        public DataSet GetPrizeRuselt(string strWhere)
+        {
+            return dal.GetPrizeRuselt(strWhere);
+        }
+
+        public DataSet GetList1(string strWhere)
+        {
+            return dal.GetList1(strWhere);
+        }
+
+        public DataSet GetPopExtendResports(string strWhere)
+        {
+            return dal.GetPopExtendResports(strWhere);
+        }
     }
 }

@@ -43,5 +43,10 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Delete(Id);
         }
+
+        public DataSet GetRuselt(string strWhere)
+        {
+            return dal.GetRuselt(strWhere);
+        }
     }
 }

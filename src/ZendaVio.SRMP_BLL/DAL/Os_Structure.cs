@@ -13,6 +13,13 @@ namespace ZendaVio.SRMP_BLL.DAL
             return DbHelperSQL.Query("select * from Os_Structure" + DbHelperSQL.Where(strWhere));
         }
 
+        /// <summary>行政部门（Administrator='是' 的大类下的组织），strWhere 以 and 开头</summary>
+        public DataSet GetList1(string strWhere)
+        {
+            return DbHelperSQL.Query("select S.* from Os_Structure S join Os_OrganizationalStructure O on O.OrganizationalStructureNo=S.OrganizationalStructureNo"
+                + " where O.Administrator='是' " + strWhere + " order by S.StructureNo");
+        }
+
         /// <summary>组织成员：T3 为 Os_StructureTeacher，教工字段以 Teacher* 命名</summary>
         public DataSet GetReuslt(string strWhere)
         {

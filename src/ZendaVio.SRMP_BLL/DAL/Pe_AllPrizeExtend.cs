@@ -13,11 +13,17 @@ namespace ZendaVio.SRMP_BLL.DAL
             return DbHelperSQL.Query("select * from Pe_AllPrizeExtend" + DbHelperSQL.Where(strWhere));
         }
 
-        /// <summary>发放及其奖金类别（PrizeName）与卡类别（TypeName）（where 与 strWhere 相连为条件）</summary>
+        /// <summary>发放及其奖金类别（PrizeNo、PrizeName）与卡类别（TypeName）（where 与 strWhere 相连为条件）</summary>
         public DataSet GetResult(string where, string strWhere)
         {
-            return DbHelperSQL.Query("select * from (select A.*, P.PrizeName, C.TypeName from Pe_AllPrizeExtend A left join Pe_PrizeType P on P.PrizeNo=A.PrizeTypeId"
+            return DbHelperSQL.Query("select * from (select A.*, P.PrizeNo, P.PrizeName, C.TypeName from Pe_AllPrizeExtend A left join Pe_PrizeType P on P.PrizeNo=A.PrizeTypeId"
                 + " left join Pe_CardType C on C.TypeNo=A.CardTypeId) R" + DbHelperSQL.Where(where + strWhere) + " order by PrizeExtendId");
+        }
+
+        /// <summary>发放及其奖金类别（PrizeNo、PrizeName）与卡类别（TypeName）</summary>
+        public DataSet GetList1(string strWhere)
+        {
+            return GetResult("", strWhere);
         }
 
         /// <summary>发放的各部门份额及部门名称</summary>

@@ -8,6 +8,9 @@ namespace ZendaVio.SRMP_BLL.DAL
     /// </summary>
     public class Pe_PopPrize
     {
+        /// <summary>教工当前的行政部门（M.StructureName）</summary>
+        private const string Department = "(select TeachersNo, DepartmentName as StructureName from " + Os_User.TeacherUnits + " D) M";
+
         public DataSet GetList(string strWhere)
         {
             return DbHelperSQL.Query("select * from Pe_PopPrize" + DbHelperSQL.Where(strWhere));
@@ -18,6 +21,28 @@ namespace ZendaVio.SRMP_BLL.DAL
         {
             return DbHelperSQL.Query("select * from (select P.*, U.Eo_UserName from Pe_PopPrize P left join Os_User U on U.Eo_UserLog=P.TeacherId) R"
                 + DbHelperSQL.Where(where + strWhere) + " order by TeacherId");
+        }
+
+        /// <summary>已审核与否（AuditingState）的发放中教工的金额、月份与奖金类别</summary>
+        public DataSet GetPrizeRuselt(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from (select P.PrizeId, P.TeacherId, P.Money, A.ExtendMonth, A.AuditingState, A.PrizeTypeId, T.PrizeName from Pe_PopPrize P"
+                + " join Pe_AllPrizeExtend A on A.PrizeExtendId=P.PrizeExtendId left join Pe_PrizeType T on T.PrizeNo=A.PrizeTypeId) R" + DbHelperSQL.Where(strWhere) + " order by ExtendMonth, PrizeId");
+        }
+
+        /// <summary>一次发放（Pe_PopPrize.PrizeExtendId）的教工、姓名、所在部门与金额</summary>
+        public DataSet GetList1(string strWhere)
+        {
+            return DbHelperSQL.Query("select Pe_PopPrize.PrizeId, TeacherId, Eo_UserName, StructureName, Money from Pe_PopPrize left join Os_User U on U.Eo_UserLog=Pe_PopPrize.TeacherId"
+                + " left join " + Department + " on M.TeachersNo=Pe_PopPrize.TeacherId" + DbHelperSQL.Where(strWhere) + " order by TeacherId");
+        }
+
+        /// <summary>教工的发放金额、姓名、所在部门与发放月份</summary>
+        public DataSet GetPopExtendResports(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from (select P.TeacherId, U.Eo_UserName, M.StructureName, P.Money, A.ExtendMonth from Pe_PopPrize P"
+                + " join Pe_AllPrizeExtend A on A.PrizeExtendId=P.PrizeExtendId left join Os_User U on U.Eo_UserLog=P.TeacherId"
+                + " left join " + Department + " on M.TeachersNo=P.TeacherId) R" + DbHelperSQL.Where(strWhere) + " order by ExtendMonth, TeacherId");
         }
 
         public string CreateExcelId(int i)

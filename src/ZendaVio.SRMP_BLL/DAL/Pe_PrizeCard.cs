@@ -29,6 +29,13 @@ namespace ZendaVio.SRMP_BLL.DAL
                 + " left join " + Os_User.TeacherUnits + " M on M.TeachersNo=C.TeachersNo) T9" + DbHelperSQL.Where(strWhere) + " order by TeachersNo, Id");
         }
 
+        /// <summary>卡及其卡类别（T1）</summary>
+        public DataSet GetRuselt(string strWhere)
+        {
+            return DbHelperSQL.Query("select C.Id, C.TeachersNo, T1.TypeName, C.CardNo, C.State from Pe_PrizeCard C join Pe_CardType T1 on T1.TypeNo=C.TypeNo"
+                + DbHelperSQL.Where(strWhere) + " order by C.Id");
+        }
+
         public string CreateExcelId(int i)
         {
             return (long.Parse(DbHelperSQL.NewId("Pe_PrizeCard", "Id")) + i).ToString();
