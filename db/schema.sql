@@ -172,3 +172,77 @@ create table Pe_PopPrize (
   SpecialPeople varchar(10) not null default '否',
   Remarks varchar(500) not null default ''
 ) default charset=utf8mb4;
+
+create table Es_Year (
+  St_YearId int not null primary key,
+  St_YearName varchar(100) not null,
+  St_YearTimeStart datetime null,
+  St_YearTimeEnd datetime null,
+  St_YearStates varchar(20) not null default '没激活',
+  St_YearUserStates varchar(20) not null default '',
+  St_YearSort int not null default 0,
+  St_Change varchar(50) not null default '',
+  St_YearRemark varchar(500) not null default '',
+  St_YearTemp varchar(100) null,
+  St_Choose varchar(100) null
+) default charset=utf8mb4;
+
+create table Es_Area (
+  St_AreaId int not null primary key,
+  St_AreaName varchar(100) not null,
+  St_AreaRemark varchar(500) not null default '',
+  St_AreaTemp varchar(100) null,
+  St_AreaYear varchar(20) not null
+) default charset=utf8mb4;
+
+create table Es_Shool (
+  St_SchoolId int not null primary key,
+  St_SchoolName varchar(100) not null,
+  St_SchoolPopedom varchar(20) not null,
+  St_SchoolTemp varchar(100) null,
+  St_SpecialityRemarks varchar(500) not null default '',
+  St_SchoolYear varchar(20) not null
+) default charset=utf8mb4;
+
+create table Es_SpecialityClass (
+  St_SpecialityClassId int not null primary key,
+  St_SpecialityClassName varchar(100) not null,
+  St_SpecialityClassNameRemarks varchar(500) not null default '',
+  St_SpecialityClassTemp varchar(100) null,
+  St_SpecialityClassYear varchar(20) not null
+) default charset=utf8mb4;
+
+create table Es_Speciality (
+  St_SpecialityId int not null primary key,
+  St_SpecialityClass varchar(20) not null,
+  St_SpecialityName varchar(100) not null,
+  St_SpecialityRemarks varchar(500) not null default '',
+  St_SpecialityTemp varchar(100) null,
+  St_SpecialityYear varchar(20) not null
+) default charset=utf8mb4;
+
+create table Es_Class (
+  St_ClassId int not null primary key,
+  St_ClassName varchar(100) not null,
+  St_ClassRemark varchar(500) not null default '',
+  St_ClassState varchar(10) not null default '是',
+  St_ClassTemp varchar(100) null,
+  St_ClassYear varchar(20) not null
+) default charset=utf8mb4;
+
+create table Es_Student (
+  St_StudentId int not null primary key,
+  St_Exam varchar(50) not null,
+  St_Name varchar(50) not null default '',
+  St_Sex varchar(10) null, St_IdentityCard varchar(30) null, St_Brith varchar(20) null, St_Live varchar(20) null, St_GoverFace varchar(20) null,
+  St_GradeAll varchar(20) null, St_GradeChinese varchar(20) null, St_GradeMath varchar(20) null, St_GradeEnglish varchar(20) null,
+  St_GradePhysics varchar(20) null, St_GradeChymist varchar(20) null, St_GradePolity varchar(20) null, St_GradeHistroy varchar(20) null, St_GradeOther varchar(20) null,
+  St_Address varchar(200) null, St_Code varchar(20) null, St_Phone varchar(50) null,
+  St_Charge_All varchar(20) null, St_derate varchar(20) null, St_Actual varchar(20) null, St_Charge_State varchar(10) null,
+  St_StudentYear varchar(20) null, St_Speciality varchar(20) null, St_Specialitys varchar(20) null, St_SpecialityLog varchar(20) null, St_SpecialityLogs varchar(20) null,
+  St_School varchar(20) null, St_SchoolLog varchar(100) null, St_School_Remarks varchar(500) null, St_Long varchar(50) null,
+  St_Student_Class varchar(20) null, St_State varchar(10) null,
+  St_ParentAppellation varchar(20) null, St_ParentName varchar(50) null, St_ParentWork varchar(100) null, St_ParentPhone varchar(50) null,
+  St_ParentsAppellation varchar(20) null, St_ParentsName varchar(50) null, St_ParentsWork varchar(100) null, St_ParentsPhone varchar(50) null,
+  St_Time datetime null, St_User varchar(50) null
+) default charset=utf8mb4;

@@ -88,7 +88,7 @@ namespace SRMP.Enrol
                 {
                     Bll_Year.Add(Model_Year);
 
-                    Response.Redirect("Eno_Base_1.aspx");
+                    Response.Redirect("Eno_Base_1.aspx", false);
                     return;
                 }
 

@@ -40,6 +40,11 @@
           <telerik:RadPanelItem Text="个人奖金与卡" NavigateUrl="CX/Select_PersonalPrize.aspx" Target="mainFrame" />
         </Items>
       </telerik:RadPanelItem>
+      <telerik:RadPanelItem Text="招生">
+        <Items>
+          <telerik:RadPanelItem Text="基础数据" NavigateUrl="Enrol/Eno_Base_1.aspx" Target="mainFrame" />
+        </Items>
+      </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="报修">
         <Items>
           <telerik:RadPanelItem Text="我的报修" NavigateUrl="PPM/ZendaVio_SRMP_PPM_1.aspx" Target="mainFrame" />

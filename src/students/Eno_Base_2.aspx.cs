@@ -7,6 +7,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using ZendaVio.SRMP.EnrolStudents;
+using BLL = ZendaVio.SRMP.EnrolStudents.BLL;
+using Model = ZendaVio.SRMP.EnrolStudents.Model;
 using ZendaVio.SRMP.EnrolStudents.BLL;
 using ZendaVio.SRMP.EnrolStudents.Model;
 using System.Text;

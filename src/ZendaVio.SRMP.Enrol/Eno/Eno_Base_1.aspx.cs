@@ -12,7 +12,7 @@ using System.Xml.Linq;
 using System.IO;
 using Telerik.Web.UI;
 using ZendaVio.SRMP.EnrolStudents;
-using ZendaVio.SRMP_PPM.Common;
+using ZendaVio.SRMP_PPM;
 
 using ZendaVio.SRMP.EnrolStudents.BLL;
 
@@ -1230,13 +1230,8 @@ namespace SRMP.Enrol
 
         public DataSet ExecleDs(string filenameurl, string table)
         {
-            string strConn;
-            strConn = "Provider=Microsoft.Jet.OleDb.4.0;data source=" + filenameurl + ";Extended Properties='Excel 8.0; HDR=YES; IMEX=1'";
-            OleDbConnection conn = new OleDbConnection(strConn);
-            conn.Open();
             DataSet ds = new DataSet();
-            OleDbDataAdapter odda = new OleDbDataAdapter("select * from [Sheet1$]", conn);
-            odda.Fill(ds, table);
+            ds.Tables.Add(ZendaVio.SRMP_BLL.Tool.ExcelFile.Read(filenameurl, table));
             return (ds);
         }
 
@@ -1353,5 +1348,20 @@ namespace SRMP.Enrol
 
 
 
+        protected void RGdYear_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new Es_Year().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_YearId"].ToString());
+            sqlclYear();
+        }
+        protected void RGrdSchool_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new Es_Shool().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_SchoolId"].ToString());
+            sqlclArea();
+        }
+        protected void RGrdSpecialty_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new Es_Speciality().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_SpecialityId"].ToString());
+            sqlclSpeciality();
+        }
     }
 }

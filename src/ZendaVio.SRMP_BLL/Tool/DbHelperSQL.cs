@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.Linq;
+using System.Reflection;
 using MySqlConnector;
 
 namespace ZendaVio.SRMP_BLL.Tool
@@ -70,6 +72,42 @@ namespace ZendaVio.SRMP_BLL.Tool
                 values.AddRange(cells);
             }
             return ExecuteSql(sql, values.ToArray()) == count ? "1" : "0";
+        }
+
+        /// <summary>实体的各属性为同名列：插入一行（未赋值的日期为空）</summary>
+        public static void Insert(string table, object model)
+        {
+            PropertyInfo[] columns = model.GetType().GetProperties();
+            ExecuteSql("insert into " + table + " (" + string.Join(", ", columns.Select(c => c.Name)) + ") values ("
+                + string.Join(", ", columns.Select(c => "?")) + ")", columns.Select(c => Value(c, model)).ToArray());
+        }
+
+        /// <summary>实体的各属性为同名列：按主键 key 更新其余各列</summary>
+        public static void Update(string table, string key, object model)
+        {
+            PropertyInfo[] columns = model.GetType().GetProperties().Where(c => c.Name != key).ToArray();
+            ExecuteSql("update " + table + " set " + string.Join(", ", columns.Select(c => c.Name + "=?")) + " where " + key + "=?",
+                columns.Select(c => Value(c, model)).Concat(new[] { model.GetType().GetProperty(key).GetValue(model) }).ToArray());
+        }
+
+        /// <summary>按主键读出一行为实体（没有时为 null）</summary>
+        public static T GetModel<T>(string table, string key, string id) where T : new()
+        {
+            DataSet ds = Query("select * from " + table + " where " + key + "=?", id);
+            if (ds.Tables[0].Rows.Count == 0) return default(T);
+            T model = new T();
+            foreach (PropertyInfo column in typeof(T).GetProperties())
+            {
+                object value = ds.Tables[0].Rows[0][column.Name];
+                if (value != DBNull.Value) column.SetValue(model, column.PropertyType == typeof(string) ? value.ToString() : value);
+            }
+            return model;
+        }
+
+        private static object Value(PropertyInfo column, object model)
+        {
+            object value = column.GetValue(model);
+            return value is DateTime && (DateTime)value == DateTime.MinValue ? null : value;
         }
 
         /// <summary>页面传入的查询条件：为空时不加 where</summary>

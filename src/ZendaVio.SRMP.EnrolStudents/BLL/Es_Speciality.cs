@@ -1,0 +1,42 @@
+using System.Data;
+
+namespace ZendaVio.SRMP.EnrolStudents.BLL
+{
+    /// <summary>
+    /// 业务逻辑类：Es_Speciality（专业）
+    /// </summary>
+    public class Es_Speciality
+    {
+        private readonly DAL.Es_Speciality dal = new DAL.Es_Speciality();
+
+        public DataSet GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+
+        public DataSet GetSpYear(string strWhere)
+        {
+            return dal.GetSpYear(strWhere);
+        }
+
+        public string CreateId()
+        {
+            return dal.CreateId();
+        }
+
+        public void Add(Model.Es_Speciality model)
+        {
+            dal.Add(model);
+        }
+
+        public void Update(Model.Es_Speciality model)
+        {
+            dal.Update(model);
+        }
+
+        public void Delete(string St_SpecialityId)
+        {
+            dal.Delete(St_SpecialityId);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System.Data;
+using ZendaVio.SRMP_BLL.Tool;
+
+namespace ZendaVio.SRMP.EnrolStudents.DAL
+{
+    /// <summary>
+    /// 数据访问类：Es_Student（学生）
+    /// </summary>
+    public class Es_Student
+    {
+        public DataSet GetList(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from Es_Student" + DbHelperSQL.Where(strWhere) + " order by St_StudentId");
+        }
+
+        public Model.Es_Student GetModel(string St_StudentId)
+        {
+            return DbHelperSQL.GetModel<Model.Es_Student>("Es_Student", "St_StudentId", St_StudentId);
+        }
+
+        /// <summary>按准考证号把 count 名学生分到各自的班级（一个事务），成功返回 "1"</summary>
+        public string Services(string[] exam, string[] classId, int count)
+        {
+            string sql = "start transaction;";
+            object[] values = new object[count * 2];
+            for (int i = 0; i < count; i++)
+            {
+                sql += " update Es_Student set St_Student_Class=? where St_Exam=?;";
+                values[i * 2] = classId[i]; values[i * 2 + 1] = exam[i];
+            }
+            DbHelperSQL.ExecuteSql(sql + " commit;", values);
+            return "1";
+        }
+
+        public string CreateId()
+        {
+            return DbHelperSQL.NewId("Es_Student", "St_StudentId");
+        }
+
+        public void Add(Model.Es_Student model)
+        {
+            DbHelperSQL.Insert("Es_Student", model);
+        }
+
+        public void Update(Model.Es_Student model)
+        {
+            DbHelperSQL.Update("Es_Student", "St_StudentId", model);
+        }
+
+        public void Delete(string St_StudentId)
+        {
+            DbHelperSQL.ExecuteSql("delete from Es_Student where St_StudentId=?", St_StudentId);
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using System;
+using Xunit;
+using static SRMP.Tests.Browser;
+
+namespace SRMP.Tests
+{
+    public class EnrolTests
+    {
+        /// <summary>Clears the enrolment base data; with a year, 2026届 (1) is added as the active year.</summary>
+        private static void Reset(bool year = true)
+        {
+            foreach (string table in new[] { "Es_Student", "Es_Class", "Es_Speciality", "Es_SpecialityClass", "Es_Shool", "Es_Area", "Es_Year" })
+                Browser.Sql("delete from " + table);
+            if (year) Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearTimeStart, St_YearTimeEnd, St_YearStates, St_YearSort) values (1, '2026届', '2026-01-01', '2026-12-31', '激活', 1)");
+        }
+
+        private static Page Tab(Browser b, int tab)
+        {
+            return b.PostBack(b.Get("Enrol/Eno_Base_1.aspx"), "TabSBase", tab.ToString());
+        }
+
+        [Fact]
+        public void TheFirstYearStartsTheBaseDataAndASecondCarriesItsDataOver()
+        {
+            Reset(false);
+            Browser b = Browser.SignedIn();
+            Page first = b.Get("Enrol/Eno_Base_1.aspx");
+            Assert.EndsWith("/Enrol/Eno_Base_10.aspx", first.Url);
+            Page years = b.Click(first, "BtnConfirm", Fields("TxtYearName", "2026届", "RadDateStart", "2026-01-01", "RadDateEnd", "2026-12-31"));
+            Assert.EndsWith("/Enrol/Eno_Base_1.aspx", years.Url);
+            Assert.Contains("<td>2026届</td><td>没激活</td>", years.Html);
+
+            Browser.Sql("insert into Es_Area (St_AreaId, St_AreaName, St_AreaYear) values (11, '东区', '1')");
+            Browser.Sql("insert into Es_Shool (St_SchoolId, St_SchoolName, St_SchoolPopedom, St_SchoolYear) values (21, '第一中学', '11', '1')");
+            Browser.Sql("insert into Es_SpecialityClass (St_SpecialityClassId, St_SpecialityClassName, St_SpecialityClassYear) values (31, '工科', '1')");
+            Browser.Sql("insert into Es_Speciality (St_SpecialityId, St_SpecialityClass, St_SpecialityName, St_SpecialityYear) values (41, '31', '机械', '1')");
+            Page add = b.Get("Enrol/Eno_Base_10.aspx");
+            Assert.Contains("该年度名称已经存在", b.Click(add, "BtnConfirm", Fields("TxtYearName", "2026届", "RadDateStart", "2027-01-01", "RadDateEnd", "2027-12-31")).Html);
+            Assert.Contains("CloseAndRebind();", b.Click(add, "BtnConfirm", Fields("TxtYearName", "2027届", "RadDateStart", "2027-01-01", "RadDateEnd", "2027-12-31")).Html);
+            string year = Browser.Sql("select St_YearId from Es_Year where St_YearName='2027届' and St_YearSort=2").ToString();
+            Assert.Equal("第一中学东区", Browser.Sql("select concat(s.St_SchoolName, a.St_AreaName) from Es_Shool s join Es_Area a on a.St_AreaId=s.St_SchoolPopedom"
+                + " where s.St_SchoolYear='" + year + "' and a.St_AreaYear='" + year + "'"));
+            Assert.Equal("机械工科", Browser.Sql("select concat(s.St_SpecialityName, c.St_SpecialityClassName) from Es_Speciality s join Es_SpecialityClass c on c.St_SpecialityClassId=s.St_SpecialityClass"
+                + " where s.St_SpecialityYear='" + year + "' and c.St_SpecialityClassYear='" + year + "'"));
+        }
+
+        [Fact]
+        public void AYearIsEditedAndOnlyOneIsActive()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearTimeStart, St_YearTimeEnd, St_YearStates, St_YearUserStates, St_YearSort, St_Change) values (2, '2027届', '2027-01-01', '2027-12-31', '没激活', '不可录入', 2, '招生人员')");
+            Browser b = Browser.SignedIn();
+            Page edit = b.Get("Enrol/Eno_Base_11.aspx?ID=2");
+            Assert.Contains("只能有一个年度为激活状态", b.Click(edit, "BtnConfirm", Fields("DropState", "激活")).Html);
+            Assert.Contains("CloseAndRebind();", b.Click(edit, "BtnConfirm", Fields("TxtYearName", "2027级", "DropInput", "可录入", "TxtNotes", "秋季")).Html);
+            Assert.Equal("2027级没激活可录入秋季", Browser.Sql("select concat(St_YearName, St_YearStates, St_YearUserStates, St_YearRemark) from Es_Year where St_YearId=2"));
+            Assert.DoesNotContain("<td>2027级</td>", b.PostBack(Tab(b, 0), "RGdYear", "Command$Delete$1").Html);
+        }
+
+        [Fact]
+        public void AreasAndSchoolsAreAddedEditedAndAnAreaWithSchoolsKept()
+        {
+            Reset();
+            Browser b = Browser.SignedIn();
+            Page area = b.Get("Enrol/Eno_Base_6.aspx");
+            Assert.Contains("CloseAndRebind();", b.Click(area, "BtnConfirm", Fields("TxtAreaName", "西区")).Html);
+            Assert.Contains("该区域名称已经存在", b.Click(area, "BtnConfirm", Fields("TxtAreaName", "西区")).Html);
+            string areaId = Browser.Sql("select St_AreaId from Es_Area where St_AreaName='西区' and St_AreaYear='1'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("Enrol/Eno_Base_61.aspx?IDD=" + areaId), "BtnConfirm", Fields("TxtAreaName", "西城区")).Html);
+
+            Page school = b.Get("Enrol/Eno_Base_9.aspx");
+            Assert.Contains("CloseAndRebind();", b.Click(school, "BtnConfirm", Fields("DropArea", areaId, "TxtSName", "实验中学")).Html);
+            Assert.Contains("已经存在", b.Click(school, "BtnConfirm", Fields("DropArea", areaId, "TxtSName", "实验中学")).Html);
+            string schoolId = Browser.Sql("select St_SchoolId from Es_Shool where St_SchoolName='实验中学' and St_SchoolPopedom='" + areaId + "'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("Enrol/Eno_Base_8.aspx?ID=" + schoolId), "BtnConfirm", Fields("TxtSName", "实验二中")).Html);
+
+            Page tab = Tab(b, 1);
+            Assert.Contains("<td>实验二中</td><td>2026届</td><td>西城区</td>", tab.Html);
+            Assert.Contains("该区域中已有数据，不能删除", b.Click(tab, "BtnDelete", Fields("LstArea", areaId)).Html);
+            Assert.DoesNotContain("实验二中", b.PostBack(tab, "RGrdSchool", "Command$Delete$0").Html);
+        }
+
+        [Fact]
+        public void SpecialityClassesAndSpecialitiesAreAddedAndEdited()
+        {
+            Reset();
+            Browser b = Browser.SignedIn();
+            Page group = b.Get("Enrol/Eno_Base_2.aspx");
+            Assert.Contains("CloseAndRebind();", b.Click(group, "BtnConfirm", Fields("TxtSpsName", "理科")).Html);
+            Assert.Contains("该专业大类名称已经存在", b.Click(group, "BtnConfirm", Fields("TxtSpsName", "理科")).Html);
+            string groupId = Browser.Sql("select St_SpecialityClassId from Es_SpecialityClass where St_SpecialityClassName='理科'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("Enrol/Eno_Base_3.aspx?IDD=" + groupId), "BtnConfirm", Fields("TxtSpsName", "理工")).Html);
+
+            Page speciality = b.Get("Enrol/Eno_Base_4.aspx");
+            Assert.Contains("CloseAndRebind();", b.Click(speciality, "BtnConfirm", Fields("DropSpecialtys", groupId, "TxtSpName", "数控")).Html);
+            Assert.Contains("该专业名称已经存在", b.Click(speciality, "BtnConfirm", Fields("DropSpecialtys", groupId, "TxtSpName", "数控")).Html);
+            string id = Browser.Sql("select St_SpecialityId from Es_Speciality where St_SpecialityName='数控'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("Enrol/Eno_Base_5.aspx?ID=" + id), "BtnConfirm", Fields("TxtSpName", "数控技术")).Html);
+
+            Page tab = Tab(b, 2);
+            Assert.Contains("<td>数控技术</td><td>2026届</td><td>理工</td>", tab.Html);
+            Assert.Contains("该专业大类中已有数据，不能删除", b.Click(tab, "BtnDelSpecialtys", Fields("LstSpecialtys", groupId)).Html);
+            Assert.DoesNotContain("数控技术", b.PostBack(tab, "RGrdSpecialty", "Command$Delete$0").Html);
+        }
+
+        [Fact]
+        public void ClassesAreAddedEditedAndNamesKeptUnique()
+        {
+            Reset();
+            Browser b = Browser.SignedIn();
+            Page add = b.Get("Enrol/Eno_Base_12.aspx");
+            Assert.Contains("CloseAndRebind();", b.Click(add, "BtnConfirm", Fields("DropClYear", "1", "TxtClassName", "机电1班")).Html);
+            Assert.Contains("该班级名称已经存在", b.Click(add, "BtnConfirm", Fields("DropClYear", "1", "TxtClassName", "机电1班")).Html);
+            string id = Browser.Sql("select St_ClassId from Es_Class where St_ClassName='机电1班'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("Enrol/Eno_Base_13.aspx?IDD=" + id), "BtnConfirm", Fields("TxtClassName", "机电一班", "RadBtnState", "是")).Html);
+            Assert.Contains(">机电一班</option>", Tab(b, 3).Html);
+            Assert.Contains("TxtClassName", b.Get("Enrol/Eno_Base_14.aspx").Html);
+        }
+
+        [Fact]
+        public void TheClassImportAssignsStudentsAndRefusesUnknownNumbers()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (51, '机电1班', '是', '1')");
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', '张三', '1', 'null'), (62, 'K002', '李四', '1', 'null')");
+            Browser b = Browser.SignedIn();
+            Page tab = Tab(b, 3);
+            Assert.Contains("只可以选择Excel文件", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.txt", new byte[] { 1 })).Html);
+            byte[] bad = StructureTests.Xls(new[] { "准考证号", "班级名称" }, new[] { "K001", "机电1班" }, new[] { "K999", "机电1班" });
+            Assert.Contains("准考证号:K999不存在", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.xls", bad)).Html);
+            Assert.Equal(0L, Browser.Sql("select count(*) from Es_Student where St_Student_Class='51'"));
+            byte[] good = StructureTests.Xls(new[] { "准考证号", "班级名称" }, new[] { "K001", "机电1班" }, new[] { "K002", "机电1班" });
+            Assert.Contains("Excle表导入成功", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.xls", good)).Html);
+            Assert.Equal(2L, Browser.Sql("select count(*) from Es_Student where St_Student_Class='51'"));
+            Assert.Contains("该班级中已有学生，不能删除", b.Click(Tab(b, 3), "BtnDelClass", Fields("LstClass", "51")).Html);
+        }
+
+        [Fact]
+        public void AStudentIsMovedToAnotherClass()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (51, '机电1班', '是', '1'), (52, '机电2班', '是', '1')");
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', '张三', '1', '51')");
+            Browser b = Browser.SignedIn();
+            Page move = b.Get("Enrol/Eno_Base_15.aspx");
+            move = b.Click(move, "BtnSelect", Fields("DropTYear", "1", "DropTClass", "51"));
+            Assert.Contains(">张三(K001)</option>", move.Html);
+            move = b.Click(move, "BtnTransfer", Fields("LstStaySelect", "61", "DropTGYear", "1", "DropTGClass", "52"));
+            Assert.Contains("成功", move.Html);
+            Assert.DoesNotContain(">张三(K001)</option>", move.Html);
+            Assert.Equal("52", Browser.Sql("select St_Student_Class from Es_Student where St_StudentId=61"));
+        }
+    }
+}

@@ -1,0 +1,19 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="SRMP.Enrol.Eno_Base_6" %>
+<!DOCTYPE html>
+<html>
+<head><title>添加区域</title>
+<script type="text/javascript">
+function GetRadWindow() { return { close: function () { window.close(); }, BrowserWindow: window.opener }; }
+function CancelEdit() { GetRadWindow().close(); }
+function CloseAndRebind() { GetRadWindow().BrowserWindow.refreshGrid(); GetRadWindow().close(); }
+</script>
+</head>
+<body>
+<form id="form2" runat="server">
+  <p>区域：<asp:TextBox ID="TxtAreaName" runat="server" /></p>
+  <p>备注：<asp:TextBox ID="TxtNotes" runat="server" /></p>
+  <asp:Button ID="BtnConfirm" runat="server" Text="确定" OnClick="BtnConfirm_Click" />
+  <asp:Button ID="BtnCancel" runat="server" Text="取消" OnClick="btnTab1Confirm1_Click" />
+</form>
+</body>
+</html>
