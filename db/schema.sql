@@ -246,3 +246,12 @@ create table Es_Student (
   St_ParentsAppellation varchar(20) null, St_ParentsName varchar(50) null, St_ParentsWork varchar(100) null, St_ParentsPhone varchar(50) null,
   St_Time datetime null, St_User varchar(50) null
 ) default charset=utf8mb4;
+
+create table Es_Original (
+  St_OriginalId int not null primary key,
+  St_OriginalName varchar(200) not null,
+  St_OriginalDate datetime null,
+  St_OriginalRemark varchar(500) not null default '',
+  St_OriginalFile longblob,
+  St_OriginalTemp varchar(20) not null default ''
+) default charset=utf8mb4;

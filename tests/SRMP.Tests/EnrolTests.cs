@@ -150,5 +150,27 @@ namespace SRMP.Tests
             Assert.DoesNotContain(">张三(K001)</option>", move.Html);
             Assert.Equal("52", Browser.Sql("select St_Student_Class from Es_Student where St_StudentId=61"));
         }
-    }
+    
+        [Fact]
+        public void ADocumentIsUploadedRenamedDownloadedAndDeleted()
+        {
+            Browser b = Browser.SignedIn();
+            Page upload = b.Get("Enrol/Eno_Original_Upload.aspx");
+            Assert.Contains("只可以选择文件", b.Click(upload, "BtnOk", Fields("TxtName", "招生简章"), ("FileUdOriginal", "plan.exe", new byte[] { 1 })).Html);
+            byte[] file = { 80, 75, 3, 4, 0, 255, 9 };
+            Assert.Contains("CloseAndRebind()", b.Click(upload, "BtnOk", Fields("TxtName", "招生简章", "TextBox2", "初稿"), ("FileUdOriginal", "plan.docx", file)).Html);
+            string id = Browser.Sql("select max(St_OriginalId) from Es_Original where St_OriginalName='招生简章'").ToString();
+
+            Page view = b.Get("Enrol/Eno_Original_View.aspx?ID=" + id);
+            Assert.Contains("CloseAndRebind();", b.Click(view, "BtnOk", Fields("TxtName", "招生简章2027", "txtRemarks", "定稿")).Html);
+            Assert.Equal("招生简章2027定稿.docx504B0304" + "00FF09", Browser.Sql("select concat(St_OriginalName, St_OriginalRemark, St_OriginalTemp, hex(St_OriginalFile)) from Es_Original where St_OriginalId=" + id));
+
+            Page list = b.Get("Enrol/Eno_Original_1.aspx");
+            string row = System.Text.RegularExpressions.Regex.Match(list.Html, "data-index=\"(\\d+)\" data-key-St_OriginalId=\"" + id + "\"").Groups[1].Value;
+            Assert.Contains("<td>招生简章2027</td>", list.Html);
+            Assert.StartsWith("PK\u0003\u0004", b.Click(list, "BtnDownload", Fields("RgdOriginal", row)).Html);
+            Assert.DoesNotContain("招生简章2027", b.PostBack(list, "RgdOriginal", "Command$Delete$" + row).Html);
+            Assert.Contains("<form method=\"post\" action=\"Eno_Raw.aspx\"", b.Get("Enrol/Eno_Raw.aspx").Html);
+        }
+}
 }

@@ -282,5 +282,10 @@ namespace SRMP.Enrol
             datashow(); 
         }
 
+        protected void RgdOriginal_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            Original.Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_OriginalId"].ToString());
+            datashow();
+        }
     }
 }
