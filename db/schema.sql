@@ -255,3 +255,13 @@ create table Es_Original (
   St_OriginalFile longblob,
   St_OriginalTemp varchar(20) not null default ''
 ) default charset=utf8mb4;
+
+create table Es_Charge (
+  St_ChargeId int not null primary key,
+  St_ChargeSort varchar(10) not null default '1',
+  St_ChargeExam varchar(50) not null,
+  St_ChargeNames varchar(100) not null default '',
+  St_Charge varchar(20) not null default '0',
+  St_ChargeNum varchar(50) not null default '',
+  St_ChargeTime datetime null
+) default charset=utf8mb4;

@@ -172,5 +172,31 @@ namespace SRMP.Tests
             Assert.DoesNotContain("招生简章2027", b.PostBack(list, "RgdOriginal", "Command$Delete$" + row).Html);
             Assert.Contains("<form method=\"post\" action=\"Eno_Raw.aspx\"", b.Get("Enrol/Eno_Raw.aspx").Html);
         }
+
+        [Fact]
+        public void PaymentsAreAddedEditedAndDeletedThePaidTotalAndStateFollowing()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Charge_All, St_derate, St_Actual, St_Charge_State, St_State)"
+                + " values (71, 'K071', '王五', '1', '3000', '500', '0', '否', '是')");
+            Browser b = Browser.SignedIn();
+            Page add = b.Get("Enrol/Eno_Pay_Infor_2.aspx?IDD=K071");
+            Assert.Contains("缴费金额输入有误", b.Click(add, "btnOk", Fields("txtPayName", "学费", "txtPay", "12a", "txtPayInvo", "F001", "dtpPayTime", "2026-09-01")).Html);
+            Assert.Contains("CloseAndRebind();", b.Click(add, "btnOk", Fields("txtPayName", "学费", "txtPay", "2000", "txtPayInvo", "F001", "dtpPayTime", "2026-09-01")).Html);
+            Assert.Contains("缴费发票号已存在", b.Click(add, "btnOk", Fields("txtPayName", "住宿费", "txtPay", "400", "txtPayInvo", "F001", "dtpPayTime", "2026-09-02")).Html);
+            Assert.Contains("CloseAndRebind();", b.Click(add, "btnOk", Fields("txtPayName", "住宿费", "txtPay", "400", "txtPayInvo", "F002", "dtpPayTime", "2026-09-02")).Html);
+
+            Page pay = b.Get("Enrol/Eno_Pay_Infor_1.aspx?ID=71");
+            Assert.Contains("<td>2</td><td>住宿费</td><td>400</td><td>2026-09-02</td><td>F002</td>", pay.Html);
+            Assert.Equal("2400", Browser.Sql("select St_Actual from Es_Student where St_StudentId=71"));
+            string second = Browser.Sql("select St_ChargeId from Es_Charge where St_ChargeNum='F002'").ToString();
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("Enrol/Eno_Pay_Infor_3.aspx?ID=" + second + "&IDD=K071"), "btnTab1Confirm0", Fields("txtPay", "500")).Html);
+            pay = b.Click(b.Get("Enrol/Eno_Pay_Infor_1.aspx?ID=71"), "btnClear");
+            Assert.Equal("2500是", Browser.Sql("select concat(St_Actual, St_Charge_State) from Es_Student where St_StudentId=71"));
+
+            b.PostBack(pay, "grdPay", "Command$Delete$1");
+            b.Click(b.Get("Enrol/Eno_Pay_Infor_1.aspx?ID=71"), "btnClear");
+            Assert.Equal("2000否", Browser.Sql("select concat(St_Actual, St_Charge_State) from Es_Student where St_StudentId=71"));
+        }
 }
 }

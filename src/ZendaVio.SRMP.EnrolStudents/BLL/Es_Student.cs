@@ -14,6 +14,11 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetList(strWhere);
         }
 
+        public DataSet BaStuList(string strWhere)
+        {
+            return dal.BaStuList(strWhere);
+        }
+
         public Model.Es_Student GetModel(string St_StudentId)
         {
             return dal.GetModel(St_StudentId);

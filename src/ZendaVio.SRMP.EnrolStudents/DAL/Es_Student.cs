@@ -13,6 +13,14 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             return DbHelperSQL.Query("select * from Es_Student" + DbHelperSQL.Where(strWhere) + " order by St_StudentId");
         }
 
+        /// <summary>学生及其各次缴费（一次缴费一行）与所在区域</summary>
+        public DataSet BaStuList(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from (select S.*, date_format(S.St_Time, '%Y-%m-%d %H:%i:%s') as St_Time1, C.St_ChargeId, C.St_ChargeSort, C.St_ChargeNames, C.St_Charge,"
+                + " date_format(C.St_ChargeTime, '%Y-%m-%d') as St_ChargeTime1, C.St_ChargeNum, H.St_SchoolPopedom from Es_Student S left join Es_Charge C on C.St_ChargeExam=S.St_Exam"
+                + " left join Es_Shool H on H.St_SchoolId=S.St_School) R" + DbHelperSQL.Where(strWhere) + " order by St_StudentId, St_ChargeSort+0");
+        }
+
         public Model.Es_Student GetModel(string St_StudentId)
         {
             return DbHelperSQL.GetModel<Model.Es_Student>("Es_Student", "St_StudentId", St_StudentId);

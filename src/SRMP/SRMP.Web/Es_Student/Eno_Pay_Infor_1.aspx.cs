@@ -205,5 +205,10 @@ namespace SRMP.Enrol
         }
         
         
+        protected void grdPay_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP.EnrolStudents.BLL.Es_Charge().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_ChargeId"].ToString());
+            datashow();
+        }
     }
 }
