@@ -588,5 +588,10 @@ namespace SRMP.Enrol
         {
             DropClass1();
         }
+        protected void grdBaseInfor_DeleteCommand(object source, GridCommandEventArgs e)
+        {
+            new ZendaVio.SRMP.EnrolStudents.BLL.Es_Student().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_StudentId"].ToString());
+            sqlcl();
+        }
     }
 }

@@ -198,5 +198,28 @@ namespace SRMP.Tests
             b.Click(b.Get("Enrol/Eno_Pay_Infor_1.aspx?ID=71"), "btnClear");
             Assert.Equal("2000否", Browser.Sql("select concat(St_Actual, St_Charge_State) from Es_Student where St_StudentId=71"));
         }
+
+        [Fact]
+        public void TheStudentListShowsAYearsStudentsInBothTabsWithTheirFilters()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearStates, St_YearSort) values (2, '2025届', '没激活', 0)");
+            Browser.Sql("insert into Es_Area (St_AreaId, St_AreaName, St_AreaYear) values (11, '东区', '2')");
+            Browser.Sql("insert into Es_Shool (St_SchoolId, St_SchoolName, St_SchoolPopedom, St_SchoolYear) values (21, '第一中学', '11', '2')");
+            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (53, '会计1班', '是', '2')");
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_Sex, St_School, St_SchoolLog, St_StudentYear, St_Charge_All, St_derate, St_Actual, St_Charge_State, St_State, St_Student_Class)"
+                + " values (81, 'K081', '赵六', '男', '21', '第一中学', '2', '3000', '0', '3000', '是', '是', 'null'), (82, 'K082', '钱七', '女', '21', '第一中学', '2', '3000', '0', '1000', '否', '是', 'null')");
+            Browser b = Browser.SignedIn();
+            Page list = b.Get("Enrol/Eno_InforWrite_1.aspx");
+            Assert.Contains("<td>K081</td><td>赵六</td><td>男</td><td>东区</td><td>第一中学</td>", list.Html);
+            Assert.DoesNotContain(">K081<", b.Click(list, "btnInquire1", Fields("DropAdmYear", "2", "txtName1", "钱")).Html);
+
+            Page fees = b.PostBack(list, "RadTabStrip1", "1");
+            fees = b.Click(fees, "btnInquire2", Fields("DropTheYear", "2", "DropClass", "全部", "DropCroClear", "否"));
+            Assert.Contains("<td>K082</td><td>钱七</td><td>3000</td><td>0</td><td>1000</td><td>否</td>", fees.Html);
+            Assert.DoesNotContain(">K081<", fees.Html);
+            Assert.DoesNotContain(">K081<", b.PostBack(list, "grdBaseInfor", "Command$Delete$0").Html);
+            Assert.Equal(0L, Browser.Sql("select count(*) from Es_Student where St_StudentId=81"));
+        }
 }
 }

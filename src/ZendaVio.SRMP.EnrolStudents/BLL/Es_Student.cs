@@ -19,6 +19,16 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.BaStuList(strWhere);
         }
 
+        public DataSet BaStuList1(string strWhere)
+        {
+            return dal.BaStuList1(strWhere);
+        }
+
+        public DataSet StuCharge(string strWhere)
+        {
+            return dal.StuCharge(strWhere);
+        }
+
         public Model.Es_Student GetModel(string St_StudentId)
         {
             return dal.GetModel(St_StudentId);

@@ -21,6 +21,22 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
                 + " left join Es_Shool H on H.St_SchoolId=S.St_School) R" + DbHelperSQL.Where(strWhere) + " order by St_StudentId, St_ChargeSort+0");
         }
 
+        /// <summary>学生（S）的基本信息及所在区域、所选专业大类与专业，可按缴费（CH）时间查询</summary>
+        public DataSet BaStuList1(string strWhere)
+        {
+            return DbHelperSQL.Query("select distinct S.St_StudentId, S.St_Exam, S.St_Name, S.St_Sex, A.St_AreaName, S.St_SchoolLog, SC.St_SpecialityClassName, SP.St_SpecialityName, S.St_Phone, S.St_Live"
+                + " from Es_Student S left join Es_Charge CH on CH.St_ChargeExam=S.St_Exam left join Es_Shool H on H.St_SchoolId=S.St_School left join Es_Area A on A.St_AreaId=H.St_SchoolPopedom"
+                + " left join Es_SpecialityClass SC on SC.St_SpecialityClassId=S.St_Speciality left join Es_Speciality SP on SP.St_SpecialityId=S.St_SpecialityLog"
+                + DbHelperSQL.Where(strWhere) + " order by S.St_Exam");
+        }
+
+        /// <summary>学生（S）的应收、减免、已收费用与是否交清，可按班级（CL）查询</summary>
+        public DataSet StuCharge(string strWhere)
+        {
+            return DbHelperSQL.Query("select S.St_StudentId, S.St_Exam, S.St_Name, S.St_Charge_All, S.St_derate, S.St_Actual, S.St_Charge_State from Es_Student S"
+                + " left join Es_Class CL on CL.St_ClassId=S.St_Student_Class" + DbHelperSQL.Where(strWhere) + " order by S.St_Exam");
+        }
+
         public Model.Es_Student GetModel(string St_StudentId)
         {
             return DbHelperSQL.GetModel<Model.Es_Student>("Es_Student", "St_StudentId", St_StudentId);
