@@ -137,6 +137,12 @@ namespace SRMP.Tests
                 return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd() };
         }
 
+        /// <summary>The index of the grid row on the page whose data key is the given value.</summary>
+        public static string RowIndex(Page page, string key, string value)
+        {
+            return Regex.Match(page.Html, "data-index=\"(\\d+)\" data-key-" + key + "=\"" + value + "\"").Groups[1].Value;
+        }
+
         /// <summary>Form fields as name, value pairs.</summary>
         public static Dictionary<string, string> Fields(params string[] pairs)
         {

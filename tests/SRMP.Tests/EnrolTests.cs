@@ -166,7 +166,7 @@ namespace SRMP.Tests
             Assert.Equal("招生简章2027定稿.docx504B0304" + "00FF09", Browser.Sql("select concat(St_OriginalName, St_OriginalRemark, St_OriginalTemp, hex(St_OriginalFile)) from Es_Original where St_OriginalId=" + id));
 
             Page list = b.Get("Enrol/Eno_Original_1.aspx");
-            string row = System.Text.RegularExpressions.Regex.Match(list.Html, "data-index=\"(\\d+)\" data-key-St_OriginalId=\"" + id + "\"").Groups[1].Value;
+            string row = RowIndex(list, "St_OriginalId", id);
             Assert.Contains("<td>招生简章2027</td>", list.Html);
             Assert.StartsWith("PK\u0003\u0004", b.Click(list, "BtnDownload", Fields("RgdOriginal", row)).Html);
             Assert.DoesNotContain("招生简章2027", b.PostBack(list, "RgdOriginal", "Command$Delete$" + row).Html);

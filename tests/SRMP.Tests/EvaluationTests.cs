@@ -122,7 +122,7 @@ namespace SRMP.Tests
             OpenClass(8051, "数列求和");
             Browser b = Browser.SignedIn("e801");
             Page list = b.Get("GL/Eo_OpenDivision.aspx");
-            string row = Regex.Match(list.Html, "data-index=\"(\\d+)\" data-key-Eo_OpenDivisionId=\"8051\"").Groups[1].Value;
+            string row = RowIndex(list, "Eo_OpenDivisionId", "8051");
             Assert.DoesNotContain("数列求和", b.PostBack(list, "grdDataShow", "Command$Delete$" + row).Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Eo_OpenDivision where Eo_OpenDivisionId=8051"));
             Assert.Equal(0L, Browser.Sql("select count(*) from Eo_SetStaff where Eo_OpenDivisionId='8051'"));

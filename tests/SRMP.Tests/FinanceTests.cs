@@ -32,11 +32,6 @@ namespace SRMP.Tests
             Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId, SpecialPeople) values (" + id + ", '" + id + "', 'f501', 300, '" + id + "', '否')");
         }
 
-        private static string Row(Page list, string key, string value)
-        {
-            return Regex.Match(list.Html, "data-index=\"(\\d+)\" data-key-" + key + "=\"" + value + "\"").Groups[1].Value;
-        }
-
         [Fact]
         public void CardAndPrizeTypesAreAddedOnceAndKeptWhileInUse()
         {
@@ -90,7 +85,7 @@ namespace SRMP.Tests
             Assert.Contains("<Data ss:Type=\"String\">6227-5010</Data>", excel);
             Assert.DoesNotContain("6222-501<", excel);
 
-            Assert.DoesNotContain("6227-5010", b.PostBack(list, "grdDataShow", "Command$Delete$" + Row(list, "Id", "502")).Html);
+            Assert.DoesNotContain("6227-5010", b.PostBack(list, "grdDataShow", "Command$Delete$" + RowIndex(list, "Id", "502")).Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Pe_PrizeCard where Id=502"));
         }
 
@@ -120,7 +115,7 @@ namespace SRMP.Tests
                 Browser.Sql("select count(*) from Pe_DepartmentPeizeExtend where PrizeExtendId='" + run + "' and AllMoney=0 and AuditingState='否'"));
 
             Page list = b.Click(b.Get("DepartmentManage/Run_extend.aspx"), "BtnSearch", Fields("DropYear", "2026", "DropMonth", "04", "DropCardType", "工商银行"));
-            var selected = Fields("RgAllPrizeExtend", Row(list, "PrizeExtendId", run));
+            var selected = Fields("RgAllPrizeExtend", RowIndex(list, "PrizeExtendId", run));
             Assert.Contains("还有部门没有审核", b.Click(list, "BtnAudit", selected).Html);
             Browser.Sql("update Pe_DepartmentPeizeExtend set AuditingState='是' where PrizeExtendId='" + run + "'");
             Assert.Contains("本次发放为通过审核", b.Click(list, "BtnExport", selected).Html);
@@ -195,7 +190,7 @@ namespace SRMP.Tests
             Assert.Contains("CloseAndRebind();", b.Click(b.Get("DepartmentManage/Run_Department_auditUpdate.aspx?ID=" + prize), "BtnConfirm", Fields("TxtMoney", "120")).Html);
             Assert.Equal("120.00/420.00", Browser.Sql("select concat(D.AllMoney, '/', A.AllMoney) from Pe_DepartmentPeizeExtend D join Pe_AllPrizeExtend A on A.PrizeExtendId=D.PrizeExtendId where D.DepartmentExtendId=5502"));
 
-            b.Click(shares, "BtnAudit", Fields("RgDeparentment", Row(shares, "DepartmentExtendId", "5502")));
+            b.Click(shares, "BtnAudit", Fields("RgDeparentment", RowIndex(shares, "DepartmentExtendId", "5502")));
             Assert.Equal("是" + DateTime.Now.ToString("yyyy-MM-dd"), Browser.Sql("select concat(AuditingState, AuditingTime) from Pe_DepartmentPeizeExtend where DepartmentExtendId=5502"));
         }
 
@@ -206,7 +201,7 @@ namespace SRMP.Tests
             Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId) values (5602, '5601', 'f502', 40, '5602')");
             Browser b = Browser.SignedIn("f502");
             Page shares = b.Get("DepartmentManage/Run_deparentment_audit.aspx");
-            var share = Fields("RgDeparentment", Row(shares, "DepartmentExtendId", "5602"));
+            var share = Fields("RgDeparentment", RowIndex(shares, "DepartmentExtendId", "5602"));
             Assert.Contains("<Data ss:Type=\"String\">f502</Data>", b.Click(shares, "BtnExport", share).Html);
             Assert.Contains("清除考核人员成功", b.Click(shares, "btnClear", share).Html);
             Assert.Equal("0/0.00", Browser.Sql("select concat(count(P.PrizeId), '/', D.AllMoney) from Pe_DepartmentPeizeExtend D left join Pe_PopPrize P on P.BoonDepartmentId='5602' where D.DepartmentExtendId=5602"));

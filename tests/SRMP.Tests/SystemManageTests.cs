@@ -6,11 +6,6 @@ namespace SRMP.Tests
 {
     public class SystemManageTests
     {
-        private static string RowIndex(Page page, string key, string value)
-        {
-            return Regex.Match(page.Html, "data-index=\"(\\d+)\" data-key-" + key + "=\"" + value + "\"").Groups[1].Value;
-        }
-
         [Fact]
         public void TheRoleListRebindsAndDeletesTheChosenRole()
         {
