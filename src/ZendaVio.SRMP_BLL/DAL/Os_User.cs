@@ -111,7 +111,7 @@ namespace ZendaVio.SRMP_BLL.DAL
         /// <summary>批量导入的第 i 个编号（导入前生成）</summary>
         public string CreateExcelId(int i)
         {
-            return (long.Parse(CreateId()) + i).ToString();
+            return DbHelperSQL.NewId("Os_User", "Eo_UserId", i);
         }
 
         public void Add(Model.Os_User model)

@@ -47,7 +47,7 @@ namespace ZendaVio.SRMP_BLL.DAL
 
         public string CreateExcelId(int i)
         {
-            return (long.Parse(DbHelperSQL.NewId("Pe_PopPrize", "PrizeId")) + i).ToString();
+            return DbHelperSQL.NewId("Pe_PopPrize", "PrizeId", i);
         }
 
         public string Services(string[] teacherId, string[] money, string[] prizeId, string PrizeExtendId, string SpecialPeople, string BoonDepartmentId, int count)

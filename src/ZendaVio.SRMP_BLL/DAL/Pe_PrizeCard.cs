@@ -38,7 +38,7 @@ namespace ZendaVio.SRMP_BLL.DAL
 
         public string CreateExcelId(int i)
         {
-            return (long.Parse(DbHelperSQL.NewId("Pe_PrizeCard", "Id")) + i).ToString();
+            return DbHelperSQL.NewId("Pe_PrizeCard", "Id", i);
         }
 
         public string Services(string[] id, string[] teachersNo, string[] cardNo, string typeNo, string state, int count)

@@ -116,10 +116,10 @@ namespace ZendaVio.SRMP_BLL.Tool
             return string.IsNullOrWhiteSpace(strWhere) ? "" : " where " + strWhere;
         }
 
-        /// <summary>新编号：当前最大值加一</summary>
-        public static string NewId(string table, string column)
+        /// <summary>新编号：当前最大值加一；一批中的第 offset 个再往后顺延</summary>
+        public static string NewId(string table, string column, int offset = 0)
         {
-            return GetSingle("select ifnull(max(" + column + "),0)+1 from " + table).ToString();
+            return GetSingle("select ifnull(max(" + column + "),0)+1+? from " + table, offset).ToString();
         }
     }
 }
