@@ -9,7 +9,7 @@ namespace SRMP.Tests
         /// <summary>Clears the enrolment base data; with a year, 2026届 (1) is added as the active year.</summary>
         private static void Reset(bool year = true)
         {
-            foreach (string table in new[] { "Es_Student", "Es_Class", "Es_Speciality", "Es_SpecialityClass", "Es_Shool", "Es_Area", "Es_Year" })
+            foreach (string table in new[] { "Es_Charge", "Es_Student", "Es_Class", "Es_Speciality", "Es_SpecialityClass", "Es_Shool", "Es_Area", "Es_Year" })
                 Browser.Sql("delete from " + table);
             if (year) Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearTimeStart, St_YearTimeEnd, St_YearStates, St_YearSort) values (1, '2026届', '2026-01-01', '2026-12-31', '激活', 1)");
         }
@@ -221,5 +221,31 @@ namespace SRMP.Tests
             Assert.DoesNotContain(">K081<", b.PostBack(list, "grdBaseInfor", "Command$Delete$0").Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Es_Student where St_StudentId=81"));
         }
-}
+
+        [Fact]
+        public void AStudentIsAddedWithTheFirstPaymentAndStaysPaidOffWhenEdited()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearStates, St_YearSort) values (2, '2027届', '没激活', 2)");
+            Browser.Sql("insert into Es_Area (St_AreaId, St_AreaName, St_AreaYear) values (12, '南区', '2')");
+            Browser.Sql("insert into Es_Shool (St_SchoolId, St_SchoolName, St_SchoolPopedom, St_SchoolYear) values (22, '第二中学', '12', '2')");
+            Browser.Sql("insert into Es_SpecialityClass (St_SpecialityClassId, St_SpecialityClassName, St_SpecialityClassYear) values (32, '财经', '2')");
+            Browser.Sql("insert into Es_Speciality (St_SpecialityId, St_SpecialityClass, St_SpecialityName, St_SpecialityYear) values (42, '32', '会计', '2')");
+            Browser b = Browser.SignedIn();
+            Page add = b.Get("Enrol/Eno_Infor_Write_1_0.aspx");
+            var student = Fields("txtStuName", "孙八", "txtExamNumber", "K091", "txtIDNumber", "110101201001010011", "txtExamTotal", "600", "txtAddress", "南街1号",
+                "txtPostcode", "100000", "txtTell", "5550001", "txtFeepayable", "3000", "txtderate", "500", "txtPayName", "学费", "txtPay", "2500", "txtPayNum", "F091");
+            Assert.Contains("CloseAndRebind();", b.Click(add, "btnCom", student).Html);
+            student["txtPayNum"] = "F092";
+            Assert.Contains("此准考证号已存在", b.Click(add, "btnNext", student).Html);
+            Assert.Equal("孙八2第二中学3242是2500", Browser.Sql("select concat(St_Name, St_StudentYear, St_SchoolLog, St_Speciality, St_SpecialityLog, St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
+            Assert.Equal("1学费2500", Browser.Sql("select concat(St_ChargeSort, St_ChargeNames, St_Charge) from Es_Charge where St_ChargeExam='K091' and St_ChargeNum='F091'"));
+
+            string id = Browser.Sql("select St_StudentId from Es_Student where St_Exam='K091'").ToString();
+            Page edit = b.Get("Enrol/Eno_Infor_Write_1_1.aspx?ID=" + id);
+            Assert.Contains("value=\"孙八\"", edit.Html);
+            Assert.Contains("CloseAndRebind();", b.Click(edit, "btnOk", Fields("txtTell", "5550002")).Html);
+            Assert.Equal("5550002是2500", Browser.Sql("select concat(St_Phone, St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
+        }
+    }
 }

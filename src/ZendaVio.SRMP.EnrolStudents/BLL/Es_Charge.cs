@@ -14,6 +14,10 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetList(strWhere);
         }
 
+        public Model.Es_Charge GetModel(string St_ChargeId)
+        {
+            return dal.GetModel(St_ChargeId);
+        }
 
         public void Add(Model.Es_Charge model)
         {

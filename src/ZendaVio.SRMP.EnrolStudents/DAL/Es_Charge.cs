@@ -13,6 +13,11 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             return DbHelperSQL.Query("select * from Es_Charge" + DbHelperSQL.Where(strWhere) + " order by St_ChargeSort+0, St_ChargeId");
         }
 
+        public Model.Es_Charge GetModel(string St_ChargeId)
+        {
+            return DbHelperSQL.GetModel<Model.Es_Charge>("Es_Charge", "St_ChargeId", St_ChargeId);
+        }
+
         public string CreateId()
         {
             return DbHelperSQL.NewId("Es_Charge", "St_ChargeId");

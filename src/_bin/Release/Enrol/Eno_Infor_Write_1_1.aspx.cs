@@ -579,7 +579,6 @@ namespace SRMP.Enrol
                 //状态
                 model.St_State = radEff.Text.Trim();
 
-                shuzhi=model.St_Actual;
 
                 if (txtderate.Text =="")
                 {
