@@ -11,7 +11,6 @@ namespace SRMP.Enrol
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
     using System.Data.SqlClient;
-    using ZendaVio.DALFactory;
     using System.IO;
     using System.Text;
 

@@ -45,6 +45,7 @@
           <telerik:RadPanelItem Text="基础数据" NavigateUrl="Enrol/Eno_Base_1.aspx" Target="mainFrame" />
           <telerik:RadPanelItem Text="学生信息" NavigateUrl="Enrol/Eno_InforWrite_1.aspx" Target="mainFrame" />
           <telerik:RadPanelItem Text="原始资料" NavigateUrl="Enrol/Eno_Original_1.aspx" Target="mainFrame" />
+          <telerik:RadPanelItem Text="招生报表" NavigateUrl="Enrol/Eno_Reports_1.aspx" Target="mainFrame" />
         </Items>
       </telerik:RadPanelItem>
       <telerik:RadPanelItem Text="报修">

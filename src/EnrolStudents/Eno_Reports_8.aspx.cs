@@ -138,6 +138,7 @@ namespace SRMP.Enrol
                 {
                     Response.Write("<script>window.alert('请选择班级')</script>");
                     ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CancelEdit();", true);
+                    return;
                 }
                 boundcolumn();
 

@@ -53,7 +53,7 @@ namespace Telerik.Web.UI
         {
             writer.Write("<input type=\"date\" name=\"" + UniqueID + "\" id=\"" + ClientID + "\" value=\""
                 + (SelectedDate.HasValue ? SelectedDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : "")
-                + "\" min=\"" + MinDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\" max=\"" + MaxDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\" />");
+                + "\" min=\"" + MinDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\" max=\"" + MaxDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\"" + (Enabled ? "" : " disabled=\"disabled\"") + " />");
         }
     }
 

@@ -103,6 +103,7 @@ namespace Telerik.Web.UI
         public GridExportSettings ExportSettings { get { return exportSettings; } }
 
         public object DataSource { get; set; }
+        public string DataSourceID { get; set; }
         public bool AllowPaging { get; set; }
         public bool AllowSorting { get; set; }
         public bool AllowMultiRowSelection { get; set; }
@@ -260,7 +261,27 @@ namespace Telerik.Web.UI
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            if (!bound && !string.IsNullOrEmpty(DataSourceID) && !Page.IsPostBack) BindDataSourceControl();
             Client.Register(this);
+        }
+
+        /// <summary>Binds the rows of the data source control named by DataSourceID, a column for each of their properties.</summary>
+        private void BindDataSourceControl()
+        {
+            DataTable table = new DataTable();
+            ((IDataSource)NamingContainer.FindControl(DataSourceID)).GetView("").Select(DataSourceSelectArguments.Empty, data =>
+            {
+                foreach (object item in data)
+                {
+                    PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(item);
+                    foreach (PropertyDescriptor p in properties) if (!table.Columns.Contains(p.Name)) table.Columns.Add(p.Name);
+                    DataRow row = table.NewRow();
+                    foreach (PropertyDescriptor p in properties) row[p.Name] = p.GetValue(item);
+                    table.Rows.Add(row);
+                }
+            });
+            DataSource = table;
+            DataBind();
         }
 
         private static string Attr(string value)

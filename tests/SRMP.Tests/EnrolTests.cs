@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Xunit;
 using static SRMP.Tests.Browser;
 
@@ -246,6 +247,108 @@ namespace SRMP.Tests
             Assert.Contains("value=\"孙八\"", edit.Html);
             Assert.Contains("CloseAndRebind();", b.Click(edit, "btnOk", Fields("txtTell", "5550002")).Html);
             Assert.Equal("5550002是2500", Browser.Sql("select concat(St_Phone, St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
+        }
+
+        /// <summary>The active year with two areas, schools, specialities and classes, three students and their payments.</summary>
+        private static void ReportData()
+        {
+            Reset();
+            Browser.Sql("insert into Es_Area (St_AreaId, St_AreaName, St_AreaYear) values (11, '东区', '1'), (12, '西区', '1')");
+            Browser.Sql("insert into Es_Shool (St_SchoolId, St_SchoolName, St_SchoolPopedom, St_SchoolYear) values (21, '第一中学', '11', '1'), (22, '第二中学', '12', '1')");
+            Browser.Sql("insert into Es_SpecialityClass (St_SpecialityClassId, St_SpecialityClassName, St_SpecialityClassYear) values (31, '工科', '1')");
+            Browser.Sql("insert into Es_Speciality (St_SpecialityId, St_SpecialityClass, St_SpecialityName, St_SpecialityYear) values (41, '31', '机械', '1'), (42, '31', '电子', '1')");
+            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassYear) values (51, '机械1班', '1'), (52, '电子1班', '1')");
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_School, St_SchoolLog, St_Speciality, St_SpecialityLog, St_GradeAll, St_StudentYear, St_Student_Class,"
+                + " St_Charge_All, St_derate, St_Actual, St_Charge_State, St_State, St_Time) values"
+                + " (91, 'K091', '张一', '21', '第一中学', '31', '41', '600', '1', '51', '3000', '0', '3000', '是', '是', '2026-09-01'),"
+                + " (92, 'K092', '李二', '21', '第一中学', '31', '42', '500', '1', '51', '3000', '500', '1000', '否', '是', '2026-09-01'),"
+                + " (93, 'K093', '王三', '22', '第二中学', '31', '41', '400', '1', '52', '3000', '0', '0', '否', '是', '2026-09-02')");
+            Browser.Sql("insert into Es_Charge (St_ChargeId, St_ChargeSort, St_ChargeExam, St_ChargeNames, St_Charge, St_ChargeNum, St_ChargeTime) values"
+                + " (1, '1', 'K091', '学费', '2000', 'R1', '2026-09-01'), (2, '2', 'K091', '住宿费', '1000', 'R2', '2026-09-03'), (3, '1', 'K092', '学费', '1000', 'R3', '2026-09-01')");
+        }
+
+        private static string Options(Page page, string list)
+        {
+            return Regex.Match(page.Html, "<select name=\"" + list + "\".*?</select>", RegexOptions.Singleline).Value;
+        }
+
+        private static string Report(string page, params string[] parameters)
+        {
+            for (int i = 0; i < parameters.Length; i++) page += (i == 0 ? "?" : "&") + (i == 0 ? "queryString" : "queryString" + i) + "=" + Uri.EscapeDataString(parameters[i]);
+            return "Enrol/" + page;
+        }
+
+        [Fact]
+        public void TheReportLauncherCascadesAndItsStudentListShowsOneArea()
+        {
+            ReportData();
+            Browser b = Browser.SignedIn();
+            Page launcher = b.Get("Enrol/Eno_Reports_1.aspx");
+            Assert.Contains("id=\"DtpDataStart\" value=\"2026-01-01\"", launcher.Html);
+            string schools = Options(b.PostBack(launcher, "DropRegional", "", Fields("DropRegional", "11")), "DropSchool");
+            Assert.Contains(">第一中学</option>", schools);
+            Assert.DoesNotContain(">第二中学</option>", schools);
+
+            string condition = "St_StudentYear='1' and St_SchoolPopedom='11' and St_Time>='2026-01-01' and St_Time<='" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "'";
+            Page list = b.Get(Report("Eno_Reports_11.aspx", condition, "2026届学生信息"));
+            Assert.Contains("<td>91</td><td>K091</td><td>张一</td>", list.Html);
+            Assert.Contains("<td>东区</td>", list.Html);
+            Assert.DoesNotContain("K093", list.Html);
+            Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_11.aspx", "St_StudentYear='1' and St_Name='无'", "2026届学生信息")).Html);
+
+            Page card = b.Get("Enrol/Eno_Reports_1_0.aspx?ID=91");
+            Assert.Contains("张一", card.Html);
+            Assert.Contains("机械", card.Html);
+        }
+
+        [Fact]
+        public void TheStatisticsCountApplicantsPerSchoolSpecialityAndArea()
+        {
+            ReportData();
+            Browser b = Browser.SignedIn();
+            string year = "St_StudentYear='1'";
+            Page schools = b.Get(Report("Eno_Reports_3.aspx", year, year, "毕业学校统计"));
+            Assert.Contains("<td>第一中学</td><td>2</td><td>550</td><td>66.67%</td>", schools.Html);
+            Assert.Contains("<td>第二中学</td><td>1</td><td>400</td><td>33.33%</td>", schools.Html);
+            Assert.Contains("<td>总人数：3</td>", schools.Html);
+            Page specialities = b.Get(Report("Eno_Reports_4.aspx", year, year, "专业统计"));
+            Assert.Contains("<td>工科</td><td>机械</td><td>2</td><td>500</td><td>66.67%</td>", specialities.Html);
+            Page areas = b.Get(Report("Eno_Reports_5.aspx", year + " and St_SchoolPopedom='12'", year, "区域统计"));
+            Assert.Contains("<td>西区</td><td>1</td><td>400</td><td>33.33%</td>", areas.Html);
+            Assert.DoesNotContain("东区", areas.Html);
+            Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_5.aspx", "St_StudentYear='9'", year, "区域统计")).Html);
+        }
+
+        [Fact]
+        public void TheClassFeeReportShowsDueAndOwedOfTheChosenClasses()
+        {
+            ReportData();
+            Browser b = Browser.SignedIn();
+            Page choose = b.Get("Enrol/Eno_Reports_6.aspx");
+            Assert.Contains("value=\"51\">机械1班</option>", Options(b.Click(choose, "BtnAdd", Fields("LstClass", "51")), "LstClass1"));
+
+            Page fees = b.Get("Enrol/Eno_Reports_8.aspx?banjihao=" + Uri.EscapeDataString("St_Student_Class in ('51')"));
+            Assert.Contains("<td>K092</td><td>李二</td><td>机械1班</td><td>3000</td><td>500</td><td>1000</td><td>1500</td><td>否</td>", fees.Html);
+            Assert.Contains("<td>K091</td><td>张一</td><td>机械1班</td><td>3000</td><td>0</td><td>3000</td><td>0</td><td>是</td>", fees.Html);
+            Assert.DoesNotContain("K093", fees.Html);
+            Page none = b.Get("Enrol/Eno_Reports_8.aspx?banjihao=");
+            Assert.Contains("请选择班级", none.Html);
+            Assert.EndsWith("banjihao=", none.Url);
+
+            Page payments = b.Get("Enrol/Eno_Reports_1_1.aspx?ID=K091");
+            Assert.Contains("<td>2</td><td>住宿费</td><td>1000</td><td>2026-09-03</td><td>R2</td>", payments.Html);
+            Assert.Contains("总金额：3000", payments.Html);
+        }
+
+        [Fact]
+        public void ThePaymentReportListsAClassesPaymentsWithTheirSum()
+        {
+            ReportData();
+            Browser b = Browser.SignedIn();
+            Page payments = b.Get(Report("Eno_Reports_9.aspx", "St_StudentYear='1' and St_Student_Class='51'", "2026届缴费信息"));
+            Assert.Contains("<td>K092</td><td>李二</td><td>机械1班</td><td>学费</td><td>1000</td><td>2026-09-01</td><td>R3</td>", payments.Html);
+            Assert.Contains("总金额：4000", payments.Html);
+            Assert.Contains("CancelEdit();", b.Click(b.Get("Enrol/Eno_Reports_7.aspx"), "btnTab1Export0").Html);
         }
     }
 }

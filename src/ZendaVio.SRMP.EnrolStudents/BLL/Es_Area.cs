@@ -19,6 +19,16 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetSYAList(strWhere);
         }
 
+        public DataSet Arealing(string strWhere)
+        {
+            return dal.Arealing(strWhere);
+        }
+
+        public DataSet BaAreaList(string strWhere, string strWhere1)
+        {
+            return dal.BaAreaList(strWhere, strWhere1);
+        }
+
         public string CreateId()
         {
             return dal.CreateId();

@@ -14,6 +14,16 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetList(strWhere);
         }
 
+        public DataSet GetargeList(string strWhere)
+        {
+            return dal.GetargeList(strWhere);
+        }
+
+        public DataSet GetclassList(string strWhere)
+        {
+            return dal.GetclassList(strWhere);
+        }
+
         public Model.Es_Charge GetModel(string St_ChargeId)
         {
             return dal.GetModel(St_ChargeId);

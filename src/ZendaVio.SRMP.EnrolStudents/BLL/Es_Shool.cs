@@ -14,6 +14,16 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetList(strWhere);
         }
 
+        public DataSet shoolling(string strWhere)
+        {
+            return dal.shoolling(strWhere);
+        }
+
+        public DataSet GetshoolList(string strWhere, string strWhere1)
+        {
+            return dal.GetshoolList(strWhere, strWhere1);
+        }
+
         public string CreateId()
         {
             return dal.CreateId();

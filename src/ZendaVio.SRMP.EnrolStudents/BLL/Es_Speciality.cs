@@ -19,6 +19,16 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetSpYear(strWhere);
         }
 
+        public DataSet speling(string strWhere)
+        {
+            return dal.speling(strWhere);
+        }
+
+        public DataSet GetspeList(string strWhere, string strWhere1)
+        {
+            return dal.GetspeList(strWhere, strWhere1);
+        }
+
         public string CreateId()
         {
             return dal.CreateId();

@@ -29,6 +29,11 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.StuCharge(strWhere);
         }
 
+        public DataSet GetstuList(string strWhere)
+        {
+            return dal.GetstuList(strWhere);
+        }
+
         public Model.Es_Student GetModel(string St_StudentId)
         {
             return dal.GetModel(St_StudentId);

@@ -20,6 +20,18 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
                 + " join Es_Area a on a.St_AreaId=s.St_SchoolPopedom) R" + DbHelperSQL.Where(strWhere) + " order by St_SchoolId");
         }
 
+        /// <summary>符合条件的报名人数（column1）</summary>
+        public DataSet Arealing(string strWhere)
+        {
+            return Es_Student.Count(strWhere);
+        }
+
+        /// <summary>各区域的报名人数、平均成绩与所占百分比</summary>
+        public DataSet BaAreaList(string strWhere, string strWhere1)
+        {
+            return Es_Student.Statistics("St_AreaName", "报名人数", strWhere, strWhere1);
+        }
+
         public string CreateId()
         {
             return DbHelperSQL.NewId("Es_Area", "St_AreaId");

@@ -13,6 +13,18 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             return DbHelperSQL.Query("select * from Es_Shool" + DbHelperSQL.Where(strWhere) + " order by St_SchoolId");
         }
 
+        /// <summary>符合条件的报名人数（column1）</summary>
+        public DataSet shoolling(string strWhere)
+        {
+            return Es_Student.Count(strWhere);
+        }
+
+        /// <summary>各毕业学校的人数、平均成绩与所占百分比</summary>
+        public DataSet GetshoolList(string strWhere, string strWhere1)
+        {
+            return Es_Student.Statistics("St_Schoolname", "学校人数", strWhere, strWhere1);
+        }
+
         public string CreateId()
         {
             return DbHelperSQL.NewId("Es_Shool", "St_SchoolId");

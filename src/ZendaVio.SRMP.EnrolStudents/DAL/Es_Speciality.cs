@@ -20,6 +20,18 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
                 + " join Es_SpecialityClass c on c.St_SpecialityClassId=s.St_SpecialityClass) R" + DbHelperSQL.Where(strWhere) + " order by St_SpecialityId");
         }
 
+        /// <summary>符合条件的报名人数（column1）</summary>
+        public DataSet speling(string strWhere)
+        {
+            return Es_Student.Count(strWhere);
+        }
+
+        /// <summary>各专业（第一志愿）的报名人数、平均成绩与所占百分比</summary>
+        public DataSet GetspeList(string strWhere, string strWhere1)
+        {
+            return Es_Student.Statistics("St_SpecialityClassName, St_SpecialityName", "报名人数", strWhere, strWhere1);
+        }
+
         public string CreateId()
         {
             return DbHelperSQL.NewId("Es_Speciality", "St_SpecialityId");

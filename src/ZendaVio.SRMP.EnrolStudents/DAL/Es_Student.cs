@@ -37,6 +37,32 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
                 + " left join Es_Class CL on CL.St_ClassId=S.St_Student_Class" + DbHelperSQL.Where(strWhere) + " order by S.St_Exam");
         }
 
+        /// <summary>学生（stu1）及其两个志愿的专业大类与专业、所在区域，供招生报表按条件查询</summary>
+        internal const string Report = "(select S.*, S.St_Brith as St_Brith1, date_format(S.St_Time, '%Y-%m-%d') as St_Time1, H.St_SchoolName as St_Schoolname, H.St_SchoolPopedom, A.St_AreaName,"
+            + " C1.St_SpecialityClassName, P1.St_SpecialityName, C2.St_SpecialityClassName as speclass, P2.St_SpecialityName as spe from Es_Student S"
+            + " left join Es_Shool H on H.St_SchoolId=S.St_School left join Es_Area A on A.St_AreaId=H.St_SchoolPopedom"
+            + " left join Es_SpecialityClass C1 on C1.St_SpecialityClassId=S.St_Speciality left join Es_Speciality P1 on P1.St_SpecialityId=S.St_SpecialityLog"
+            + " left join Es_SpecialityClass C2 on C2.St_SpecialityClassId=S.St_Specialitys left join Es_Speciality P2 on P2.St_SpecialityId=S.St_SpecialityLogs) stu1";
+
+        public DataSet GetstuList(string strWhere)
+        {
+            return DbHelperSQL.Query("select * from " + Report + DbHelperSQL.Where(strWhere) + " order by St_Exam");
+        }
+
+        /// <summary>符合条件的报名人数（column1）</summary>
+        internal static DataSet Count(string strWhere)
+        {
+            return DbHelperSQL.Query("select count(*) as column1 from " + Report + DbHelperSQL.Where(strWhere));
+        }
+
+        /// <summary>按 groups 统计符合 strWhere 的报名人数（countName）、平均成绩与占 strWhere1 人数的百分比</summary>
+        internal static DataSet Statistics(string groups, string countName, string strWhere, string strWhere1)
+        {
+            return DbHelperSQL.Query("select " + groups + ", count(*) as " + countName + ", round(avg(St_GradeAll+0), 2) as 平均成绩,"
+                + " concat(round(count(*)*100/(select count(*) from " + Report + DbHelperSQL.Where(strWhere1) + "), 2), '%') as 百分比 from " + Report
+                + DbHelperSQL.Where(strWhere) + " group by " + groups + " order by " + groups);
+        }
+
         public Model.Es_Student GetModel(string St_StudentId)
         {
             return DbHelperSQL.GetModel<Model.Es_Student>("Es_Student", "St_StudentId", St_StudentId);

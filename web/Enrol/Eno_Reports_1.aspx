@@ -1,0 +1,69 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="SRMP.Enrol.Eno_Reports_1" %>
+<!DOCTYPE html>
+<html>
+<head><title>招生报表</title>
+<script type="text/javascript">
+function val(id) { var e = document.getElementById(id); return e == null || e.disabled ? "" : e.value; }
+function sql(v) { return v.replace(/'/g, "''"); }
+function cond(year, filters) {
+  var w = "St_StudentYear='" + sql(val(year)) + "'";
+  for (var i = 0; i < filters.length; i += 2) {
+    var v = val(filters[i + 1]);
+    if (v != "" && v != "全部" && v != "尚未添加") w += " and " + filters[i] + "='" + sql(v) + "'";
+  }
+  return w;
+}
+function dates(w, from, to) {
+  if (val(from) != "") w += " and St_Time>='" + val(from) + "'";
+  if (val(to) != "") w += " and St_Time<='" + val(to) + "'";
+  return w;
+}
+function title(year, text) { var e = document.getElementById(year); return e.options[e.selectedIndex].text + text; }
+function report(page, w, t, statistics) {
+  radopen(page + "?queryString=" + encodeURIComponent(w) + (statistics ? "&queryString1=" + encodeURIComponent(w) + "&queryString2=" : "&queryString1=") + encodeURIComponent(t), "Report");
+}
+function openShowDetailWin1() {
+  report("Eno_Reports_11.aspx", dates(cond("DropYear", ["St_State", "DropState", "St_SchoolPopedom", "DropRegional", "St_School", "DropSchool",
+    "St_Speciality", "DropProCategories", "St_SpecialityLog", "DropProfessiona"]), "DtpDataStart", "DtpDateEnd"), title("DropYear", "学生信息"));
+}
+function openShowDetailWin2() {
+  var w = cond("DropYear0", ["St_Student_Class", "DropClass", "St_Exam", "txtStudentNum"]);
+  if (val("txtStudentName") != "") w += " and St_Name like '%" + sql(val("txtStudentName")) + "%'";
+  report("Eno_Reports_9.aspx", w, title("DropYear0", "缴费信息"));
+}
+function openShowDetailWin3() { report("Eno_Reports_3.aspx", dates(cond("DropYear1", ["St_SchoolPopedom", "DropRegional1", "St_School", "DropSchool1"]), "DtpDataStart1", "DtpDateEnd1"), title("DropYear1", "毕业学校统计"), true); }
+function openShowDetailWin4() { report("Eno_Reports_4.aspx", dates(cond("DropYear2", ["St_Speciality", "DropProCategories1", "St_SpecialityLog", "DropProfessiona1"]), "DtpDataStart2", "DtpDateEnd2"), title("DropYear2", "专业统计"), true); }
+function openShowDetailWin5() { report("Eno_Reports_5.aspx", dates(cond("DropYear3", ["St_SchoolPopedom", "DropRegional2"]), "DtpDataStart3", "DtpDateEnd3"), title("DropYear3", "区域统计"), true); }
+function openShowDetailWin6() { radopen("Eno_Reports_6.aspx", "SelectClass"); }
+</script>
+</head>
+<body>
+<form id="form1" runat="server">
+  <telerik:RadScriptManager ID="RadScriptManager1" runat="server" />
+  <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server" />
+  <telerik:RadWindowManager ID="RadWindowManager1" runat="server" />
+  <fieldset><legend>学生信息</legend>
+    <p>年度：<asp:DropDownList ID="DropYear" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropYear_SelectedIndexChanged" /> 是否有效：<asp:DropDownList ID="DropState" runat="server"><asp:ListItem>全部</asp:ListItem><asp:ListItem>是</asp:ListItem><asp:ListItem>否</asp:ListItem></asp:DropDownList>
+       区域：<asp:DropDownList ID="DropRegional" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropRegional_SelectedIndexChanged" /> 毕业学校：<asp:DropDownList ID="DropSchool" runat="server" /></p>
+    <p>专业大类：<asp:DropDownList ID="DropProCategories" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropProCategories_SelectedIndexChanged" /> 专业：<asp:DropDownList ID="DropProfessiona" runat="server" /></p>
+    <p>录入时间：<telerik:RadDatePicker ID="DtpDataStart" runat="server" /> 至 <telerik:RadDatePicker ID="DtpDateEnd" runat="server" /> <asp:Button ID="btnTab1Confirm" runat="server" Text="确定" /></p>
+  </fieldset>
+  <fieldset><legend>班级缴费</legend>
+    <p>年度：<asp:DropDownList ID="DropYear0" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropYear0_SelectedIndexChanged" /> 班级：<asp:DropDownList ID="DropClass" runat="server" /> 学生姓名：<asp:TextBox ID="txtStudentName" runat="server" /> 准考证号：<asp:TextBox ID="txtStudentNum" runat="server" />
+       <asp:Button ID="btnTab5Confirm" runat="server" Text="确定" /> <asp:LinkButton ID="lbtnSelectclass" runat="server" Text="选择班级" /></p>
+  </fieldset>
+  <fieldset><legend>毕业学校统计</legend>
+    <p>年度：<asp:DropDownList ID="DropYear1" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropYear1_SelectedIndexChanged" /> 区域：<asp:DropDownList ID="DropRegional1" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropRegional1_SelectedIndexChanged" /> 毕业学校：<asp:DropDownList ID="DropSchool1" runat="server" /></p>
+    <p>录入时间：<telerik:RadDatePicker ID="DtpDataStart1" runat="server" /> 至 <telerik:RadDatePicker ID="DtpDateEnd1" runat="server" /> <asp:Button ID="btnTab2Confirm" runat="server" Text="确定" /></p>
+  </fieldset>
+  <fieldset><legend>专业统计</legend>
+    <p>年度：<asp:DropDownList ID="DropYear2" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropYear2_SelectedIndexChanged" /> 专业大类：<asp:DropDownList ID="DropProCategories1" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropProCategories1_SelectedIndexChanged" /> 专业：<asp:DropDownList ID="DropProfessiona1" runat="server" /></p>
+    <p>录入时间：<telerik:RadDatePicker ID="DtpDataStart2" runat="server" /> 至 <telerik:RadDatePicker ID="DtpDateEnd2" runat="server" /> <asp:Button ID="btnTab3Confirm" runat="server" Text="确定" /></p>
+  </fieldset>
+  <fieldset><legend>区域统计</legend>
+    <p>年度：<asp:DropDownList ID="DropYear3" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropYear3_SelectedIndexChanged" /> 区域：<asp:DropDownList ID="DropRegional2" runat="server" /></p>
+    <p>录入时间：<telerik:RadDatePicker ID="DtpDataStart3" runat="server" /> 至 <telerik:RadDatePicker ID="DtpDateEnd3" runat="server" /> <asp:Button ID="btnTab4Confirm" runat="server" Text="确定" /></p>
+  </fieldset>
+</form>
+</body>
+</html>
