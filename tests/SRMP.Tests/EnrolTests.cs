@@ -294,6 +294,8 @@ namespace SRMP.Tests
             Assert.Contains("<td>91</td><td>K091</td><td>张一</td>", list.Html);
             Assert.Contains("<td>东区</td>", list.Html);
             Assert.DoesNotContain("K093", list.Html);
+            Assert.DoesNotContain("家长姓名一", list.Html);
+            Assert.Contains("家长姓名一", b.Click(list, "btnTabExport").Html);
             Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_11.aspx", "St_StudentYear='1' and St_Name='无'", "2026届学生信息")).Html);
 
             Page card = b.Get("Enrol/Eno_Reports_1_0.aspx?ID=91");
