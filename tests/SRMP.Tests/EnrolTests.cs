@@ -274,7 +274,7 @@ namespace SRMP.Tests
 
         private static string Report(string page, params string[] parameters)
         {
-            for (int i = 0; i < parameters.Length; i++) page += (i == 0 ? "?" : "&") + (i == 0 ? "queryString" : "queryString" + i) + "=" + Uri.EscapeDataString(parameters[i]);
+            for (int i = 0; i < parameters.Length; i++) page += (i == 0 ? "?queryString=" : "&queryString" + i + "=") + Uri.EscapeDataString(parameters[i]);
             return "Enrol/" + page;
         }
 
