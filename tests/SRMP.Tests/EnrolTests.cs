@@ -119,11 +119,11 @@ namespace SRMP.Tests
         }
 
         [Fact]
-        public void TheClassImportAssignsStudentsAndRefusesUnknownNumbers()
+        public void TheClassImportAssignsTheActiveYearsStudentsAndRefusesUnknownNumbers()
         {
             Reset();
             Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (51, '机电1班', '是', '1')");
-            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', '张三', '1', 'null'), (62, 'K002', '李四', '1', 'null')");
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', '张三', '1', 'null'), (62, 'K002', '李四', '1', 'null'), (63, 'K001', '往届', '2', 'null')");
             Browser b = Browser.SignedIn();
             Page tab = Tab(b, 3);
             Assert.Contains("只可以选择Excel文件", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.txt", new byte[] { 1 })).Html);
@@ -132,7 +132,7 @@ namespace SRMP.Tests
             Assert.Equal(0L, Browser.Sql("select count(*) from Es_Student where St_Student_Class='51'"));
             byte[] good = StructureTests.Xls(new[] { "准考证号", "班级名称" }, new[] { "K001", "机电1班" }, new[] { "K002", "机电1班" });
             Assert.Contains("Excle表导入成功", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.xls", good)).Html);
-            Assert.Equal(2L, Browser.Sql("select count(*) from Es_Student where St_Student_Class='51'"));
+            Assert.Equal("61,62", Browser.Sql("select group_concat(St_StudentId order by St_StudentId) from Es_Student where St_Student_Class='51'"));
             Assert.Contains("该班级中已有学生，不能删除", b.Click(Tab(b, 3), "BtnDelClass", Fields("LstClass", "51")).Html);
         }
 
@@ -224,7 +224,7 @@ namespace SRMP.Tests
         }
 
         [Fact]
-        public void AStudentIsAddedWithTheFirstPaymentAndStaysPaidOffWhenEdited()
+        public void AStudentIsAddedWithTheFirstPaymentAndItsPaidOffStateFollowsAnEdit()
         {
             Reset();
             Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearStates, St_YearSort) values (2, '2027届', '没激活', 2)");
@@ -247,6 +247,9 @@ namespace SRMP.Tests
             Assert.Contains("value=\"孙八\"", edit.Html);
             Assert.Contains("CloseAndRebind();", b.Click(edit, "btnOk", Fields("txtTell", "5550002")).Html);
             Assert.Equal("5550002是2500", Browser.Sql("select concat(St_Phone, St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
+            Assert.Contains("实际缴费已超出应缴费用", b.Click(edit, "btnOk", Fields("txtPay", "2600")).Html);
+            Assert.Contains("CloseAndRebind();", b.Click(edit, "btnOk", Fields("txtPay", "2000")).Html);
+            Assert.Equal("否2000", Browser.Sql("select concat(St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
         }
 
         /// <summary>The active year with two areas, schools, specialities and classes, three students and their payments.</summary>

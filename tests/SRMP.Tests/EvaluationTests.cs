@@ -77,7 +77,9 @@ namespace SRMP.Tests
             Assert.Contains("(e802)听课教师;", b.PostBack(update, "RadAjaxManager1", "Rebind").Html);
 
             Browser.Sql("update Eo_SetStaff set Eo_Rating='优秀' where Eo_OpenDivisionId='" + id + "'");
-            Assert.EndsWith("/message/msgPop.aspx", b.Click(listeners, "btnDelete", Fields("lstAlreadySelect", UserId("e802"))).Url);
+            Page kept = b.Click(listeners, "btnDelete", Fields("lstAlreadySelect", UserId("e802")));
+            Assert.EndsWith("/message/msgPop.aspx", kept.Url);
+            Assert.Contains("alert('该教师已评课，不能删除！')", kept.Html);
             Assert.Equal(1L, Browser.Sql("select count(*) from Eo_SetStaff where Eo_OpenDivisionId='" + id + "'"));
             Assert.Contains("CloseAndRebind();", b.Click(update, "btnSure", Fields("txtPlace", "三教202", "dropClassNum", "5-6节")).Html);
             Assert.Equal("三教2025-6节公开课", Browser.Sql("select concat(Eo_OpenDivisionPlace, Eo_ClassNum, Eo_OpenDivisionType) from Eo_OpenDivision where Eo_OpenDivisionId=" + id));

@@ -87,10 +87,10 @@ namespace SRMP.Tests
         }
 
         [Fact]
-        public void ATransferClosesTheMembershipAndOpensOneInTheNewUnit()
+        public void ATransferClosesTheMembershipAndOpensOneInTheNewUnitWithItsPositions()
         {
             Unit(703, "流动类别", "原组织", "新组织");
-            Browser.Sql("insert into Os_DepartmentJob values (7031, '讲师', '否', 703)");
+            Browser.Sql("insert into Os_DepartmentJob values (7031, '讲师', '否', 703), (7032, '教研室主任', '否', 703)");
             Browser.Sql("insert into Os_Structure (StructureNo, StructureName, OrganizationalStructureNo, History) values (7039, '人事处', 1, '否')");
             Browser.AddUser("s703", "流动教工", "");
             Member(7031, "s703", 7031);
@@ -103,10 +103,11 @@ namespace SRMP.Tests
 
             Page move = b.Get("Structure/StructureManage4.aspx?ID=7031");
             move = b.Click(move, "btnAdd", Fields("lstAlljob", "讲师"));
+            move = b.Click(move, "btnAdd", Fields("lstAlljob", "教研室主任"));
             Page moved = b.Click(move, "btnSure", Fields("dropAddDepartment", "7032", "dtpFlowTime", "2026-10-01"));
             Assert.Contains("CloseAndRebind();", moved.Html);
             Assert.Equal("是2026-10-01", Browser.Sql("select concat(History, date(LeaveTime)) from Os_StructureTeacher where StructureTeacherId=7031"));
-            Assert.Equal("讲师;", Browser.Sql("select Position from Os_StructureTeacher where TeachersNo='s703' and StructureNo=7032 and History='否' and LeaveTime is null"));
+            Assert.Equal("讲师;教研室主任;", Browser.Sql("select Position from Os_StructureTeacher where TeachersNo='s703' and StructureNo=7032 and History='否' and LeaveTime is null"));
         }
 
         [Fact]

@@ -15,10 +15,10 @@ function CloseAndRebind() { GetRadWindow().BrowserWindow.refreshGrid(); GetRadWi
   <p>所在组织：<asp:Label ID="lblDepartment" runat="server" />　职位：<asp:Label ID="lblJob" runat="server" /></p>
   <p>加入组织：<asp:DropDownList ID="dropAddDepartment" runat="server" /></p>
   <table><tr>
-    <td>全部职位<br /><asp:ListBox ID="lstAlljob" runat="server" Rows="8" /></td>
+    <td>全部职位<br /><asp:ListBox ID="lstAlljob" runat="server" Rows="8" SelectionMode="Multiple" /></td>
     <td><asp:Button ID="btnAdd" runat="server" Text="添加 →" OnClick="btnAdd_Click" /><br />
         <asp:Button ID="btnDelete" runat="server" Text="← 移除" OnClick="btnDelete_Click" /></td>
-    <td>已选职位<br /><asp:ListBox ID="lstSelectedJob" runat="server" Rows="8" /></td>
+    <td>已选职位<br /><asp:ListBox ID="lstSelectedJob" runat="server" Rows="8" SelectionMode="Multiple" /></td>
   </tr></table>
   <p>流动时间：<telerik:RadDatePicker ID="dtpFlowTime" runat="server" /></p>
   <p>备注：<asp:TextBox ID="txtRemarks" runat="server" TextMode="MultiLine" /></p>

@@ -68,14 +68,14 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             return DbHelperSQL.GetModel<Model.Es_Student>("Es_Student", "St_StudentId", St_StudentId);
         }
 
-        /// <summary>按准考证号把 count 名学生分到各自的班级（一个事务），成功返回 "1"</summary>
+        /// <summary>按准考证号把激活年度的 count 名学生分到各自的班级（一个事务），成功返回 "1"</summary>
         public string Services(string[] exam, string[] classId, int count)
         {
             string sql = "start transaction;";
             object[] values = new object[count * 2];
             for (int i = 0; i < count; i++)
             {
-                sql += " update Es_Student set St_Student_Class=? where St_Exam=?;";
+                sql += " update Es_Student set St_Student_Class=? where St_Exam=? and St_StudentYear=(select St_YearId from Es_Year where St_YearStates='激活');";
                 values[i * 2] = classId[i]; values[i * 2 + 1] = exam[i];
             }
             DbHelperSQL.ExecuteSql(sql + " commit;", values);

@@ -579,6 +579,11 @@ namespace SRMP.Enrol
                 //状态
                 model.St_State = radEff.Text.Trim();
 
+                shuzhi = txtPay.Text;
+                for (int i = 1; i < dd.Tables[0].Rows.Count; i++)
+                {
+                    shuzhi = Convert.ToString(Convert.ToInt32(shuzhi) + Convert.ToInt32(dd.Tables[0].Rows[i]["St_Charge"]));
+                }
 
                 if (txtderate.Text =="")
                 {
