@@ -46,7 +46,7 @@ namespace SRMP.Tests
         }
 
         [Fact]
-        public void AYearIsEditedAndOnlyOneIsActive()
+        public void AYearIsEditedOnlyOneIsActiveAndOneHoldingDataIsKept()
         {
             Reset();
             Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearTimeStart, St_YearTimeEnd, St_YearStates, St_YearUserStates, St_YearSort, St_Change) values (2, '2027届', '2027-01-01', '2027-12-31', '没激活', '不可录入', 2, '招生人员')");
@@ -55,11 +55,14 @@ namespace SRMP.Tests
             Assert.Contains("只能有一个年度为激活状态", b.Click(edit, "BtnConfirm", Fields("DropState", "激活")).Html);
             Assert.Contains("CloseAndRebind();", b.Click(edit, "BtnConfirm", Fields("TxtYearName", "2027级", "DropInput", "可录入", "TxtNotes", "秋季")).Html);
             Assert.Equal("2027级没激活可录入秋季", Browser.Sql("select concat(St_YearName, St_YearStates, St_YearUserStates, St_YearRemark) from Es_Year where St_YearId=2"));
+            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassYear) values (54, '预留班', '2')");
+            Assert.Contains("该年度中已有数据，不能删除", b.PostBack(Tab(b, 0), "RGdYear", "Command$Delete$1").Html);
+            Browser.Sql("delete from Es_Class where St_ClassId=54");
             Assert.DoesNotContain("<td>2027级</td>", b.PostBack(Tab(b, 0), "RGdYear", "Command$Delete$1").Html);
         }
 
         [Fact]
-        public void AreasAndSchoolsAreAddedEditedAndAnAreaWithSchoolsKept()
+        public void AreasAndSchoolsAreAddedEditedAndKeptWhileInUse()
         {
             Reset();
             Browser b = Browser.SignedIn();
@@ -78,11 +81,14 @@ namespace SRMP.Tests
             Page tab = Tab(b, 1);
             Assert.Contains("<td>实验二中</td><td>2026届</td><td>西城区</td>", tab.Html);
             Assert.Contains("该区域中已有数据，不能删除", b.Click(tab, "BtnDelete", Fields("LstArea", areaId)).Html);
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_School, St_StudentYear) values (64, 'K064', '报考生', '" + schoolId + "', '1')");
+            Assert.Contains("该学校中已有学生，不能删除", b.PostBack(tab, "RGrdSchool", "Command$Delete$0").Html);
+            Browser.Sql("delete from Es_Student where St_StudentId=64");
             Assert.DoesNotContain("实验二中", b.PostBack(tab, "RGrdSchool", "Command$Delete$0").Html);
         }
 
         [Fact]
-        public void SpecialityClassesAndSpecialitiesAreAddedAndEdited()
+        public void SpecialityClassesAndSpecialitiesAreAddedEditedAndKeptWhileInUse()
         {
             Reset();
             Browser b = Browser.SignedIn();
@@ -101,6 +107,9 @@ namespace SRMP.Tests
             Page tab = Tab(b, 2);
             Assert.Contains("<td>数控技术</td><td>2026届</td><td>理工</td>", tab.Html);
             Assert.Contains("该专业大类中已有数据，不能删除", b.Click(tab, "BtnDelSpecialtys", Fields("LstSpecialtys", groupId)).Html);
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_SpecialityLogs, St_StudentYear) values (65, 'K065', '报考生', '" + id + "', '1')");
+            Assert.Contains("该专业中已有学生，不能删除", b.PostBack(tab, "RGrdSpecialty", "Command$Delete$0").Html);
+            Browser.Sql("delete from Es_Student where St_StudentId=65");
             Assert.DoesNotContain("数控技术", b.PostBack(tab, "RGrdSpecialty", "Command$Delete$0").Html);
         }
 
@@ -219,8 +228,10 @@ namespace SRMP.Tests
             fees = b.Click(fees, "btnInquire2", Fields("DropTheYear", "2", "DropClass", "全部", "DropCroClear", "否"));
             Assert.Contains("<td>K082</td><td>钱七</td><td>3000</td><td>0</td><td>1000</td><td>否</td>", fees.Html);
             Assert.DoesNotContain(">K081<", fees.Html);
+            Browser.Sql("insert into Es_Charge (St_ChargeId, St_ChargeExam, St_Charge, St_ChargeNum) values (81, 'K081', '3000', 'R81'), (82, 'K082', '1000', 'R82')");
             Assert.DoesNotContain(">K081<", b.PostBack(list, "grdBaseInfor", "Command$Delete$0").Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Es_Student where St_StudentId=81"));
+            Assert.Equal("K082", Browser.Sql("select group_concat(St_ChargeExam) from Es_Charge"));
         }
 
         [Fact]

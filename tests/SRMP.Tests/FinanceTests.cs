@@ -128,7 +128,7 @@ namespace SRMP.Tests
         }
 
         [Fact]
-        public void SpecialPeopleAreImportedAndOneAmountChangedTheRunTotalFollowing()
+        public void SpecialPeopleAreImportedChangedAndDeletedTheRunTotalFollowing()
         {
             Run(5301);
             Browser b = Browser.SignedIn();
@@ -149,7 +149,11 @@ namespace SRMP.Tests
             Page change = b.Get("DepartmentManage/Run_Extend_SpecialUpdate.aspx?ID=" + prize);
             Assert.Contains("CloseAndRebind();", b.Click(change, "BtnConfirm", Fields("TxtMoney", "45")).Html);
             Assert.Equal(345m, Browser.Sql("select AllMoney from Pe_AllPrizeExtend where PrizeExtendId=5301"));
+            Browser.Sql("update Pe_AllPrizeExtend set AuditingState='是' where PrizeExtendId=5301");
+            Assert.Contains("该记录已经审核", b.PostBack(people, "RgSpecialPeople", "Command$Delete$0").Html);
+            Browser.Sql("update Pe_AllPrizeExtend set AuditingState='否' where PrizeExtendId=5301");
             Assert.DoesNotContain(">f502<", b.PostBack(people, "RgSpecialPeople", "Command$Delete$0").Html);
+            Assert.Equal(300m, Browser.Sql("select AllMoney from Pe_AllPrizeExtend where PrizeExtendId=5301"));
         }
 
         [Fact]
@@ -167,7 +171,7 @@ namespace SRMP.Tests
         }
     
         [Fact]
-        public void ADepartmentImportsItsPeopleChangesOneAndAuditsItsShareTheTotalsFollowing()
+        public void ADepartmentImportsChangesAndDeletesItsPeopleAndAuditsItsShareTheTotalsFollowing()
         {
             Run(5501);
             Browser.Sql("insert ignore into Pe_PrizeCard (Id, TeachersNo, TypeNo, CardNo, State) values (5501, 'f502', '501', '6222-5501', '是')");
@@ -192,6 +196,10 @@ namespace SRMP.Tests
 
             b.Click(shares, "BtnAudit", Fields("RgDeparentment", RowIndex(shares, "DepartmentExtendId", "5502")));
             Assert.Equal("是" + DateTime.Now.ToString("yyyy-MM-dd"), Browser.Sql("select concat(AuditingState, AuditingTime) from Pe_DepartmentPeizeExtend where DepartmentExtendId=5502"));
+            Assert.Contains("该记录已经审核", b.PostBack(lines, "RgDeparentmentDetail", "Command$Delete$0").Html);
+            Browser.Sql("update Pe_DepartmentPeizeExtend set AuditingState='否' where DepartmentExtendId=5502");
+            Assert.DoesNotContain(">f502<", b.PostBack(lines, "RgDeparentmentDetail", "Command$Delete$0").Html);
+            Assert.Equal("0.00/300.00", Browser.Sql("select concat(D.AllMoney, '/', A.AllMoney) from Pe_DepartmentPeizeExtend D join Pe_AllPrizeExtend A on A.PrizeExtendId=D.PrizeExtendId where D.DepartmentExtendId=5502"));
         }
 
         [Fact]

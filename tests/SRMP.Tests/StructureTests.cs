@@ -193,7 +193,7 @@ namespace SRMP.Tests
         }
 
         [Fact]
-        public void StaffAreAddedWithAFreeNumberAndDeletedFromTheList()
+        public void StaffAreAddedWithAFreeNumberAndDeletedFromTheListOutsideAUnit()
         {
             Browser b = Browser.SignedIn();
             Page add = b.Get("Structure/Per_Manage_4.aspx");
@@ -204,6 +204,9 @@ namespace SRMP.Tests
             Page list = b.Get("Structure/Per_Manage_1.aspx");
             list = b.Click(list, "btnTabConfirm", Fields("txtLog", "s709"));
             string row = Regex.Match(list.Html, "data-index=\"(\\d+)\" data-key-Eo_UserId=\"[0-9]+\"").Groups[1].Value;
+            Member(7091, "s709", 1);
+            Assert.Contains("用户存在组织关系,无法删除！", b.PostBack(list, "grdDataShow", "Command$Delete$" + row).Html);
+            Browser.Sql("update Os_StructureTeacher set History='是' where StructureTeacherId=7091");
             list = b.PostBack(list, "grdDataShow", "Command$Delete$" + row);
             Assert.DoesNotContain("新增教工", list.Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Os_User where Eo_UserLog='s709'"));

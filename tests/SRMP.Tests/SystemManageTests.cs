@@ -7,7 +7,7 @@ namespace SRMP.Tests
     public class SystemManageTests
     {
         [Fact]
-        public void TheRoleListRebindsAndDeletesTheChosenRole()
+        public void TheRoleListRebindsAndDeletesTheChosenRoleThatNobodyHolds()
         {
             Browser.Sql("insert into Os_UserRole (PdmId, PdmName, Remarks) values (901, '临时角色', '')");
             Browser b = Browser.SignedIn();
@@ -24,6 +24,8 @@ namespace SRMP.Tests
             list = b.PostBack(list, "grdDataShow", "Sort$PdmName");
             Assert.NotEqual(ascending, list.Html.IndexOf("系统管理员") < list.Html.IndexOf("后加角色"));
 
+            Browser.AddUser("t901", "角色教工", "1;902;");
+            Assert.Contains("该角色中已有人员，不能删除！", b.PostBack(list, "grdDataShow", "Command$Delete$" + RowIndex(list, "PdmId", "902")).Html);
             list = b.PostBack(list, "grdDataShow", "Command$Delete$" + RowIndex(list, "PdmId", "901"));
             Assert.DoesNotContain("临时角色", list.Html);
             Assert.Contains("后加角色", list.Html);

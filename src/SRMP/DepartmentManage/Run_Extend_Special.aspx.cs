@@ -235,7 +235,14 @@ namespace SRMP.DepartmentManage
         #endregion
         protected void RgSpecialPeople_DeleteCommand(object source, GridCommandEventArgs e)
         {
+            ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend xbll = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
+            if (xbll.GetList("PrizeExtendId = '" + SafeSql(Convert.ToString(Request["ID"])) + "' ").Tables[0].Rows[0]["AuditingState"].ToString() == "是")
+            {
+                Response.Write("<script>alert('该记录已经审核，不能进行调整操作，请取消审核！')</script>");
+                return;
+            }
             new ZendaVio.SRMP_BLL.BLL.Pe_PopPrize().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeId"].ToString());
+            xbll.UpdateAllMoney(Convert.ToString(Request["ID"]));
             sqlcl();
         }
     }

@@ -213,7 +213,14 @@ namespace SRMP.GL
         }
         protected void RgDeparentmentDetail_DeleteCommand(object source, GridCommandEventArgs e)
         {
+            ZendaVio.SRMP_BLL.BLL.Pe_DepartmentPeizeExtend deptExtendBLL = new ZendaVio.SRMP_BLL.BLL.Pe_DepartmentPeizeExtend();
+            if (deptExtendBLL.GetList("DepartmentExtendId = '" + Convert.ToString(Request["ID"]).Replace("'", "''") + "' ").Tables[0].Rows[0]["AuditingState"].ToString() == "是")
+            {
+                Response.Write("<script>alert('该记录已经审核，不能进行调整操作，请取消审核！')</script>");
+                return;
+            }
             new ZendaVio.SRMP_BLL.BLL.Pe_PopPrize().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeId"].ToString());
+            deptExtendBLL.UpdateAllMoney(Convert.ToString(Request["ID"]));
             sqlcl();
         }
     }

@@ -409,7 +409,14 @@ namespace SRMP.Structure
 
         protected void grdDataShow_DeleteCommand(object source, Telerik.Web.UI.GridCommandEventArgs e)
         {
-            new ZendaVio.SRMP_BLL.BLL.Os_User().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["Eo_UserId"].ToString());
+            string id = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["Eo_UserId"].ToString();
+            string log = new ZendaVio.SRMP_BLL.BLL.Os_User().GetModel(id).Eo_UserLog;
+            if (new ZendaVio.SRMP_BLL.BLL.Os_StructureTeacher().GetList("TeachersNo = '" + log.Replace("'", "''") + "' and History='否'").Tables[0].Rows.Count != 0)
+            {
+                Response.Write("<script>alert('用户存在组织关系,无法删除！')</script>");
+                return;
+            }
+            new ZendaVio.SRMP_BLL.BLL.Os_User().Delete(id);
             LoadData();
         }
         protected void btnTabConfirm_Click(object sender, EventArgs e)

@@ -1350,17 +1350,36 @@ namespace SRMP.Enrol
 
         protected void RGdYear_DeleteCommand(object source, GridCommandEventArgs e)
         {
-            new Es_Year().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_YearId"].ToString());
+            string id = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_YearId"].ToString();
+            if (new Es_Area().GetList("St_AreaYear='" + id + "'").Tables[0].Rows.Count + new Es_SpecialityClass().GetList("St_SpecialityClassYear='" + id + "'").Tables[0].Rows.Count
+                + new Es_Class().GetList("St_ClassYear='" + id + "'").Tables[0].Rows.Count != 0)
+            {
+                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "clientScript", "alert('该年度中已有数据，不能删除！');", true);
+                return;
+            }
+            new Es_Year().Delete(id);
             sqlclYear();
         }
         protected void RGrdSchool_DeleteCommand(object source, GridCommandEventArgs e)
         {
-            new Es_Shool().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_SchoolId"].ToString());
+            string id = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_SchoolId"].ToString();
+            if (new Es_Student().GetList("St_School='" + id + "'").Tables[0].Rows.Count > 0)
+            {
+                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "clientScript", "alert('该学校中已有学生，不能删除！');", true);
+                return;
+            }
+            new Es_Shool().Delete(id);
             sqlclArea();
         }
         protected void RGrdSpecialty_DeleteCommand(object source, GridCommandEventArgs e)
         {
-            new Es_Speciality().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_SpecialityId"].ToString());
+            string id = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_SpecialityId"].ToString();
+            if (new Es_Student().GetList("St_SpecialityLog='" + id + "' or St_SpecialityLogs='" + id + "'").Tables[0].Rows.Count > 0)
+            {
+                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "clientScript", "alert('该专业中已有学生，不能删除！');", true);
+                return;
+            }
+            new Es_Speciality().Delete(id);
             sqlclSpeciality();
         }
     }

@@ -97,9 +97,10 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             DbHelperSQL.Update("Es_Student", "St_StudentId", model);
         }
 
+        /// <summary>删除学生及其缴费（按准考证号）</summary>
         public void Delete(string St_StudentId)
         {
-            DbHelperSQL.ExecuteSql("delete from Es_Student where St_StudentId=?", St_StudentId);
+            DbHelperSQL.ExecuteSql("delete S, C from Es_Student S left join Es_Charge C on C.St_ChargeExam=S.St_Exam where S.St_StudentId=?", St_StudentId);
         }
     }
 }

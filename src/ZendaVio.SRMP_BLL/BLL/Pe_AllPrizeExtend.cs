@@ -54,6 +54,11 @@ namespace ZendaVio.SRMP_BLL.BLL
             dal.Update(model);
         }
 
+        public void UpdateAllMoney(string PrizeExtendId)
+        {
+            dal.UpdateAllMoney(PrizeExtendId);
+        }
+
         public void Delete(string PrizeExtendId)
         {
             dal.Delete(PrizeExtendId);

@@ -38,5 +38,10 @@ namespace ZendaVio.SRMP_BLL.BLL
         {
             dal.Update(model);
         }
+
+        public void UpdateAllMoney(string DepartmentExtendId)
+        {
+            dal.UpdateAllMoney(DepartmentExtendId);
+        }
     }
 }

@@ -82,6 +82,12 @@ namespace ZendaVio.SRMP_BLL.DAL
                 model.AuditingState, model.DepartmentCheck, model.Remarks, model.PrizeExtendId);
         }
 
+        /// <summary>发放的总金额重算为其教工金额之和</summary>
+        public void UpdateAllMoney(string PrizeExtendId)
+        {
+            DbHelperSQL.ExecuteSql("update Pe_AllPrizeExtend set AllMoney=(select ifnull(sum(Money),0) from Pe_PopPrize where PrizeExtendId=?) where PrizeExtendId=?", PrizeExtendId, PrizeExtendId);
+        }
+
         /// <summary>删除发放及其部门份额与教工金额</summary>
         public void Delete(string PrizeExtendId)
         {

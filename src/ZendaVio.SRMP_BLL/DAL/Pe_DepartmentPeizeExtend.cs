@@ -51,5 +51,13 @@ namespace ZendaVio.SRMP_BLL.DAL
             DbHelperSQL.ExecuteSql("update Pe_DepartmentPeizeExtend set PrizeExtendId=?, DepartmentId=?, AllMoney=?, AuditingState=?, AuditingTime=?, Remarks=? where DepartmentExtendId=?",
                 model.PrizeExtendId, model.DepartmentId, model.AllMoney, model.AuditingState, model.AuditingTime, model.Remarks, model.DepartmentExtendId);
         }
+
+        /// <summary>部门份额的金额重算为其教工金额之和，其发放的总金额重算为各部门份额之和</summary>
+        public void UpdateAllMoney(string DepartmentExtendId)
+        {
+            DbHelperSQL.ExecuteSql("update Pe_DepartmentPeizeExtend set AllMoney=(select ifnull(sum(Money),0) from Pe_PopPrize where BoonDepartmentId=?) where DepartmentExtendId=?", DepartmentExtendId, DepartmentExtendId);
+            DbHelperSQL.ExecuteSql("update Pe_AllPrizeExtend A set AllMoney=(select sum(D.AllMoney) from Pe_DepartmentPeizeExtend D where D.PrizeExtendId=A.PrizeExtendId)"
+                + " where A.PrizeExtendId=(select PrizeExtendId from Pe_DepartmentPeizeExtend where DepartmentExtendId=?)", DepartmentExtendId);
+        }
     }
 }

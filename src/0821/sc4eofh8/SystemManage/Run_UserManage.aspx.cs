@@ -127,7 +127,13 @@ namespace SRMP.SystemManage
         }
         protected void grdDataShow_DeleteCommand(object source, GridCommandEventArgs e)
         {
-            new Os_UserRole().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PdmId"].ToString());
+            string id = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PdmId"].ToString();
+            if (new Os_User().GetList("Eo_UserPopedom like '" + id + ";%' or Eo_UserPopedom like '%;" + id + ";%'").Tables[0].Rows.Count != 0)
+            {
+                Response.Write("<script>alert('该角色中已有人员，不能删除！')</script>");
+                return;
+            }
+            new Os_UserRole().Delete(id);
             DataLoad();
         }
     }
