@@ -265,7 +265,8 @@ namespace Telerik.Web.UI
             Client.Register(this);
         }
 
-        /// <summary>Binds the rows of the data source control named by DataSourceID, a column for each of their properties.</summary>
+        /// <summary>Binds the rows of the data source control named by DataSourceID, a column for each of their properties;
+        /// with no declared columns, the grid shows one for each, headed by its name.</summary>
         private void BindDataSourceControl()
         {
             DataTable table = new DataTable();
@@ -280,6 +281,8 @@ namespace Telerik.Web.UI
                     table.Rows.Add(row);
                 }
             });
+            if (Columns.Count == 0)
+                foreach (DataColumn column in table.Columns) Columns.Add(new GridBoundColumn { UniqueName = column.ColumnName, DataField = column.ColumnName, HeaderText = column.ColumnName });
             DataSource = table;
             DataBind();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 using static SRMP.Tests.Browser;
@@ -365,6 +366,25 @@ namespace SRMP.Tests
             Assert.Contains("<td>K092</td><td>李二</td><td>机械1班</td><td>学费</td><td>1000</td><td>2026-09-01</td><td>R3</td>", payments.Html);
             Assert.Contains("总金额：4000", payments.Html);
             Assert.Contains("CancelEdit();", b.Click(b.Get("Enrol/Eno_Reports_7.aspx"), "btnTab1Export0").Html);
+        }
+
+        [Fact]
+        public void TheXmlReportShowsAColumnForEachFieldOfItsRows()
+        {
+            string file = Path.Combine(Environment.GetEnvironmentVariable("SRMP_SITE") ?? "web", "Enrol", "St_1.xml");
+            string shipped = File.ReadAllText(file);
+            File.WriteAllText(file, "<St_1><学生 准考证号=\"K101\" 姓名=\"周一\" /><学生 准考证号=\"K102\" 姓名=\"吴二\" /></St_1>");
+            try
+            {
+                Page report = Browser.SignedIn().Get("Enrol/Eno_Reports_7.aspx");
+                Assert.Contains("<th>准考证号</th><th>姓名</th>", report.Html);
+                Assert.Contains("<td>K101</td><td>周一</td>", report.Html);
+                Assert.Contains("<td>K102</td><td>吴二</td>", report.Html);
+            }
+            finally
+            {
+                File.WriteAllText(file, shipped);
+            }
         }
     }
 }
