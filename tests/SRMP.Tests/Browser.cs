@@ -14,6 +14,7 @@ namespace SRMP.Tests
     {
         public string Url;
         public string Html;
+        public byte[] Body;
         public override string ToString() { return Url + "\n" + Html; }
     }
 
@@ -133,8 +134,12 @@ namespace SRMP.Tests
             try { res = (HttpWebResponse)req.GetResponse(); }
             catch (WebException e) when (e.Response != null) { res = (HttpWebResponse)e.Response; }
             using (res)
-            using (StreamReader r = new StreamReader(res.GetResponseStream(), Encoding.UTF8))
-                return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd() };
+            {
+                MemoryStream received = new MemoryStream();
+                res.GetResponseStream().CopyTo(received);
+                using (StreamReader r = new StreamReader(new MemoryStream(received.ToArray()), Encoding.UTF8))
+                    return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd(), Body = received.ToArray() };
+            }
         }
 
         /// <summary>The index of the grid row on the page whose data key is the given value.</summary>

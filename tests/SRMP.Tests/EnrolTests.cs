@@ -9,7 +9,7 @@ namespace SRMP.Tests
     public class EnrolTests
     {
         /// <summary>Clears the enrolment base data; with a year, 2026届 (1) is added as the active year.</summary>
-        private static void Reset(bool year = true)
+        internal static void Reset(bool year = true)
         {
             foreach (string table in new[] { "Es_Charge", "Es_Student", "Es_Class", "Es_Speciality", "Es_SpecialityClass", "Es_Shool", "Es_Area", "Es_Year" })
                 Browser.Sql("delete from " + table);

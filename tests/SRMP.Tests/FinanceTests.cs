@@ -22,7 +22,7 @@ namespace SRMP.Tests
         }
 
         /// <summary>A run of 课时津贴 on 工商银行 cards in 2026年03月 with its two shares and f501's line of 300 in 会计系's share.</summary>
-        private static void Run(int id)
+        internal static void Run(int id)
         {
             Staff();
             Browser.Sql("insert into Pe_AllPrizeExtend (PrizeExtendId, PrizeTypeId, CardTypeId, AllMoney, ExtendMonth, Weave, AuditingState, DepartmentCheck) values ("

@@ -28,7 +28,7 @@ function openSelectCDetailWin() { var id = selectedKey("RgDeparentment", "Depart
     OnPageIndexChanged="RgDeparentment_PageIndexChanged" OnSortCommand="RgDeparentment_SortCommand" OnGroupsChanging="RgDeparentment_GroupsChanging">
     <MasterTableView DataKeyNames="DepartmentExtendId" />
   </telerik:RadGrid>
-  <asp:HyperLink ID="lnkTabFiles" runat="server" Text="导入模板：教工号、金额" />
+  <asp:HyperLink ID="lnkTabFiles" runat="server" NavigateUrl="~/Template/Run_deparentment_audit.xls" Text="导入模板：教工号、金额" />
   <asp:Button ID="btnDetail" runat="server" Text="人员明细" />
   <asp:Button ID="btnImport" runat="server" Text="导入人员" />
   <asp:Button ID="BtnAudit" runat="server" Text="审核" OnClick="BtnAudit_Click" />

@@ -28,7 +28,7 @@ function openSelectDDetailWin() { var id = selectedKey("RgAllPrizeExtend", "Priz
      <asp:Button ID="BtnSearch" runat="server" Text="查询" OnClick="BtnSearch_Click" /></p>
   <telerik:RadGrid ID="RgAllPrizeExtend" runat="server" AllowPaging="true" PageSize="15" AllowSorting="true"
     OnSortCommand="RgAllPrizeExtend_SortCommand" OnPageIndexChanged="RgAllPrizeExtend_PageIndexChanged" OnGroupsChanging="RgAllPrizeExtend_GroupsChanging" OnDeleteCommand="RgAllPrizeExtend_DeleteCommand" />
-  <asp:HyperLink ID="lnkTabFiles" runat="server" Text="导入模板：教工号、金额" />
+  <asp:HyperLink ID="lnkTabFiles" runat="server" NavigateUrl="~/Template/Run_extend.xls" Text="导入模板：教工号、金额" />
   <asp:Button ID="btnNewExtend" runat="server" Text="新建发放" />
   <asp:Button ID="btnExtendUpdate" runat="server" Text="修改" />
   <asp:Button ID="btnSpecial" runat="server" Text="特殊人员" />

@@ -84,7 +84,7 @@ function openShowDetailWin13() { radopen("Eno_Base_15.aspx", "Transfer"); }
       <asp:Button ID="BtnTransfer" runat="server" Text="学生调班" />
       <p>分班导入（准考证号、班级名称）：<asp:FileUpload ID="FileUpClass" runat="server" />
          <asp:Button ID="BtnUpStudent" runat="server" Text="导入" OnClick="BtnUpStudent_Click" />
-         <asp:HyperLink ID="lnkTabFiles" runat="server" Text="导入模板：准考证号、班级名称" /></p>
+         <asp:HyperLink ID="lnkTabFiles" runat="server" NavigateUrl="~/Template/Eno_Base_1.xls" Text="导入模板：准考证号、班级名称" /></p>
     </telerik:RadPageView>
   </telerik:RadMultiPage>
 </form>

@@ -28,7 +28,7 @@ function openSelectBDetailWin() { radopen("../DepartmentManage/Run_PrizeCard_Ins
   <telerik:RadGrid ID="grdDataShow" runat="server" AllowPaging="true" PageSize="15" AllowSorting="true"
     OnSelectedIndexChanged="grdDataShow_SelectedIndexChanged" OnItemUpdated="grdDataShow_ItemUpdated" OnGroupsChanging="grdDataShow_OnGroupsChanging"
     OnPageIndexChanged="grdDataShow_PageIndexChanged" OnSortCommand="grdDataShow_SortCommand" OnDeleteCommand="grdDataShow_DeleteCommand" />
-  <asp:HyperLink ID="lnkTabFiles" runat="server" Text="导入模板：教工号、卡号" />
+  <asp:HyperLink ID="lnkTabFiles" runat="server" NavigateUrl="~/Template/Run_PrizeCard.xls" Text="导入模板：教工号、卡号" />
   <asp:Button ID="btnDetail" runat="server" Text="查看" />
   <asp:Button ID="btnCardType" runat="server" Text="卡类别" />
   <asp:Button ID="btnPrizeType" runat="server" Text="奖金类别" />

@@ -36,7 +36,7 @@ function openShowDetailWin3() { radopen("Per_Manage_4.aspx", "Add"); }
   <asp:Button ID="btnAddTeacher" runat="server" Text="添加教工" OnClick="btnAddTeacher_Click" />
   <p>导入教工（.xls，Sheet1 首行：教工号、教师名称、教师状态、教师编制、备注）：<asp:FileUpload ID="inptFlie" runat="server" />
     <asp:Button ID="btnTabFormFile" runat="server" Text="导入" OnClick="btnTabFormFile_Click" />
-    <asp:HyperLink ID="lnkTabFiles" runat="server" Visible="false" />
+    <asp:HyperLink ID="lnkTabFiles" runat="server" NavigateUrl="~/Template/Per_Manage_1.xls" Text="导入模板：教工号、教师名称、教师状态、教师编制、备注" />
     <asp:Button ID="btnTabExportData" runat="server" Text="导出" OnClick="btnTabExportData_Click" /></p>
 </form>
 </body>
