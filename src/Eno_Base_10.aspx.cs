@@ -32,8 +32,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string strConn = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -195,8 +195,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string strConn = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -42,8 +42,8 @@ namespace SRMP.Enrol
             {
                 //自定义错误
                 String docPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
-                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
+                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw1.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + Error.Message.ToString() + ",请与管理员联系！");
@@ -70,8 +70,8 @@ namespace SRMP.Enrol
             {
                 //自定义错误
                 String docPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
-                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
+                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw1.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + Error.Message.ToString() + ",请与管理员联系！");
@@ -110,8 +110,8 @@ namespace SRMP.Enrol
             {
                 //自定义错误
                 String docPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
-                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
+                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw1.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + Error.Message.ToString() + ",请与管理员联系！");

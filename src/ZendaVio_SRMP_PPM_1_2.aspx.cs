@@ -31,6 +31,7 @@ namespace SRMP.PPM
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -52,8 +53,8 @@ namespace SRMP.PPM
                     {
                         //自定义错误
                         String docPath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
-                        sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                        using StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
+                        sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                         sw1.WriteLine("---------------------------------------------------------------------------------------------------");
                         sw1.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + Error.Message.ToString() + ",请与管理员联系！");
@@ -109,8 +110,8 @@ namespace SRMP.PPM
             {
                 //自定义错误
                 String docPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
-                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
+                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw1.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + Error.Message.ToString() + ",请与管理员联系！");
@@ -165,8 +166,8 @@ namespace SRMP.PPM
             {
                 //自定义错误
                 String docPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
-                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw1 = new StreamWriter(docPath, true, Encoding.Unicode);
+                sw1.WriteLine(Error.Message.ToString() + Error.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw1.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + Error.Message.ToString() + ",请与管理员联系！");

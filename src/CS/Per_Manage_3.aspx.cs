@@ -29,16 +29,13 @@ namespace SRMP.Structure
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
-                Boundcolumn();
-                LoadData();
-                LoadDStructure();
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
 			        Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
 
                 PublicClass Pub = new PublicClass();
@@ -49,6 +46,12 @@ namespace SRMP.Structure
                 }
                 btnConfirm.Visible = Pub.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Per_Manage_3_btnConfirm");
                  btnCancel.Visible = Pub.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Per_Manage_3_btnCancel");
+            }
+            if (!IsPostBack)
+            {
+                Boundcolumn();
+                LoadData();
+                LoadDStructure();
             }
         }
 
@@ -109,8 +112,8 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 
@@ -158,8 +161,8 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 
@@ -195,8 +198,8 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 

@@ -31,13 +31,13 @@ namespace SRMP.Structure
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
 			        Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 PublicClass Pub = new PublicClass();
                 if (!Pub.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Per_Manage_4"))
@@ -113,8 +113,8 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 

@@ -39,7 +39,7 @@ namespace SRMP.PPM
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
             PublicClass Pub = new PublicClass();
             if (!Pub.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_ZendaVio_SRMP_PPM_1_3"))
@@ -55,8 +55,8 @@ namespace SRMP.PPM
             catch (Exception eError)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(eError.Message.ToString() + eError.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(eError.Message.ToString() + eError.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 
@@ -115,8 +115,8 @@ namespace SRMP.PPM
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 

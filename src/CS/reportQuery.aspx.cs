@@ -29,15 +29,13 @@ namespace SRMP.reports
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            if (!IsPostBack) BoundColumn();
-            DataLoad();
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
 			        Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
 
                 PublicClass Pub = new PublicClass();
@@ -49,6 +47,8 @@ namespace SRMP.reports
                 btnExport.Visible = Pub.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_reportQuery_btnExport");
                 btnReturn.Visible = Pub.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_reportQuery_btnReturn");
             }
+            if (!IsPostBack) BoundColumn();
+            DataLoad();
 
         }
 
@@ -134,8 +134,8 @@ namespace SRMP.reports
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
                 Testsw.Close();
 

@@ -18,12 +18,13 @@ namespace SRMP.CX
         /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    Response.End();
                 }
                 else
                 {
@@ -37,10 +38,13 @@ namespace SRMP.CX
                     btnSure.Visible = pcAssist.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_DepartmentPeople_btnSure");
                     btnImport.Visible = pcAssist.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_DepartmentPeople_btnImport");
 
-                    //2绑定属性列
-                    boundColumn();
-                    //3绑定方法
-                    dataLoad();
+                    if (!IsPostBack)
+                    {
+                        //2绑定属性列
+                        boundColumn();
+                        //3绑定方法
+                        dataLoad();
+                    }
                 }
             }
         }
@@ -79,8 +83,8 @@ namespace SRMP.CX
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()
@@ -121,8 +125,8 @@ namespace SRMP.CX
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()

@@ -51,8 +51,8 @@ namespace SRMP.CX
             catch (Exception exception)
             {
                 string path = base.Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                 writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                 writer    .Close();
                 this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -82,8 +82,8 @@ namespace SRMP.CX
             catch (Exception exception)
             {
                 string path = base.Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                 writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                 writer    .Close();
                 this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -119,8 +119,8 @@ namespace SRMP.CX
             catch (Exception exception)
             {
                 string path = base.Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer2 = new StreamWriter(path, true, Encoding.Unicode);
-                writer2.WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                using StreamWriter writer2 = new StreamWriter(path, true, Encoding.Unicode);
+                writer2.WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                 writer2.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer2.Close();
                 this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -145,10 +145,9 @@ namespace SRMP.CX
             }
             catch (Exception exception)
             {
-                StreamWriter writer2;
                 string path = base.Server.MapPath(@"..\UserError.txt");
-                writer2 = new StreamWriter(path, true, Encoding.Unicode);
-                writer2.WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                using StreamWriter writer2 = new StreamWriter(path, true, Encoding.Unicode);
+                writer2.WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                 writer2.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer2.Close();
                 this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -177,8 +176,8 @@ namespace SRMP.CX
             catch (Exception exception)
             {
                 string path = Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now.ToString());
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now.ToString());
                 writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                 writer    .Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -206,8 +205,8 @@ namespace SRMP.CX
             catch (Exception exception)
             {
                 string path = Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now.ToString());
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now.ToString());
                 writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                 writer    .Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -256,12 +255,13 @@ namespace SRMP.CX
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!base.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (this.Session["Eo_UserLog"] == null)
                 {
                     this.Response.Write("<script>alert('请先登录！')</script>");
                     this.Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    this.Response.End();
                 }
                 else
                 {
@@ -276,19 +276,22 @@ namespace SRMP.CX
                         this.btnCardSure.Visible = class2.PublicMuster(this.Session["Eo_UserPopedom"].ToString(), "SRMP_Select_PersonalPrize_btnCardSure");
                         try
                         {
-                            this.dropYear.SelectedValue = DateTime.Now.Year.ToString();
-                            this.DateType();
-                            this.DateCard();
-                            this.BoundColumn1();
-                            this.DataLoad();
-                            this.BoundColumn2();
-                            this.DataLoad1();
+                            if (!base.IsPostBack)
+                            {
+                                this.dropYear.SelectedValue = DateTime.Now.Year.ToString();
+                                this.DateType();
+                                this.DateCard();
+                                this.BoundColumn1();
+                                this.DataLoad();
+                                this.BoundColumn2();
+                                this.DataLoad1();
+                            }
                         }
                         catch (Exception exception)
                         {
                             string path = base.Server.MapPath(@"..\UserError.txt");
-                            StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                            writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                            using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                            writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                             writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                             writer    .Close();
                             this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");

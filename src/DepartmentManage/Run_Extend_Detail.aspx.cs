@@ -25,6 +25,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -52,8 +53,8 @@ namespace SRMP.DepartmentManage
                     catch (Exception ae)
                     {
                         string localPath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter fs = new StreamWriter(localPath, true, Encoding.Unicode);
-                        fs.WriteLine(ae.Message.ToString() + ae.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter fs = new StreamWriter(localPath, true, Encoding.Unicode);
+                        fs.WriteLine(ae.Message.ToString() + ae.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                         fs.WriteLine("---------------------------------------------------------------------------------------------------");
                         fs.Close();//关闭资源 
                         Response.Redirect("../PageError.aspx?ErrorId=" + ae.Message.ToString() + ",请与管理员联系！");
@@ -79,8 +80,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ae)
             {
                 string localPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter fs = new StreamWriter(localPath, true, Encoding.Unicode);
-                fs.WriteLine(ae.Message.ToString() + ae.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter fs = new StreamWriter(localPath, true, Encoding.Unicode);
+                fs.WriteLine(ae.Message.ToString() + ae.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 fs.WriteLine("---------------------------------------------------------------------------------------------------");
                 fs.Close();//关闭资源 
                 Response.Redirect("../PageError.aspx?ErrorId=" + ae.Message.ToString() + ",请与管理员联系！");
@@ -124,8 +125,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ae)
             {
                 string localPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter fs = new StreamWriter(localPath, true, Encoding.Unicode);
-                fs.WriteLine(ae.Message.ToString() + ae.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter fs = new StreamWriter(localPath, true, Encoding.Unicode);
+                fs.WriteLine(ae.Message.ToString() + ae.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 fs.WriteLine("---------------------------------------------------------------------------------------------------");
                 fs.Close();//关闭资源 
                 Response.Redirect("../PageError.aspx?ErrorId=" + ae.Message.ToString() + ",请与管理员联系！");

@@ -24,6 +24,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -85,10 +86,10 @@ namespace SRMP.DepartmentManage
                 string in_Path = Server.MapPath("..\\UserError.txt");
 
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
 
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();
@@ -132,10 +133,10 @@ namespace SRMP.DepartmentManage
                 string in_Path = Server.MapPath("..\\UserError.txt");
 
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
 
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();
@@ -170,9 +171,9 @@ namespace SRMP.DepartmentManage
                 //发生异常的ＵＲＬ地址
                 string in_Path = Server.MapPath("..\\UserError.txt");
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();

@@ -46,8 +46,8 @@ namespace SRMP.Enrol
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 objn.WriteLine("---------------------------------------------------------------------------------------------------");
                 objn.Close();
@@ -133,8 +133,8 @@ namespace SRMP.Enrol
                 catch (Exception r)
                 {
                     string b = Server.MapPath("..\\UserError.txt");
-                    StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                    objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                    using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                    objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                     objn.WriteLine("---------------------------------------------------------------------------------------------------");
                     objn.Close();

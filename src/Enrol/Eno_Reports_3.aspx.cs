@@ -31,8 +31,8 @@ namespace SRMP.Enrol
             {
 
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -54,8 +54,8 @@ namespace SRMP.Enrol
             {
 
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -106,8 +106,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -32,8 +32,8 @@ namespace SRMP.Enrol
             {
 
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -116,8 +116,8 @@ namespace SRMP.Enrol
             {
 
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -151,8 +151,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -23,6 +23,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -49,8 +50,8 @@ namespace SRMP.GL
                     catch (Exception r)
                     {
                         string b = Server.MapPath("..\\UserError.txt");
-                        StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                        objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                        objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                         objn.WriteLine("---------------------------------------------------------------------------------------------------");
                         objn.Close();
@@ -95,8 +96,8 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 objn.WriteLine("---------------------------------------------------------------------------------------------------");
                 objn.Close();
@@ -165,8 +166,8 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 objn.WriteLine("---------------------------------------------------------------------------------------------------");
                 objn.Close();
@@ -198,8 +199,8 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 objn.WriteLine("---------------------------------------------------------------------------------------------------");
                 objn.Close();
@@ -230,8 +231,8 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 objn.WriteLine("---------------------------------------------------------------------------------------------------");
                 objn.Close();

@@ -22,6 +22,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -65,8 +66,8 @@ namespace SRMP.GL
                     catch (Exception r)
                     {
                         string b = Server.MapPath("..\\UserError.txt");
-                        StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                        objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                        objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                         objn.WriteLine("---------------------------------------------------------------------------------------------------");
                         objn.Close();
@@ -127,8 +128,8 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 objn.WriteLine("---------------------------------------------------------------------------------------------------");
                 objn.Close();
@@ -153,8 +154,8 @@ namespace SRMP.GL
             catch (Exception y)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                StreamWriter obje = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                obje.WriteLine(y.Message.ToString() + y.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter obje = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                obje.WriteLine(y.Message.ToString() + y.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 obje.WriteLine("---------------------------------------------------------------------------------------------------");
                 obje.Close();

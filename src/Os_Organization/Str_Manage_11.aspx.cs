@@ -18,13 +18,13 @@ namespace SRMP.Structure
         private string strQuery = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 else
                 {
@@ -63,10 +63,10 @@ namespace SRMP.Structure
                 string in_Path = Server.MapPath("..\\UserError.txt");
 
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
 
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();
@@ -134,10 +134,10 @@ namespace SRMP.Structure
                 string in_Path = Server.MapPath("..\\UserError.txt");
 
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
 
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();
@@ -179,10 +179,10 @@ namespace SRMP.Structure
                 string in_Path = Server.MapPath("..\\UserError.txt");
 
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
 
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();

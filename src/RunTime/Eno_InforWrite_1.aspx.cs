@@ -90,8 +90,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -129,8 +129,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -185,8 +185,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -239,8 +239,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -384,8 +384,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -407,8 +407,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -456,8 +456,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -517,8 +517,8 @@ namespace SRMP.Enrol
             {
                 //异常处理
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(err.Message.ToString() + err.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 

@@ -14,7 +14,7 @@ namespace SRMP
         {
             if (Request["ErrorId"] != null)
             {
-                Response.Write(Request["ErrorId"]);
+                Response.Write(Server.HtmlEncode(Request["ErrorId"]));
             }
             else
             {

@@ -34,8 +34,8 @@ namespace SRMP.SystemManage
             catch (Exception exception)
             {
                 string path = base.Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                 writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                 writer    .Close();
                 this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -49,12 +49,13 @@ namespace SRMP.SystemManage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!base.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (this.Session["Eo_UserLog"] == null)
                 {
                     this.Response.Write("<script>alert('请先登录！')</script>");
                     this.Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    this.Response.End();
                 }
                 else
                 {

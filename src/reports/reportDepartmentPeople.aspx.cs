@@ -20,6 +20,7 @@ namespace SRMP.reports
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -75,8 +76,8 @@ namespace SRMP.reports
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()
@@ -102,8 +103,8 @@ namespace SRMP.reports
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()

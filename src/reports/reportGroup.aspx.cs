@@ -68,8 +68,8 @@ namespace SRMP.reports
             catch (Exception exception)
             {
                 string path = base.Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
-                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + this.Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now.ToString());
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                writer     .WriteLine(exception.Message.ToString() + exception.ToString() + "---------" + Convert.ToString(this.Session["Eo_UserLog"]) + "--------" + DateTime.Now.ToString());
                 writer    .WriteLine("---------------------------------------------------------------------------------------------------");
                 writer    .Close();
                 this.Response.Redirect("../PageError.aspx?ErrorId=" + exception.Message.ToString() + ",请与管理员联系！");
@@ -127,14 +127,13 @@ namespace SRMP.reports
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!base.IsPostBack) this.BoundColumn();
-            this.DataLoad();
-            if (!base.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (this.Session["Eo_UserLog"] == null)
                 {
                     this.Response.Write("<script>alert('请先登录！')</script>");
                     this.Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    this.Response.End();
                 }
                 else
                 {
@@ -150,6 +149,8 @@ namespace SRMP.reports
                     }
                 }
             }
+            if (!base.IsPostBack) this.BoundColumn();
+            this.DataLoad();
         }
         protected RadScriptManager RadScriptManager1;
         protected Button btnExport;

@@ -25,8 +25,8 @@ namespace SRMP.Enrol
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()
@@ -54,8 +54,8 @@ namespace SRMP.Enrol
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()
@@ -73,8 +73,8 @@ namespace SRMP.Enrol
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()
@@ -119,8 +119,8 @@ namespace SRMP.Enrol
             catch (Exception eMM)
             {
                 string strFilePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
-                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strFilePath, true, Encoding.Unicode);
+                sw.WriteLine(eMM.Message.ToString() + eMM.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + eMM.Message.ToString()

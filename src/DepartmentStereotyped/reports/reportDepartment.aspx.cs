@@ -26,14 +26,13 @@ namespace SRMP.reports
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack) BoundColumn();
-            DataLoad();
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    Response.End();
                 }
                 else
                 {
@@ -50,6 +49,8 @@ namespace SRMP.reports
                     }
                 }
             }
+            if (!IsPostBack) BoundColumn();
+            DataLoad();
         }
 
         protected void Button2_Click(object sender, EventArgs e)
@@ -74,9 +75,9 @@ namespace SRMP.reports
                 //发生异常的ＵＲＬ地址
                 string in_Path = Server.MapPath("..\\UserError.txt");
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();
@@ -137,10 +138,10 @@ namespace SRMP.reports
                 string in_Path = Server.MapPath("..\\UserError.txt");
 
                 //创建文件输出流
-                StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
+                using StreamWriter mywritter = new StreamWriter(in_Path, true, System.Text.Encoding.Unicode);
 
                 //将错误信息写到指定文件
-                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                mywritter.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 mywritter.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭文件
                 mywritter.Close();

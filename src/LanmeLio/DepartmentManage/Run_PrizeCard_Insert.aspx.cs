@@ -31,6 +31,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
 
 
             }
@@ -63,8 +64,8 @@ namespace SRMP.DepartmentManage
                     catch (Exception ex)
                     {
                         string Path = Server.MapPath("..\\UserError.txt");
-                        StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                        str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                        using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                        str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                         str.WriteLine("---------------------------------------------------------------------------------------------------");
                         str.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -100,8 +101,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -273,8 +274,8 @@ namespace SRMP.DepartmentManage
             {
 
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 string ToRequest = "";
@@ -305,8 +306,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string Path = Server.MapPath("..\\UserError.txt");
-                StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
-                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter str = new StreamWriter(Path, true, Encoding.Unicode);
+                str.WriteLine(ex.Message.ToString() + "---------" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 str.WriteLine("---------------------------------------------------------------------------------------------------");
                 str.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

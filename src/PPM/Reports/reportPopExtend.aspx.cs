@@ -23,6 +23,7 @@ namespace SRMP.reports
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -51,8 +52,8 @@ namespace SRMP.reports
                 catch (Exception ex)
                 {
                     string sFile = Server.MapPath("..\\UserError.txt");
-                    System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                    oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                    using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                    oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                     oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                     oSw.Close();
 

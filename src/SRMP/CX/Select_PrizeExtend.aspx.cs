@@ -27,6 +27,7 @@ namespace SRMP.CX
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -58,8 +59,8 @@ namespace SRMP.CX
                 {
 
                     string error = Server.MapPath("..\\UserError.txt");
-                    StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                    sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                    using StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                    sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                     sw.WriteLine("---------------------------------------------------------------------------------------------------");
                     sw.Close();
                     Response.Redirect("../PageError.aspx?ErrorId" + "=" + xx.Message.ToString() + "," + "请与管理员联系！");
@@ -88,8 +89,8 @@ namespace SRMP.CX
             catch (Exception xx)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId" + "=" + xx.Message.ToString() + "," + "请与管理员联系！");
@@ -123,8 +124,8 @@ namespace SRMP.CX
             {
 
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId" + "=" + xx.Message.ToString() + "," + "请与管理员联系！");
@@ -192,8 +193,8 @@ namespace SRMP.CX
             catch (Exception xx)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(xx.Message.ToString() + xx.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId" + "=" + xx.Message.ToString() + "," + "请与管理员联系！");

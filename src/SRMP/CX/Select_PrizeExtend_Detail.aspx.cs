@@ -20,7 +20,7 @@ namespace SRMP.CX
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
             
             PublicClass publicClass = new PublicClass();
@@ -45,8 +45,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -81,8 +81,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -121,8 +121,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -156,8 +156,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -200,8 +200,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

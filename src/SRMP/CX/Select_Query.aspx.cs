@@ -21,6 +21,7 @@ namespace SRMP.CX
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -49,8 +50,8 @@ namespace SRMP.CX
                     catch (Exception ex)
                     {
                         string errorPath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                        stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                        stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                         stream.WriteLine("---------------------------------------------------------------------------------------------------");
                         stream.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -81,8 +82,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -141,8 +142,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -173,8 +174,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -206,8 +207,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -239,8 +240,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

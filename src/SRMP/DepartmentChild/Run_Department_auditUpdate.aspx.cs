@@ -15,7 +15,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
 
             PublicClass Regietester = new PublicClass();
@@ -62,8 +62,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -134,8 +134,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -150,8 +150,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

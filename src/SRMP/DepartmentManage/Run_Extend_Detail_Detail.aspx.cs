@@ -22,7 +22,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
             PublicClass publicClass = new PublicClass();
             if (!publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Extend_Detail_Detail"))
@@ -44,8 +44,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -94,8 +94,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -133,8 +133,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -152,8 +152,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string chrPath = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(chrPath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -34,6 +34,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -60,8 +61,8 @@ namespace SRMP.DepartmentManage
                     {
                         //记录当前用户名
                         string strpath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
-                        sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
+                        sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                         sw.WriteLine("---------------------------------------------------------------------------------------------------");
                         sw.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -96,8 +97,8 @@ namespace SRMP.DepartmentManage
             {
                 //记录当前用户名
                 string strpath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -130,8 +131,8 @@ namespace SRMP.DepartmentManage
             {
                 //记录当前用户名
                 string strpath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -148,8 +149,8 @@ namespace SRMP.DepartmentManage
             {
                 //记录当前用户名
                 string strpath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -227,8 +228,8 @@ namespace SRMP.DepartmentManage
             {
                 //记录当前用户名
                 string strpath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strpath, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

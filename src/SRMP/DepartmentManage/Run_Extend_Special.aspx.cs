@@ -23,7 +23,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
             PublicClass publicClass = new PublicClass();
             if (!publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Extend_Special"))
@@ -47,8 +47,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -88,8 +88,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -144,8 +144,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -167,8 +167,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -187,8 +187,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入

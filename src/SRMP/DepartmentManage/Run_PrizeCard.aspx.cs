@@ -39,6 +39,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>"); 
+                Response.End();
                
             }
             else
@@ -75,8 +76,8 @@ namespace SRMP.DepartmentManage
                 catch (Exception ex)
                 {
                     string content = Server.MapPath("..\\UserError.txt");
-                    StreamWriter sw = new StreamWriter(content, true, System.Text.Encoding.Unicode);
-                    sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                    using StreamWriter sw = new StreamWriter(content, true, System.Text.Encoding.Unicode);
+                    sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                     sw.WriteLine("---------------------------------------------------------------------------------------------------");
                     sw.Close();
                     Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -187,8 +188,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string content = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(content, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(content, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

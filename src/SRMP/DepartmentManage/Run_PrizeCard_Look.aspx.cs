@@ -26,6 +26,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
 
             }
             else
@@ -70,8 +71,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter tream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                tream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter tream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                tream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 tream.WriteLine("---------------------------------------------------------------------------------------------------");
                 tream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -100,8 +101,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter tream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                tream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter tream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                tream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 tream.WriteLine("---------------------------------------------------------------------------------------------------");
                 tream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

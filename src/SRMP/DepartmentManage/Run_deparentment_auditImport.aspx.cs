@@ -23,6 +23,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -59,8 +60,8 @@ namespace SRMP.DepartmentManage
                 {
 
                     string error = Server.MapPath("..\\UserError.txt");
-                    StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                    sw.WriteLine(xx.Message.ToString().Trim() + xx.ToString().Trim() + "---------" + Session["Eo_UserLog"].ToString().Trim() + "--------" + System.DateTime.Now);
+                    using StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                    sw.WriteLine(xx.Message.ToString().Trim() + xx.ToString().Trim() + "---------" + Convert.ToString(Session["Eo_UserLog"]).Trim() + "--------" + System.DateTime.Now);
                     sw.WriteLine("---------------------------------------------------------------------------------------------------");
                     sw.Close();
                     Response.Redirect("../PageError.aspx?ErrorId" + "=" + xx.Message.ToString().Trim() + "," + "请与管理员联系！");
@@ -235,8 +236,8 @@ namespace SRMP.DepartmentManage
             {
 
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(xx.Message.ToString().Trim() + xx.ToString().Trim() + "---------" + Session["Eo_UserLog"].ToString().Trim() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(xx.Message.ToString().Trim() + xx.ToString().Trim() + "---------" + Convert.ToString(Session["Eo_UserLog"]).Trim() + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId" + "=" + xx.Message.ToString().Trim() + "," + "请与管理员联系！");

@@ -25,8 +25,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -47,8 +47,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -64,8 +64,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -128,8 +128,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面

@@ -24,8 +24,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -83,8 +83,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -101,8 +101,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -141,8 +141,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -184,8 +184,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -237,8 +237,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面
@@ -271,8 +271,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string filePath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 //跳到报错页面

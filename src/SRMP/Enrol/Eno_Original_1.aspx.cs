@@ -60,8 +60,8 @@ namespace SRMP.Enrol
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");// 页面跳转
@@ -112,8 +112,8 @@ namespace SRMP.Enrol
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");// 页面跳转
@@ -144,8 +144,8 @@ namespace SRMP.Enrol
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");// 页面跳转
@@ -167,8 +167,8 @@ namespace SRMP.Enrol
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");// 页面跳转
@@ -193,8 +193,8 @@ namespace SRMP.Enrol
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");// 页面跳转
@@ -258,8 +258,8 @@ namespace SRMP.Enrol
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");// 页面跳转

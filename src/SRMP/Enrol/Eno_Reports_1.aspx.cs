@@ -43,8 +43,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -69,8 +69,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -122,8 +122,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -166,8 +166,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -208,8 +208,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -251,8 +251,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -293,8 +293,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -335,8 +335,8 @@ namespace SRMP.Enrol
             catch(Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -377,8 +377,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -419,8 +419,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -461,8 +461,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -503,8 +503,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -545,8 +545,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -590,8 +590,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -635,8 +635,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -680,8 +680,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -725,8 +725,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -749,8 +749,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -777,8 +777,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -805,8 +805,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -826,8 +826,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -848,8 +848,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -876,8 +876,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -898,8 +898,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -926,8 +926,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -947,8 +947,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter strWriter1 = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                strWriter1.WriteLine(ex.Message.ToString() + "  " + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 strWriter1.WriteLine("---------------------------------------------------------------------------------------------------");
                 strWriter1.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

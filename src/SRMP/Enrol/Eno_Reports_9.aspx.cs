@@ -28,8 +28,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -100,8 +100,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -137,8 +137,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -25,8 +25,8 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 stew.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
@@ -47,9 +47,9 @@ namespace SRMP.Enrol
             {
 
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
                 stew.Close();
@@ -103,9 +103,9 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                stew.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
                 stew.Close();
@@ -157,9 +157,9 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
                 stew.Close();

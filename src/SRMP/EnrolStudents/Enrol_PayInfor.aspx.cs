@@ -49,8 +49,8 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 stew.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
@@ -149,9 +149,9 @@ namespace SRMP.Enrol
             {
 
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
                 stew.Close();

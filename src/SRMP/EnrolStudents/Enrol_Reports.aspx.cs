@@ -29,8 +29,8 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 stew.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
@@ -96,8 +96,8 @@ namespace SRMP.Enrol
             {
 
                 string str = Server.MapPath(@"..\UserError.txt");
-                StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stew.WriteLine("---------------------------------------------------------------------------------------------------");
                 stew.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");

@@ -17,6 +17,7 @@ namespace SRMP.FinanceManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -49,8 +50,8 @@ namespace SRMP.FinanceManage
                     catch (Exception ex)
                     {
                         string filePath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
-                        sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                        using StreamWriter sw = new StreamWriter(filePath, true, System.Text.Encoding.Unicode);
+                        sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                         sw.WriteLine("---------------------------------------------------------------------------------------------------");
                         sw.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -20,6 +20,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
 
             }
             else
@@ -47,8 +48,8 @@ namespace SRMP.GL
                     catch (Exception ex)
                     {
                         string st = Server.MapPath("..\\UserError.txt");
-                        System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                        stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                        using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                        stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                         stream.WriteLine("---------------------------------------------------------------------------------------------------");
                         stream.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -114,8 +115,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -150,8 +151,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -177,8 +178,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter stream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

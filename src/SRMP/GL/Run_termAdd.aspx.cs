@@ -20,6 +20,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -63,8 +64,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

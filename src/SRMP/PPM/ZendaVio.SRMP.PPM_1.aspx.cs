@@ -42,6 +42,7 @@ namespace SRMP.PPM
             {
                 Response.Write("<script>alert('请先登录！')</script>");//页面弹出对话框提示内容
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");//页面跳转
+                Response.End();
 
             }
             else
@@ -71,8 +72,8 @@ namespace SRMP.PPM
                     catch (Exception errer)// 捕获错误
                     {
                         string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
-                        StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
-                        sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);//编辑用户信息
+                        using StreamWriter sw = new StreamWriter(path, true, System.Text.Encoding.Unicode);// 指定编码格式
+                        sw.WriteLine(errer.Message.ToString() + errer.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);//编辑用户信息
                         sw.WriteLine("---------------------------------------------------------------------------------------------------");
                         sw.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + errer.Message.ToString() + ",请与管理员联系！");//跳转到错误页面

@@ -18,6 +18,7 @@ namespace SRMP.PPM
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
 
             else
@@ -38,10 +39,9 @@ namespace SRMP.PPM
                     catch (Exception ex)
                     {
                         string pagePath;
-                        StreamWriter errorSW;
                         pagePath = Server.MapPath("..\\UserError.txt");
-                        errorSW = new StreamWriter(pagePath, true, System.Text.Encoding.Unicode);
-                        errorSW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter errorSW = new StreamWriter(pagePath, true, System.Text.Encoding.Unicode);
+                        errorSW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                         errorSW.WriteLine("---------------------------------------------------------------------------------------------------");
                         errorSW.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -100,8 +100,8 @@ namespace SRMP.PPM
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

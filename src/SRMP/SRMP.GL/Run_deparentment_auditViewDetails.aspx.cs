@@ -28,6 +28,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -54,8 +55,8 @@ namespace SRMP.GL
                 catch (Exception ex)
                 {
                     string strConn = Server.MapPath("..\\UserError.txt");
-                    StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
-                    sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                    using StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
+                    sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                     sw.WriteLine("---------------------------------------------------------------------------------------------------");
                     sw.Close();
                     Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -97,8 +98,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strConn = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -155,8 +156,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strConn = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(strConn, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -29,8 +29,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string fileadd = Server.MapPath("..\\UserError.txt");
-                StreamWriter writer = new StreamWriter(fileadd, true, Encoding.Unicode);
-                writer.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter writer = new StreamWriter(fileadd, true, Encoding.Unicode);
+                writer.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + "," + "请与管理员联系！");
@@ -83,8 +83,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string fileadd = Server.MapPath("..\\UserError.txt");
-                StreamWriter writer = new StreamWriter(fileadd, true, Encoding.Unicode);
-                writer.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter writer = new StreamWriter(fileadd, true, Encoding.Unicode);
+                writer.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + "," + "请与管理员联系！");
@@ -113,8 +113,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string fileadd = Server.MapPath("..\\UserError.txt");
-                StreamWriter writer = new StreamWriter(fileadd, true, Encoding.Unicode);
-                writer.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter writer = new StreamWriter(fileadd, true, Encoding.Unicode);
+                writer.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + "," + "请与管理员联系！");

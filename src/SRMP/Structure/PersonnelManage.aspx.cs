@@ -17,13 +17,13 @@ namespace SRMP.Structure
         string queryString = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 //权限控制
                 PublicClass pc = new PublicClass();
@@ -56,8 +56,8 @@ namespace SRMP.Structure
             catch (Exception f)
             {
                 string strPathDebug = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
-                sw.WriteLine("" + f.Message.ToString() + "" + "\r\n" + "" + f.ToString() + "" + "---------" + Session["Eo_UserLog"].ToString() + "" + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
+                sw.WriteLine("" + f.Message.ToString() + "" + "\r\n" + "" + f.ToString() + "" + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "" + "--------" + DateTime.Now + "");
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + f.Message.ToString() + ",请与管理员联系！");
@@ -129,8 +129,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPathDebug = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
-                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Session["Eo_UserLog"].ToString() + "" + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
+                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "" + "--------" + DateTime.Now + "");
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -159,8 +159,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPathDebug = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
-                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Session["Eo_UserLog"].ToString() + "" + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
+                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "" + "--------" + DateTime.Now + "");
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -210,8 +210,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPathDebug = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
-                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Session["Eo_UserLog"].ToString() + "" + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
+                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "" + "--------" + DateTime.Now + "");
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -232,8 +232,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPathDebug = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
-                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Session["Eo_UserLog"].ToString() + "" + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
+                sw.WriteLine("" + ex.Message.ToString() + "" + "\r\n" + "" + ex.ToString() + "" + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "" + "--------" + DateTime.Now + "");
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -364,8 +364,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPathDebug = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
-                sw.WriteLine("" + ex.Message.ToString().Trim() + "" + "\r\n" + "" + ex.ToString().Trim() + "" + "---------" + Session["Eo_UserLog"].ToString().Trim() + "" + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(strPathDebug, true, System.Text.Encoding.Unicode);
+                sw.WriteLine("" + ex.Message.ToString().Trim() + "" + "\r\n" + "" + ex.ToString().Trim() + "" + "---------" + Convert.ToString(Session["Eo_UserLog"]).Trim() + "" + "--------" + DateTime.Now + "");
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 string mes = "";

@@ -19,13 +19,14 @@ namespace SRMP.Structure
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
-                this.rbtnAdministrator.SelectedValue = "否";
+                if (!IsPostBack) this.rbtnAdministrator.SelectedValue = "否";
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>"); 
+                    Response.End();
                
                 }
                 else
@@ -94,8 +95,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string content = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(content, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(content, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -17,13 +17,13 @@ namespace SRMP.Structure
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
 
                 //调用权限判定类开始
@@ -74,8 +74,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -109,8 +109,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -177,8 +177,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -201,8 +201,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -225,8 +225,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -261,8 +261,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sr = new StreamWriter(strPath, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

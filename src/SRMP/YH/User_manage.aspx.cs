@@ -19,6 +19,7 @@ namespace SRMP.YH
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -45,8 +46,8 @@ namespace SRMP.YH
                     catch (Exception ex)
                     {
                         string errorPath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                        stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                        stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                         stream.WriteLine("---------------------------------------------------------------------------------------------------");
                         stream.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -107,8 +108,8 @@ namespace SRMP.YH
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
-                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter stream = new StreamWriter(errorPath,true,System.Text.Encoding.Unicode);
+                stream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 stream.WriteLine("---------------------------------------------------------------------------------------------------");
                 stream.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -14,7 +14,7 @@ namespace SRMP.message
 
         protected void Page_Load(object sender, EventArgs e)
         {   
-        Response.Write(Request["ErrorMsg"].ToString());
+        Response.Write(Server.HtmlEncode(Request["ErrorMsg"].ToString()));
         }
     }
 }

@@ -42,6 +42,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -79,8 +80,8 @@ namespace SRMP.GL
                     catch (Exception ee)
                     {
                         string mapPath = Server.MapPath(@"..\\UserError.txt");
-                        StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
-                        sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Session["Eo_UserLog"].ToString()
+                        using StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
+                        sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"])
                         + "--------" + System.DateTime.Now);
                         sw.WriteLine("---------------------------------------------------------------------------------------------------");
                         sw.Close();
@@ -158,8 +159,8 @@ namespace SRMP.GL
             catch (Exception ee)
             {
                 string mapPath = Server.MapPath(@"..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
-                sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Session["Eo_UserLog"].ToString()
+                using StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
+                sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"])
                 + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
@@ -217,8 +218,8 @@ namespace SRMP.GL
             catch (Exception ee)
             {
                 string mapPath = Server.MapPath(@"..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
-                sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Session["Eo_UserLog"].ToString()
+                using StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
+                sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"])
                 + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
@@ -251,8 +252,8 @@ namespace SRMP.GL
             catch (Exception ee)
         {
             string mapPath = Server.MapPath(@"..\\UserError.txt");
-            StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
-            sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Session["Eo_UserLog"].ToString()
+            using StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
+            sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"])
             + "--------" + System.DateTime.Now);
             sw.WriteLine("---------------------------------------------------------------------------------------------------");
             sw.Close();

@@ -40,12 +40,13 @@ namespace SRMP.CX
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if(IsPostBack==false)//判断是不是第一次加载页面
+            //每次请求（含回发）都判断登录与权限
             {
 			    if(Session["Eo_UserLog"]==null)//判断Session["Eo_UserLog"] 是否等于 null
                 {
                     Response.Write ("<script>alert('请先登录！')</script>");
                     Response.Write ("<script>window.parent.location='../login.aspx'</script>");
+                    Response.End();
                 }
                 else
                 {
@@ -61,11 +62,14 @@ namespace SRMP.CX
                     btnReportGroup.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Group_btnReportGroup");
                     #endregion
 
-                    DataTerm();
-                    DataDepartment();
-                    BoundColumn();
-                    DataLoad();
-                    btnLookEvaluate.Attributes["onclick"] = "openShowDetailWin();return false;";
+                    if(IsPostBack==false)//判断是不是第一次加载页面
+                    {
+                        DataTerm();
+                        DataDepartment();
+                        BoundColumn();
+                        DataLoad();
+                        btnLookEvaluate.Attributes["onclick"] = "openShowDetailWin();return false;";
+                    }
                    
                 }
             }
@@ -90,8 +94,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -152,8 +156,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -186,8 +190,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -218,8 +222,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -31,12 +31,13 @@ namespace SRMP.CX
       
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (IsPostBack == false)//判断是不是第一次加载页面
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)//判断Session["Eo_UserLog"] 是否等于 null
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    Response.End();
                 }
                 else
                 {
@@ -52,8 +53,11 @@ namespace SRMP.CX
                     btnCancel.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_LookEvaluate_btnCancel");
                     #endregion
 
-                    BoundColumn();
-                    LoadData();
+                    if (IsPostBack == false)//判断是不是第一次加载页面
+                    {
+                        BoundColumn();
+                        LoadData();
+                    }
 
                 }
             }
@@ -118,8 +122,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -165,8 +169,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sw = new StreamWriter(path, true, Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -27,13 +27,13 @@ namespace SRMP.SystemManage
         ZendaVio.SRMP_BLL.BLL.Os_UserRole url = new ZendaVio.SRMP_BLL.BLL.Os_UserRole();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (this.Session["Eo_UserLog"] == null)
                 {
                     this.Response.Write("<script>alert('请先登录！')</script>");
                     this.Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    this.Response.End();
                 }
                 PublicClass Eo = new PublicClass();
                 bool falg = Eo.PublicMuster(this.Session["Eo_UserPopedom"].ToString(), "SRMP_Run_UserManage_Detail");
@@ -60,8 +60,8 @@ namespace SRMP.SystemManage
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -118,8 +118,8 @@ namespace SRMP.SystemManage
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -148,6 +148,7 @@ namespace SRMP.SystemManage
         {
             if (lstSelectionRole.SelectedItem != null)
             {
+                lstUserRole.ClearSelection();
                 lstUserRole.Items.Add(lstSelectionRole.SelectedItem);
                 lstSelectionRole.Items.Remove(lstSelectionRole.SelectedItem);
             }
@@ -187,8 +188,8 @@ namespace SRMP.SystemManage
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -235,8 +236,8 @@ namespace SRMP.SystemManage
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -253,6 +254,7 @@ namespace SRMP.SystemManage
             {
                 if (lstUserRole.SelectedItem != null)
                 {
+                    lstSelectionRole.ClearSelection();
                     lstSelectionRole.Items.Add(lstUserRole.SelectedItem);
                     lstUserRole.Items.Remove(lstUserRole.SelectedItem);
                 }
@@ -264,8 +266,8 @@ namespace SRMP.SystemManage
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -320,8 +322,8 @@ namespace SRMP.SystemManage
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");

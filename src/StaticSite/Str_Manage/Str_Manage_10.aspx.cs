@@ -15,13 +15,13 @@ namespace SRMP.Structure
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (this.Session["Eo_UserLog"] == null)
                 {
                     this.Response.Write("<script>alert('请先登录！')</script>");
                     this.Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    this.Response.End();
                 }
                 PublicClass Eo = new PublicClass();
                 bool falg = Eo.PublicMuster(this.Session["Eo_UserPopedom"].ToString(), "SRMP_Str_Manage_10");
@@ -47,8 +47,8 @@ namespace SRMP.Structure
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -76,8 +76,8 @@ namespace SRMP.Structure
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -104,8 +104,8 @@ namespace SRMP.Structure
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -138,8 +138,8 @@ namespace SRMP.Structure
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");
@@ -166,8 +166,8 @@ namespace SRMP.Structure
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");

@@ -25,6 +25,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -56,9 +57,9 @@ namespace SRMP.DepartmentManage
                 {
 
                     string lsFile = Server.MapPath("..\\UserError.txt");
-                    StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                    using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                    sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                    sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                     sw.WriteLine("---------------------------------------------------------------------------------------------------");
                     sw.Close();
                     Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -101,9 +102,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -163,9 +164,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -195,9 +196,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -249,9 +250,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -305,9 +306,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -332,9 +333,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -490,9 +491,9 @@ namespace SRMP.DepartmentManage
             {
 
                 string lsFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(lsFile, true, System.Text.Encoding.Unicode);
 
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

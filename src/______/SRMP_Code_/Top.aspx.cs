@@ -18,6 +18,7 @@ namespace SRMP
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='login.aspx'</script>");
+                    Response.End();
                 }
                 else
                 {
@@ -62,6 +63,7 @@ namespace SRMP
             Session["DepartmentName"] = null;
             Session["TeachingName"] = null;
             Response.Write("<script>window.parent.location='login.aspx'</script>");
+            Response.End();
         }
         protected void ImageButton3_Click(object sender, ImageClickEventArgs e)
         {

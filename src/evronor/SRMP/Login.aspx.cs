@@ -84,7 +84,7 @@ namespace SRMP
                 Response.Write("<script>window.alert('系统无法登录，请联系管理员！');</script>");
 
                 String fileName = Server.MapPath(@".\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
                 PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();

@@ -15,12 +15,13 @@ namespace SRMP.Structure
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (this.Session["Eo_UserLog"] == null)
                 {
                     this.Response.Write("<script>alert('请先登录！')</script>");
                     this.Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    this.Response.End();
                 }
                 else
                 {
@@ -70,8 +71,8 @@ namespace SRMP.Structure
             catch (Exception s)
             {
                 string error = Server.MapPath("..\\UserError.txt");
-                StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
-                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter wr = new StreamWriter(error, true, System.Text.Encoding.Unicode);
+                wr.WriteLine(s.Message.ToString() + s.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 wr.WriteLine("---------------------------------------------------------------------------------------------------");
                 wr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + s.Message.ToString() + ",请与管理员联系！");

@@ -39,8 +39,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strDetail = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
-                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
+                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now + "");
                 s.WriteLine("---------------------------------------------------------------------------------------------------");
                 s.Close();
                Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -71,8 +71,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strDetail = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
-                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
+                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now + "");
                 s.WriteLine("---------------------------------------------------------------------------------------------------");
                 s.Close();
                Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -84,7 +84,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
             else
             {
@@ -121,8 +121,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strDetail = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
-                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
+                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now + "");
                 s.WriteLine("---------------------------------------------------------------------------------------------------");
                 s.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -140,8 +140,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string strDetail = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
-                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
+                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now + "");
                 s.WriteLine("---------------------------------------------------------------------------------------------------");
                 s.Close();
                Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -15,13 +15,13 @@ namespace SRMP.Structure
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-             if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 else
                 {
@@ -65,8 +65,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strDetail = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
-                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
+                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now + "");
                 s.WriteLine("---------------------------------------------------------------------------------------------------");
                 s.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -123,8 +123,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string strDetail = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
-                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now + "");
+                using System.IO.StreamWriter s = new System.IO.StreamWriter(strDetail, true, System.Text.Encoding.Unicode);
+                s.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now + "");
                 s.WriteLine("---------------------------------------------------------------------------------------------------");
                 s.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -32,7 +32,7 @@ namespace SRMP.Structure
         /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
@@ -40,7 +40,7 @@ namespace SRMP.Structure
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
 
-                    return;
+                    Response.End();
                 }
 
                 //权限
@@ -87,8 +87,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -116,8 +116,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -167,8 +167,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -218,8 +218,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -310,8 +310,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -348,8 +348,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -392,8 +392,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -423,6 +423,7 @@ namespace SRMP.Structure
             {
                 if (e.Node.Value != "0001")
                 {
+                    e.Node.Nodes.Clear();
                     Os_Structure bll = new Os_Structure();
                     DataSet ds = bll.GetList("History='否'");
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -447,8 +448,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -538,8 +539,8 @@ namespace SRMP.Structure
             catch (Exception ex)
             {
                 string logerrorinputpath = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
-                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter tw = new System.IO.StreamWriter(logerrorinputpath, true, System.Text.Encoding.Unicode);
+                tw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 tw.WriteLine("---------------------------------------------------------------------------------------------------");
                 tw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

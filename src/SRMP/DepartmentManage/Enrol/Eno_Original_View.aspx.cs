@@ -38,8 +38,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -70,8 +70,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -117,8 +117,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入
@@ -137,8 +137,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string path = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using StreamWriter sr = new StreamWriter(path, true, System.Text.Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
                 //出错后调入

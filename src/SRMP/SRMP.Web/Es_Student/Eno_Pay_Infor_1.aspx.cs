@@ -70,8 +70,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string UserErrorLog = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(UserErrorLog, true, Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + "\n" + ex.ToString() + "\n" + "---------" + (Session["Eo_UserLog"].ToString() + "\n" + "--------" + DateTime.Now)); sr.WriteLine("---------------------------------------------------------------------------------------------------"); sr.Close();
+                using StreamWriter sr = new StreamWriter(UserErrorLog, true, Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + "\n" + ex.ToString() + "\n" + "---------" + (Convert.ToString(Session["Eo_UserLog"]) + "\n" + "--------" + DateTime.Now)); sr.WriteLine("---------------------------------------------------------------------------------------------------"); sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -174,8 +174,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string UserErrorLog = Server.MapPath("..\\UserError.txt");
-                StreamWriter sr = new StreamWriter(UserErrorLog, true, Encoding.Unicode);
-                sr.WriteLine(ex.Message.ToString() + "\n" + ex.ToString() + "\n" + "---------" + (Session["Eo_UserLog"].ToString() + "\n" + "--------" + DateTime.Now)); sr.WriteLine("---------------------------------------------------------------------------------------------------"); sr.Close();
+                using StreamWriter sr = new StreamWriter(UserErrorLog, true, Encoding.Unicode);
+                sr.WriteLine(ex.Message.ToString() + "\n" + ex.ToString() + "\n" + "---------" + (Convert.ToString(Session["Eo_UserLog"]) + "\n" + "--------" + DateTime.Now)); sr.WriteLine("---------------------------------------------------------------------------------------------------"); sr.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }

@@ -12,14 +12,14 @@ namespace SRMP.Structure
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (IsPostBack == false)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
 
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 SRMP.PublicClass pcls = new PublicClass();
                 if (pcls.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Str_Manage_9") == false)
@@ -47,9 +47,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -79,9 +79,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -113,9 +113,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -161,9 +161,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -196,9 +196,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -244,9 +244,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -279,9 +279,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();
@@ -328,9 +328,9 @@ namespace SRMP.Structure
 
                 string strResult = Server.MapPath("..\\" + "UserError.txt");
 
-                System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter sr = new System.IO.StreamWriter(strResult, true, System.Text.Encoding.Unicode);
 
-                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                sr.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
                 sr.WriteLine("---------------------------------------------------------------------------------------------------");
                 sr.Close();

@@ -21,6 +21,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -56,8 +57,8 @@ namespace SRMP.DepartmentManage
                     catch (Exception ex)
                     {
                         string errorPath = Server.MapPath("..\\UserError.txt");
-                        StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
-                        ErrorWrite.WriteLine(ex.Message.ToString().Trim() + ex.ToString().Trim() + "---------" + Session["Eo_UserLog"].ToString().Trim() + "--------" + System.DateTime.Now);
+                        using StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
+                        ErrorWrite.WriteLine(ex.Message.ToString().Trim() + ex.ToString().Trim() + "---------" + Convert.ToString(Session["Eo_UserLog"]).Trim() + "--------" + System.DateTime.Now);
                         ErrorWrite.WriteLine("---------------------------------------------------------------------------------------------------");
                         ErrorWrite.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString().Trim() + ",请与管理员联系！");
@@ -106,8 +107,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
-                ErrorWrite.WriteLine(ex.Message.ToString().Trim() + ex.ToString().Trim() + "---------" + Session["Eo_UserLog"].ToString().Trim() + "--------" + System.DateTime.Now);
+                using StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
+                ErrorWrite.WriteLine(ex.Message.ToString().Trim() + ex.ToString().Trim() + "---------" + Convert.ToString(Session["Eo_UserLog"]).Trim() + "--------" + System.DateTime.Now);
                 ErrorWrite.WriteLine("---------------------------------------------------------------------------------------------------");
                 ErrorWrite.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString().Trim() + ",请与管理员联系！");
@@ -305,8 +306,8 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
-                ErrorWrite.WriteLine(ex.Message.ToString().Trim() + ex.ToString().Trim() + "---------" + Session["Eo_UserLog"].ToString().Trim() + "--------" + System.DateTime.Now);
+                using StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
+                ErrorWrite.WriteLine(ex.Message.ToString().Trim() + ex.ToString().Trim() + "---------" + Convert.ToString(Session["Eo_UserLog"]).Trim() + "--------" + System.DateTime.Now);
                 ErrorWrite.WriteLine("---------------------------------------------------------------------------------------------------");
                 ErrorWrite.Close();
                 string returnerror = "";

@@ -38,8 +38,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
-                ErrorWrite.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
+                ErrorWrite.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 ErrorWrite.WriteLine("---------------------------------------------------------------------------------------------------");
                 ErrorWrite.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -76,8 +76,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string errorPath = Server.MapPath("..\\UserError.txt");
-                StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
-                ErrorWrite.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter ErrorWrite = new StreamWriter(errorPath, true, Encoding.Unicode);
+                ErrorWrite.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 ErrorWrite.WriteLine("---------------------------------------------------------------------------------------------------");
                 ErrorWrite.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

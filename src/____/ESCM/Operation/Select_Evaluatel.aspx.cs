@@ -20,13 +20,13 @@ namespace SRMP.CX
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.Page.IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 PublicClass publicClass = new PublicClass();
                 if (!publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Evaluatel"))
@@ -37,12 +37,15 @@ namespace SRMP.CX
                 this.btnQuery.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Evaluatel_btnQuery");
                 this.btnClass.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Evaluatel_btnClass");
                 this.btnTeachingPlan.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Evaluatel_btnTeachingPlan");
-                this.dtpStartTime.DbSelectedDate = DateTime.Now.AddDays(-15);
-                this.dtpEndTime.DbSelectedDate = DateTime.Now.AddDays(+15);
-                this.Group_Load();
-                this.LoadDepartment();
-                this.BoundColumn();
-                this.LoadData();
+                if (!this.Page.IsPostBack)
+                {
+                    this.dtpStartTime.DbSelectedDate = DateTime.Now.AddDays(-15);
+                    this.dtpEndTime.DbSelectedDate = DateTime.Now.AddDays(+15);
+                    this.Group_Load();
+                    this.LoadDepartment();
+                    this.BoundColumn();
+                    this.LoadData();
+                }
             }
             btnkan.Attributes["onclick"] = "openShowDetailWin1();return false;";
         }
@@ -94,9 +97,9 @@ namespace SRMP.CX
             catch (System.Exception exception)
             {
                 string path = Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
                 StreamWriter writer2 = writer;
-                string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Session["Eo_UserLog"].ToString(), "--------", DateTime.Now.ToString() };
+                string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Convert.ToString(Session["Eo_UserLog"]), "--------", DateTime.Now.ToString() };
                 writer2.WriteLine(string.Concat(strArray));
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();
@@ -171,9 +174,9 @@ namespace SRMP.CX
             catch (System.Exception exception)
             {
                 string path = Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
                 StreamWriter writer2 = writer;
-                string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Session["Eo_UserLog"].ToString(), "--------", DateTime.Now.ToString() };
+                string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Convert.ToString(Session["Eo_UserLog"]), "--------", DateTime.Now.ToString() };
                 writer2.WriteLine(string.Concat(strArray));
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();
@@ -215,9 +218,9 @@ namespace SRMP.CX
                 catch (System.Exception exception)
                 {
                     string path = Server.MapPath(@"..\UserError.txt");
-                    StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                    using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
                     StreamWriter writer2 = writer;
-                    string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Session["Eo_UserLog"].ToString(), "--------", DateTime.Now.ToString() };
+                    string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Convert.ToString(Session["Eo_UserLog"]), "--------", DateTime.Now.ToString() };
                     writer2.WriteLine(string.Concat(strArray));
                     writer.WriteLine("---------------------------------------------------------------------------------------------------");
                     writer.Close();
@@ -257,9 +260,9 @@ namespace SRMP.CX
             {
                 //记录当前出错用户 用户输入格式不符等问题；
                 string path = Server.MapPath(@"..\UserError.txt");
-                StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
+                using StreamWriter writer = new StreamWriter(path, true, Encoding.Unicode);
                 StreamWriter writer2 = writer;
-                string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Session["Eo_UserLog"].ToString(), "--------", DateTime.Now.ToString() };
+                string[] strArray = new string[6] { exception.Message.ToString(), exception.ToString(), "---------", Convert.ToString(Session["Eo_UserLog"]), "--------", DateTime.Now.ToString() };
                 writer2.WriteLine(string.Concat(strArray));
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();

@@ -81,8 +81,8 @@ namespace SRMP.Enrol
             {
                   //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -129,8 +129,8 @@ namespace SRMP.Enrol
             {
                    //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -156,8 +156,8 @@ namespace SRMP.Enrol
             {
                    //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -187,8 +187,8 @@ namespace SRMP.Enrol
             {
                    //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -215,8 +215,8 @@ namespace SRMP.Enrol
             {
                    //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -305,8 +305,8 @@ namespace SRMP.Enrol
             {
                 //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 
@@ -653,8 +653,8 @@ namespace SRMP.Enrol
             {
                    //错误信息输出
                 string ErrorFile = Server.MapPath("..\\UserError.txt");
-                StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(ErrorFile, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 sw.Close();
 

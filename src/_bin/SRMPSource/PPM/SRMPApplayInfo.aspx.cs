@@ -31,6 +31,7 @@ namespace SRMP.PPM
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -53,8 +54,8 @@ namespace SRMP.PPM
                     catch (Exception ex)
                     {
                         string sFile = Server.MapPath("..\\UserError.txt");
-                        System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                        oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                        using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                        oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                         oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                         oSw.Close();
 
@@ -118,8 +119,8 @@ namespace SRMP.PPM
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

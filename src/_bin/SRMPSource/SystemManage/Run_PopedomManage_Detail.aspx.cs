@@ -23,7 +23,7 @@ namespace SRMP.SystemManage
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
 
 
@@ -32,7 +32,7 @@ namespace SRMP.SystemManage
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
 
-                    return;
+                    Response.End();
 
                 }
                 else
@@ -92,8 +92,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -156,8 +156,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -198,8 +198,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -236,8 +236,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -268,8 +268,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -313,8 +313,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -358,8 +358,8 @@ namespace SRMP.SystemManage
             catch (Exception ex)
             {
                 string sFile = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
-                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using System.IO.StreamWriter oSw = new System.IO.StreamWriter(sFile, true, System.Text.Encoding.Unicode);
+                oSw.WriteLine(ex.Message.ToString() + "---" + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 oSw.WriteLine("---------------------------------------------------------------------------------------------------");
                 oSw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -37,9 +37,9 @@ namespace SRMP.Enrol
 
                 string Path = Server.MapPath("..\\UserError.txt");
 
-                System.IO.StreamWriter writer = new System.IO.StreamWriter(Path, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter writer = new System.IO.StreamWriter(Path, true, System.Text.Encoding.Unicode);
                 System.IO.StreamWriter sw = writer;
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() +
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) +
                             "--------" + System.DateTime.Now);
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();
@@ -290,9 +290,9 @@ namespace SRMP.Enrol
 
                 string Path = Server.MapPath("..\\UserError.txt");
 
-                System.IO.StreamWriter writer = new System.IO.StreamWriter(Path, true, System.Text.Encoding.Unicode);
+                using System.IO.StreamWriter writer = new System.IO.StreamWriter(Path, true, System.Text.Encoding.Unicode);
                 System.IO.StreamWriter sw = writer;
-                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() +
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) +
                             "--------" + System.DateTime.Now);
                 writer.WriteLine("---------------------------------------------------------------------------------------------------");
                 writer.Close();

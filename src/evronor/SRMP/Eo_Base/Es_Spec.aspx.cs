@@ -22,8 +22,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -44,8 +44,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -78,8 +78,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -107,8 +107,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -171,8 +171,8 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 String fileName = Server.MapPath(@"..\UserError.txt");
-                System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
-                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now);
+                using System.IO.StreamWriter PageError = new System.IO.StreamWriter(fileName, true, System.Text.UnicodeEncoding.Unicode);
+                PageError.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
                 PageError.WriteLine("---------------------------------------------------------------------------------------------------");
                 PageError.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -18,6 +18,7 @@ namespace SRMP.DepartmentManage
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -41,8 +42,8 @@ namespace SRMP.DepartmentManage
                     catch (System.Exception ex)
                     {
                         string GetUserError = Server.MapPath(@"..\UserError.txt");
-                        StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
-                        txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Session["Eo_UserLog"].ToString() + ("--------" + System.DateTime.Now))))));
+                        using StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
+                        txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Convert.ToString(Session["Eo_UserLog"]) + ("--------" + System.DateTime.Now))))));
                         txt.WriteLine("---------------------------------------------------------------------------------------------------");
                         txt.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -87,8 +88,8 @@ namespace SRMP.DepartmentManage
             catch (System.Exception ex)
             {
                 string GetUserError = Server.MapPath(@"..\UserError.txt");
-                StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
-                txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Session["Eo_UserLog"].ToString() + ("--------" + System.DateTime.Now))))));
+                using StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
+                txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Convert.ToString(Session["Eo_UserLog"]) + ("--------" + System.DateTime.Now))))));
                 txt.WriteLine("---------------------------------------------------------------------------------------------------");
                 txt.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -133,8 +134,8 @@ namespace SRMP.DepartmentManage
             catch (System.Exception ex)
             {
                 string GetUserError = Server.MapPath(@"..\UserError.txt");
-                StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
-                txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Session["Eo_UserLog"].ToString() + ("--------" + System.DateTime.Now))))));
+                using StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
+                txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Convert.ToString(Session["Eo_UserLog"]) + ("--------" + System.DateTime.Now))))));
                 txt.WriteLine("---------------------------------------------------------------------------------------------------");
                 txt.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -167,8 +168,8 @@ namespace SRMP.DepartmentManage
             catch (System.Exception ex)
             {
                 string GetUserError = Server.MapPath(@"..\UserError.txt");
-                StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
-                txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Session["Eo_UserLog"].ToString() + ("--------" + System.DateTime.Now))))));
+                using StreamWriter txt = new StreamWriter(GetUserError, true, System.Text.Encoding.Unicode);
+                txt.WriteLine((ex.Message.ToString() + (ex.ToString() + ("---------" + (Convert.ToString(Session["Eo_UserLog"]) + ("--------" + System.DateTime.Now))))));
                 txt.WriteLine("---------------------------------------------------------------------------------------------------");
                 txt.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

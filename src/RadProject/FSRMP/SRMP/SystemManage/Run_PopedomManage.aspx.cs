@@ -17,20 +17,14 @@ namespace SRMP.SystemManage
         String queryString = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
-                btnDetail.Attributes["onclick"] = "openSelectReceiversWin();return false;";
-                BoundColumn();
-                DataOr();
-                DataStn();
-                Datazb();
-                DataLoad();
                 #region 判断登录状态
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                    return;
+                    Response.End();
                 }
                 #endregion
 
@@ -46,6 +40,15 @@ namespace SRMP.SystemManage
                 btnSure.Visible = pc.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_UserManage_btnSure");
                 btnDetail.Visible = pc.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_UserManage_btnDetail");
                 #endregion
+            }
+            if (!IsPostBack)
+            {
+                btnDetail.Attributes["onclick"] = "openSelectReceiversWin();return false;";
+                BoundColumn();
+                DataOr();
+                DataStn();
+                Datazb();
+                DataLoad();
             }
         }
         /// <summary>
@@ -81,9 +84,8 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -153,9 +155,8 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -225,9 +226,8 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -256,9 +256,8 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -287,9 +286,8 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -317,9 +315,8 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -22,7 +22,7 @@ namespace SRMP.YH
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
-                return;
+                Response.End();
             }
             #endregion
 
@@ -57,9 +57,8 @@ namespace SRMP.YH
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -122,9 +121,8 @@ namespace SRMP.YH
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -260,9 +258,8 @@ namespace SRMP.YH
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                System.IO.StreamWriter DebugFile;
-                DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + DateTime.Now); ;
+                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
                 DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
                 DebugFile.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

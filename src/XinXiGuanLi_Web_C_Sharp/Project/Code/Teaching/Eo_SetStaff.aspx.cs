@@ -27,6 +27,7 @@ namespace SRMP.GL
             {
                 Response.Write("<script>alert('请先登录！')</script>");
                 Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -51,8 +52,8 @@ namespace SRMP.GL
                 catch (Exception ex)
                 {
                     string MapPath = Server.MapPath(@"..\UserError.txt");
-                    StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                    SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                    using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                    SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                     SW.WriteLine("---------------------------------------------------------------------------------------------------");
                     SW.Close();
                     Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -84,8 +85,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -125,8 +126,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -158,8 +159,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -217,8 +218,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -265,8 +266,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -302,8 +303,8 @@ namespace SRMP.GL
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -22,12 +22,13 @@ namespace SRMP.CX
         private string strQuery = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            //每次请求（含回发）都判断登录与权限
             {
                 if (Session["Eo_UserLog"] == null)
                 {
                     Response.Write("<script>alert('请先登录！')</script>");
                     Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                    Response.End();
                 }
                 else
                 {
@@ -40,11 +41,14 @@ namespace SRMP.CX
                     this.btnReportDepartment.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Department_btnReportDepartment");
                     this.btnLookEvaluate.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Select_Department_btnLookEvaluate");
 
-                    DataTerm();                   
-                    DataTeaching();
-                    BoundColumn();
-                    DataLoad(); 
-                    btnLookEvaluate.Attributes["onclick"] = "openShowDetailWin();return false;";
+                    if (!IsPostBack)
+                    {
+                        DataTerm();
+                        DataTeaching();
+                        BoundColumn();
+                        DataLoad();
+                        btnLookEvaluate.Attributes["onclick"] = "openShowDetailWin();return false;";
+                    }
 
                 }
 
@@ -70,8 +74,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -132,8 +136,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -166,8 +170,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
@@ -201,8 +205,8 @@ namespace SRMP.CX
             catch (Exception ex)
             {
                 string MapPath = Server.MapPath(@"..\UserError.txt");
-                StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
-                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Session["Eo_UserLog"].ToString() + "--------" + System.DateTime.Now);
+                using StreamWriter SW = new StreamWriter(MapPath, true, System.Text.Encoding.Unicode);
+                SW.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
                 SW.WriteLine("---------------------------------------------------------------------------------------------------");
                 SW.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");

@@ -39,6 +39,7 @@ namespace SRMP.PPM
              {
                  Response.Write("<script>alert('请先登录！')</script>");
                  Response.Write("<script>window.parent.location='../login.aspx'</script>");
+                 Response.End();
              }
              else
              {
@@ -68,8 +69,8 @@ namespace SRMP.PPM
                      catch (Exception ee)
                      {
                          string mapPath = Server.MapPath(@"..\\UserError.txt");
-                         StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
-                         sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Session["Eo_UserLog"].ToString()
+                         using StreamWriter sw = new StreamWriter(mapPath, true, Encoding.Unicode);
+                         sw.WriteLine(ee.Message.ToString() + ee.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"])
                          + "--------" + System.DateTime.Now);
                          sw.WriteLine("---------------------------------------------------------------------------------------------------");
                          sw.Close();
