@@ -156,7 +156,7 @@ namespace SRMP.Enrol
 
         protected void grdDataShow_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
-            datashow();
+            grdDataShow.DataSource = charge.GetargeList("St_Exam=?", Convert.ToString(Request["ID"])).Tables[0];
         }
     }
 }

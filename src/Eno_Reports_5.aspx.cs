@@ -54,7 +54,7 @@ namespace SRMP.Enrol
         {
             try
             {
-                lalname.Text = Request["queryString2"].ToString();
+                lalname.Text = Server.HtmlEncode(Request["queryString2"].ToString());
                 DataSet dsarea = bllArea.Arealing(Request["queryString"].ToString());
                 if (Int32.Parse(dsarea.Tables[0].Rows[0]["column1"].ToString()) == 0)
                 {

@@ -61,10 +61,8 @@ namespace SRMP.reports
 
         private void DataLoad()
         {
-            string strQuery = Request["strQuery"].ToString();
-
             ZendaVio.SRMP_BLL.BLL.Eo_SetStaff setstaff = new ZendaVio.SRMP_BLL.BLL.Eo_SetStaff();
-            DataSet Data = setstaff.GetReport(Request["TermId"].ToString(), " Eo_UserState='在职'" + strQuery);
+            DataSet Data = setstaff.GetReport(Request["TermId"].ToString(), " Eo_UserState='在职' and DepartmentId=ifnull(?,DepartmentId) and TeachingId=ifnull(?,TeachingId)", Request["DepartmentId"], Request["TeachingId"]);
 
 
             grdGroup.DataSource = Data.Tables[0];

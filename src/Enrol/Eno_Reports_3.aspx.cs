@@ -123,7 +123,7 @@ namespace SRMP.Enrol
 
         public void datashow()
         {
-            lalname.Text = Request["queryString2"].ToString();
+            lalname.Text = Server.HtmlEncode(Request["queryString2"].ToString());
             DataSet set = shool.shoolling(Request["queryString"].ToString());
             if (int.Parse(set.Tables[0].Rows[0]["column1"].ToString()) == 0)
             {

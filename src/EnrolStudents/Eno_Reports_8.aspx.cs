@@ -142,7 +142,8 @@ namespace SRMP.Enrol
                 }
                 boundcolumn();
 
-                DataSet set = charge.GetclassList("St_State='是' and " + Request["banjihao"].ToString());
+                string[] banjihao = Request["banjihao"].ToString().Split(',');
+                DataSet set = charge.GetclassList("St_State='是' and St_Student_Class in (" + string.Join(",", Array.ConvertAll(banjihao, id => "?")) + ")", banjihao);
                 this.grdDataShow.DataSource = set.Tables[0];
                 this.grdDataShow.Rebind();
 

@@ -83,10 +83,9 @@ namespace SRMP.reports
 
         private void DataLoad()
         {
-            string str = this.Request["strQuery"].ToString();
             Eo_SetStaff staff = new Eo_SetStaff();
             string str2 = this.Session["TeachingId"].ToString();
-            DataSet set = staff.GetReport(this.Request["TermId"].ToString(), "TeachingId='" + str2 + "' and Eo_UserState='在职'" + str);
+            DataSet set = staff.GetReport(this.Request["TermId"].ToString(), "TeachingId=? and Eo_UserState='在职' and DepartmentId=ifnull(?,DepartmentId)", str2, this.Request["DepartmentId"]);
             this.grdGroup.DataSource = set.Tables[0];
             this.grdGroup.Rebind();
         }

@@ -344,7 +344,7 @@ namespace SRMP.Tests
             Page choose = b.Get("Enrol/Eno_Reports_6.aspx");
             Assert.Contains("value=\"51\">机械1班</option>", Options(b.Click(choose, "BtnAdd", Fields("LstClass", "51")), "LstClass1"));
 
-            Page fees = b.Get("Enrol/Eno_Reports_8.aspx?banjihao=" + Uri.EscapeDataString("St_Student_Class in ('51')"));
+            Page fees = b.Get("Enrol/Eno_Reports_8.aspx?banjihao=51");
             Assert.Contains("<td>K092</td><td>李二</td><td>机械1班</td><td>3000</td><td>500</td><td>1000</td><td>1500</td><td>否</td>", fees.Html);
             Assert.Contains("<td>K091</td><td>张一</td><td>机械1班</td><td>3000</td><td>0</td><td>3000</td><td>0</td><td>是</td>", fees.Html);
             Assert.DoesNotContain("K093", fees.Html);

@@ -7,8 +7,8 @@ function GetRadWindow() { return { close: function () { window.close(); }, Brows
 function CancelEdit() { GetRadWindow().close(); }
 function openShowDetailWin2() {
   var options = document.getElementById("LstClass1").options, ids = [];
-  for (var i = 0; i < options.length; i++) ids.push("'" + options[i].value.replace(/'/g, "''") + "'");
-  radopen("Eno_Reports_8.aspx?banjihao=" + encodeURIComponent(ids.length == 0 ? "" : "St_Student_Class in (" + ids.join(",") + ")"), "ClassReport");
+  for (var i = 0; i < options.length; i++) ids.push(options[i].value);
+  radopen("Eno_Reports_8.aspx?banjihao=" + encodeURIComponent(ids.join(",")), "ClassReport");
 }
 </script>
 </head>

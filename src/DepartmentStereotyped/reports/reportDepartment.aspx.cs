@@ -62,10 +62,9 @@ namespace SRMP.reports
         {
             try
             {
-                string strWhere = Request["strQuery"].ToString();
                 ZendaVio.SRMP_BLL.BLL.Eo_SetStaff eoSetStaff = new ZendaVio.SRMP_BLL.BLL.Eo_SetStaff();
                 string departmentId = Session["DepartmentId"].ToString();
-                DataSet ds = eoSetStaff.GetReport(Request["TermId"].ToString(), "DepartmentId='" + departmentId + "' and Eo_UserState='在职'" + strWhere);
+                DataSet ds = eoSetStaff.GetReport(Request["TermId"].ToString(), "DepartmentId=? and Eo_UserState='在职' and TeachingId=ifnull(?,TeachingId)", departmentId, Request["TeachingId"]);
                 grdGroup.DataSource = ds.Tables[0];
                 grdGroup.Rebind();
 

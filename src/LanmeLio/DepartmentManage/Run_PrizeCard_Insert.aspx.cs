@@ -201,7 +201,7 @@ namespace SRMP.DepartmentManage
 
                             if (qq == 0)
                             {
-                                error = error + "教工号:" + dr[i]["教工号"].ToString().Trim() + "不存在" + "\\n";
+                                error = error + "教工号:" + HttpUtility.JavaScriptStringEncode(dr[i]["教工号"].ToString().Trim()) + "不存在" + "\\n";
 
                             }
                             else
@@ -214,7 +214,7 @@ namespace SRMP.DepartmentManage
                                 }
                                 else
                                 {
-                                    error = error + "教工号:" + dr[i]["教工号"].ToString().Trim() + "已有该类别卡号存在，请修改该卡号" + "\\n";
+                                    error = error + "教工号:" + HttpUtility.JavaScriptStringEncode(dr[i]["教工号"].ToString().Trim()) + "已有该类别卡号存在，请修改该卡号" + "\\n";
 
                                 }
 
@@ -234,7 +234,7 @@ namespace SRMP.DepartmentManage
                             {
                                 if (getTeacherNo[j]==getTeacherNo[i])
                                 {
-                                    error = error + "教工号:" + getTeacherNo[j] + "重复" + "\\n";
+                                    error = error + "教工号:" + HttpUtility.JavaScriptStringEncode(getTeacherNo[j]) + "重复" + "\\n";
                                 }
                             }
                         }

@@ -273,13 +273,13 @@ namespace SRMP.CX
                 strQuery = "";
                 if (dropDepartment.SelectedValue != "全部")
                 {
-                    strQuery = " and  DepartmentId='" + dropDepartment.SelectedValue.Replace("'", "''") + "'";
+                    strQuery = "&DepartmentId=" + Server.UrlEncode(dropDepartment.SelectedValue);
                 }
                 if (dropTeaching.SelectedValue != "全部")
                 {
-                    strQuery += " and TeachingId='" + dropTeaching.SelectedValue.Replace("'", "''") + "'";
+                    strQuery += "&TeachingId=" + Server.UrlEncode(dropTeaching.SelectedValue);
                 }
-                string str = "..\\reports\\reportQuery.aspx?strQuery=" + strQuery + "&TermId=" + dropTerm.SelectedValue;
+                string str = "..\\reports\\reportQuery.aspx?TermId=" + dropTerm.SelectedValue + strQuery;
                 Response.Redirect(str);
             }
         }

@@ -135,7 +135,7 @@ namespace SRMP.DepartmentManage
                             }
                             if (isMainNo==0)
                             {
-                                strC = strC + "教工号:" + drttsj[i]["教工号"] + "不在本部门或不存在或没有卡号\\n";
+                                strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(drttsj[i]["教工号"].ToString()) + "不在本部门或不存在或没有卡号\\n";
                             }
                             else
                             {
@@ -147,7 +147,7 @@ namespace SRMP.DepartmentManage
                             {
                                 if (str_JobNumber[i].ToString().Trim() == dd.Tables[0].Rows[n]["TeacherId"].ToString().Trim())
                                 {
-                                    strC = strC + "教工号:" + drttsj[i]["教工号"] + " 已经考核过\\n";
+                                    strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(drttsj[i]["教工号"].ToString()) + " 已经考核过\\n";
                                 }
                             }
                             }
@@ -165,7 +165,7 @@ namespace SRMP.DepartmentManage
                             {
                                 if (str_JobNumber[t] == str_JobNumber[i])
                                 {
-                                    strC = strC + "教工号:" + str_JobNumber[t] + "重复\\n";
+                                    strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(str_JobNumber[t]) + "重复\\n";
                                 }
                             }
                         }

@@ -249,12 +249,12 @@ namespace SRMP.Enrol
         {
             try
             {
-                if(LstStaySelect.SelectedItem==null)
+                if(LstStaySelect.SelectedItem==null || LstStaySelect.SelectedValue == "没有符合条件的结果")
                 {
                     Response.Write("<script>alert('请选择要调班的学生！')</script>");
                     return;
                 }
-                if (DropTGClass.SelectedItem.Text == "")
+                if (DropTGClass.SelectedItem.Text == "" || DropTGClass.SelectedValue == "尚未添加")
                 {
                     Response.Write("<script>alert('请选择学生要调到的班级！')</script>");
                     return;
@@ -265,7 +265,7 @@ namespace SRMP.Enrol
                 Es_Student_M.St_Student_Class = DropTGClass.SelectedValue;
                 Es_Student_Bll.Update(Es_Student_M);
 
-                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "clientScript", "alert('学生" + LstStaySelect.SelectedItem + "调到班级" + DropTGClass.SelectedItem + "成功！');", true);
+                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "clientScript", "alert('学生" + HttpUtility.JavaScriptStringEncode(LstStaySelect.SelectedItem.Text) + "调到班级" + HttpUtility.JavaScriptStringEncode(DropTGClass.SelectedItem.Text) + "成功！');", true);
                 LstStaySelect.Items.Remove(LstStaySelect.SelectedItem);
             }
             catch (Exception ex)

@@ -124,8 +124,8 @@ namespace SRMP.Enrol
         {
             try
             {
-                queryString = queryString + " St_OriginalDate >= '" + RdpStart.SelectedDate.Value.ToString("yyyy-MM-dd") + "'";
-                queryString = queryString + "  and  St_OriginalDate <= '" + RdpEnd.SelectedDate.Value.ToString("yyyy-MM-dd") + "'";
+                queryString = queryString + " St_OriginalDate >= '" + (RdpStart.SelectedDate ?? DateTime.MinValue).ToString("yyyy-MM-dd") + "'";
+                queryString = queryString + "  and  St_OriginalDate <= '" + (RdpEnd.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + "'";
                 if (TxtFileName.Text.ToString() != "")
                 {
                     queryString = queryString + " and  St_OriginalName like '%" + TxtFileName.Text.ToString().Replace("'", "''") + "%'";
@@ -187,6 +187,7 @@ namespace SRMP.Enrol
             {
                 if (e.Argument == "Rebind")
                 {
+                    LoadData();
                     datashow();
                 }
             }
@@ -255,6 +256,10 @@ namespace SRMP.Enrol
                     Response.Close();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                //Response.End 结束下载
+            }
             catch (Exception errer)// 捕获错误
             {
                 string path = Server.MapPath("..\\UserError.txt");// 指定要写入的文件
@@ -269,22 +274,26 @@ namespace SRMP.Enrol
 
         protected void RgdOriginal_GroupsChanging(object source, GridGroupsChangingEventArgs e)
         {
+            LoadData();
             datashow();
         }
 
         protected void RgdOriginal_SortCommand(object source, GridSortCommandEventArgs e)
         {
+            LoadData();
             datashow();
         }
 
         protected void RgdOriginal_PageIndexChanged(object source, GridPageChangedEventArgs e)
         {
+            LoadData();
             datashow(); 
         }
 
         protected void RgdOriginal_DeleteCommand(object source, GridCommandEventArgs e)
         {
             Original.Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["St_OriginalId"].ToString());
+            LoadData();
             datashow();
         }
     }

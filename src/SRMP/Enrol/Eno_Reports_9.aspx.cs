@@ -120,7 +120,7 @@ namespace SRMP.Enrol
         {
             try
             {
-                lalname.Text = Request["queryString1"].ToString();
+                lalname.Text = Server.HtmlEncode(Request["queryString1"].ToString());
                 boundcolumn();
                 DataSet ds = charge.GetargeList("St_State='是' and " + Request["queryString"].ToString());
 

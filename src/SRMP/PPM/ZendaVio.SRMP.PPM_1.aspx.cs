@@ -163,8 +163,8 @@ namespace SRMP.PPM
             {
                 queryString = queryString + " and tb_repairresolvestate like '%" + cboresolvestate.Text.Replace("'", "''") + "%'";
             }
-            queryString = queryString + " and tb_repairtime >= '" + dtpStartTime.SelectedDate.Value.ToString("yyyy-MM-dd")
-                                           + "' and tb_repairtime <= '" + dtpEndTime.SelectedDate.Value.ToString("yyyy-MM-dd") + "'";
+            queryString = queryString + " and tb_repairtime >= '" + (dtpStartTime.SelectedDate ?? DateTime.MinValue).ToString("yyyy-MM-dd")
+                                           + "' and tb_repairtime <= '" + (dtpEndTime.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + "'";
 
             string username = Session["Eo_UserLog"].ToString();         
             ZendaVio.SRMP_PPM.BLL.PPM_repairdetail Sch_DetailC = new ZendaVio.SRMP_PPM.BLL.PPM_repairdetail();

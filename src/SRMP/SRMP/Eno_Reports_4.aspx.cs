@@ -95,7 +95,7 @@ namespace SRMP.Enrol
         {
             try
             {
-                lalname.Text = Request["queryString2"].ToString();
+                lalname.Text = Server.HtmlEncode(Request["queryString2"].ToString());
                 boundcolumn();
                 DataSet dsc = spe.speling(Request["queryString"].ToString());
                 if (int.Parse(dsc.Tables[0].Rows[0]["column1"].ToString()) == 0)

@@ -311,7 +311,7 @@ namespace SRMP.Structure
                         }
                         if (rowi != 0)
                         {
-                            sresult = sresult + "教工号:" + dr[i]["教工号"].ToString().Trim() + "已存在" + "\\n";
+                            sresult = sresult + "教工号:" + HttpUtility.JavaScriptStringEncode(dr[i]["教工号"].ToString().Trim()) + "已存在" + "\\n";
                         }
                         else
                         {
@@ -335,7 +335,7 @@ namespace SRMP.Structure
                         {
                             if (log[ii] == log[i])
                             {
-                                sresult = sresult + "教工号:" + log[ii] + "重复" + "\\n";
+                                sresult = sresult + "教工号:" + HttpUtility.JavaScriptStringEncode(log[ii]) + "重复" + "\\n";
                             }
                         }
 

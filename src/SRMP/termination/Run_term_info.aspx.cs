@@ -92,7 +92,7 @@ namespace SRMP.GL
                 term2.Eo_TermStart = rdpTimeS.SelectedDate;
                 term2.Eo_TermEnd = rdpTimeD.SelectedDate;
 
-                DataSet ds1 = term.GetList("Eo_TermState=1");
+                DataSet ds1 = term.GetList("Eo_TermState=1 and Eo_TermId<>?", Convert.ToString(Request["ID"]));
                 if (dropState.SelectedValue == "1")
                 {
                     if (ds1.Tables[0].Rows.Count != 0)

@@ -195,7 +195,7 @@ namespace SRMP.GL
                     queryString = queryString+ " and Eo_UserName like '%" + this.txtQueryTeacher.Text.Replace("'", "''") + "%'";
                 }
                 //时间段的定义
-                this.queryString = queryString + " and Eo_OpenDivisionTime >= '" + this.dtpStartTime.SelectedDate.Value.ToString("yyyy-MM-dd") + "' and Eo_OpenDivisionTime <= '" + this.dtpEndTime.SelectedDate.Value.ToString("yyyy-MM-dd") + "'";
+                this.queryString = queryString + " and Eo_OpenDivisionTime >= '" + (this.dtpStartTime.SelectedDate ?? DateTime.MinValue).ToString("yyyy-MM-dd") + "' and Eo_OpenDivisionTime <= '" + (this.dtpEndTime.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + "'";
 
                 //查询该学年的学期（多个学期）
                 ZendaVio.SRMP_BLL.BLL.Eo_Term DN_Term = new ZendaVio.SRMP_BLL.BLL.Eo_Term();

@@ -257,9 +257,9 @@ namespace SRMP.CX
             strQuery = "";
             if (dropDepartment.SelectedValue != "全部")
             {
-                strQuery = "and DepartmentId='" + dropDepartment.SelectedValue + "'";
+                strQuery = "&DepartmentId=" + Server.UrlEncode(dropDepartment.SelectedValue);
             }
-            string strURL = "..\\reports\\reportGroup.aspx?strQuery=" + strQuery + "&TermId=" + dropTerm.SelectedValue ;
+            string strURL = "..\\reports\\reportGroup.aspx?TermId=" + dropTerm.SelectedValue + strQuery;
             Response.Redirect(strURL);
         }
 

@@ -1138,18 +1138,18 @@ namespace SRMP.Enrol
 
                         if (TkCounts1 == 0)
                         {
-                            TkSql = TkSql + "准考证号:" + dtRows[i]["准考证号"].ToString().Trim() + "不存在\\n";
+                            TkSql = TkSql + "准考证号:" + HttpUtility.JavaScriptStringEncode(dtRows[i]["准考证号"].ToString().Trim()) + "不存在\\n";
                         }
                         else
                         {
                             if (TkCounts2 == 0)
                             {
-                                TkSql = TkSql + "班级名:" + dtRows[i]["班级名称"].ToString().Trim() + "不存在\\n";
+                                TkSql = TkSql + "班级名:" + HttpUtility.JavaScriptStringEncode(dtRows[i]["班级名称"].ToString().Trim()) + "不存在\\n";
                             }
                             else
                             {
                                 //获取班级id
-                                DataSet dsCla = bll_cla.GetList("St_ClassName = '" + dtRows[i]["班级名称"].ToString().Trim().Replace("'", "''") + "'");
+                                DataSet dsCla = bll_cla.GetList("St_ClassName = '" + dtRows[i]["班级名称"].ToString().Trim().Replace("'", "''") + "' and St_ClassYear = '" + ds.Tables[0].Rows[0]["St_YearId"] + "'");
 
                                 Qs[i] = dtRows[i]["准考证号"].ToString().Trim();
                                 Cls[i] = dsCla.Tables[0].Rows[0]["St_ClassId"].ToString();
@@ -1174,7 +1174,7 @@ namespace SRMP.Enrol
                         {
                             if (Qs[TkNum] == Qs[i])
                             {
-                                TkSql1 = TkSql1 + "准考证号:" + Qs[TkNum] + "重复\\n";
+                                TkSql1 = TkSql1 + "准考证号:" + HttpUtility.JavaScriptStringEncode(Qs[TkNum]) + "重复\\n";
                             }
                         }
                     }

@@ -14,14 +14,14 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetList(strWhere);
         }
 
-        public DataSet GetargeList(string strWhere)
+        public DataSet GetargeList(string strWhere, params object[] values)
         {
-            return dal.GetargeList(strWhere);
+            return dal.GetargeList(strWhere, values);
         }
 
-        public DataSet GetclassList(string strWhere)
+        public DataSet GetclassList(string strWhere, params object[] values)
         {
-            return dal.GetclassList(strWhere);
+            return dal.GetclassList(strWhere, values);
         }
 
         public Model.Es_Charge GetModel(string St_ChargeId)

@@ -14,20 +14,20 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
         }
 
         /// <summary>缴费明细及学生与所在班级</summary>
-        public DataSet GetargeList(string strWhere)
+        public DataSet GetargeList(string strWhere, params object[] values)
         {
             return DbHelperSQL.Query("select * from (select C.St_ChargeId, C.St_ChargeSort, C.St_ChargeNames, C.St_Charge+0 as St_Charge, date_format(C.St_ChargeTime, '%Y-%m-%d') as St_ChargeTime1,"
                 + " C.St_ChargeNum, S.St_Exam, S.St_Name, S.St_State, S.St_StudentYear, S.St_Student_Class, CL.St_ClassName from Es_Charge C join Es_Student S on S.St_Exam=C.St_ChargeExam"
-                + " left join Es_Class CL on CL.St_ClassId=S.St_Student_Class) R" + DbHelperSQL.Where(strWhere) + " order by St_Exam, St_ChargeSort+0");
+                + " left join Es_Class CL on CL.St_ClassId=S.St_Student_Class) R" + DbHelperSQL.Where(strWhere) + " order by St_Exam, St_ChargeSort+0", values);
         }
 
         /// <summary>学生的应收、减免、实收（St_AllMoney）与欠费（St_Money）及所在班级</summary>
-        public DataSet GetclassList(string strWhere)
+        public DataSet GetclassList(string strWhere, params object[] values)
         {
             return DbHelperSQL.Query("select * from (select S.St_Exam, S.St_Name, S.St_State, S.St_Student_Class, CL.St_ClassName, S.St_Charge_All, S.St_derate,"
                 + " ifnull(sum(C.St_Charge), 0) as St_AllMoney, S.St_Charge_All-S.St_derate-ifnull(sum(C.St_Charge), 0) as St_Money, S.St_Charge_State from Es_Student S"
                 + " left join Es_Class CL on CL.St_ClassId=S.St_Student_Class left join Es_Charge C on C.St_ChargeExam=S.St_Exam group by S.St_StudentId) R"
-                + DbHelperSQL.Where(strWhere) + " order by St_Exam");
+                + DbHelperSQL.Where(strWhere) + " order by St_Exam", values);
         }
 
         public Model.Es_Charge GetModel(string St_ChargeId)

@@ -19,9 +19,9 @@ namespace ZendaVio.SRMP_BLL.BLL
             return dal.GetSetStaffLook(strWhere);
         }
 
-        public DataSet GetReport(string termId, string strWhere)
+        public DataSet GetReport(string termId, string strWhere, params object[] values)
         {
-            return dal.GetReport(termId, strWhere);
+            return dal.GetReport(termId, strWhere, values);
         }
 
         public void Add(Model.Eo_SetStaff model)

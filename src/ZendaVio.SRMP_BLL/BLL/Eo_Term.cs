@@ -9,9 +9,9 @@ namespace ZendaVio.SRMP_BLL.BLL
     {
         private readonly DAL.Eo_Term dal = new DAL.Eo_Term();
 
-        public DataSet GetList(string strWhere)
+        public DataSet GetList(string strWhere, params object[] values)
         {
-            return dal.GetList(strWhere);
+            return dal.GetList(strWhere, values);
         }
 
         public void Add(Model.Eo_Term model)

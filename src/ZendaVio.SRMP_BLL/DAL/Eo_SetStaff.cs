@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using ZendaVio.SRMP_BLL.Tool;
 
 namespace ZendaVio.SRMP_BLL.DAL
@@ -22,14 +23,14 @@ namespace ZendaVio.SRMP_BLL.DAL
         }
 
         /// <summary>每位教工一行：某学期听公开课、听非公开课与开公开课的次数，及其部门与教研室</summary>
-        public DataSet GetReport(string termId, string strWhere)
+        public DataSet GetReport(string termId, string strWhere, params object[] values)
         {
             const string Listened = "(select count(*) from Eo_SetStaff S join Eo_OpenDivision O on O.Eo_OpenDivisionId=S.Eo_OpenDivisionId"
                 + " where S.Eo_UserId=U.Eo_UserId and O.Eo_TermId=? and O.Eo_OpenDivisionType";
             return DbHelperSQL.Query("select * from (select U.Eo_UserId, M.TeachersNo, U.Eo_UserName, U.Eo_UserState, M.DepartmentName, M.DepartmentId, M.TeachingName, M.TeachingId,"
                 + " " + Listened + "='公开课') as 听公开课次数, " + Listened + "<>'公开课') as 听非公开课次数,"
                 + " (select count(*) from Eo_OpenDivision O where O.Eo_OpenDivisionTer=U.Eo_UserId and O.Eo_TermId=? and O.Eo_OpenDivisionType='公开课') as 开课次数"
-                + " from Os_User U join " + Os_User.TeacherUnits + " M on M.TeachersNo=U.Eo_UserLog) R" + DbHelperSQL.Where(strWhere) + " order by TeachersNo", termId, termId, termId);
+                + " from Os_User U join " + Os_User.TeacherUnits + " M on M.TeachersNo=U.Eo_UserLog) R" + DbHelperSQL.Where(strWhere) + " order by TeachersNo", new object[] { termId, termId, termId }.Concat(values).ToArray());
         }
 
         public string CreateId()

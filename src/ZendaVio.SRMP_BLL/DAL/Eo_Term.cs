@@ -8,9 +8,9 @@ namespace ZendaVio.SRMP_BLL.DAL
     /// </summary>
     public class Eo_Term
     {
-        public DataSet GetList(string strWhere)
+        public DataSet GetList(string strWhere, params object[] values)
         {
-            return DbHelperSQL.Query("select * from Eo_Term" + DbHelperSQL.Where(strWhere) + " order by Eo_TermStart");
+            return DbHelperSQL.Query("select * from Eo_Term" + DbHelperSQL.Where(strWhere) + " order by Eo_TermStart", values);
         }
 
         public string CreateId()

@@ -78,14 +78,14 @@ namespace SRMP.YH
                 string OMsgPath = fileTeaPlan.FileName;
                 int nouT = fileTeaPlan.FileName.LastIndexOf(".");
                 string nannT = fileTeaPlan.FileName.Substring(nouT, fileTeaPlan.FileName.Length - nouT);
-                string a = Server.MapPath("../File/" + DateTime.Now.ToString("yyyyMMddHHmmss") + DateTime.Now.Millisecond.ToString() + random() + nannT);
+                string a = Server.MapPath("../File/" + DateTime.Now.ToString("yyyyMMddHHmmss") + DateTime.Now.Millisecond.ToString() + random());
                 //保存上传文件到指定路径
                 fileTeaPlan.SaveAs(a);
 
                 string OMsgPath2 = fileClass.FileName;
                 int nouT2 = OMsgPath2.LastIndexOf(".");
                 string nannT2 = OMsgPath2.Substring(nouT2, OMsgPath2.Length - nouT2);
-                string b = Server.MapPath("../File/" + DateTime.Now.ToString("yyyyMMddHHmmss") + DateTime.Now.Millisecond.ToString() + random() + "_class" + nannT2);
+                string b = Server.MapPath("../File/" + DateTime.Now.ToString("yyyyMMddHHmmss") + DateTime.Now.Millisecond.ToString() + random() + "_class");
                 //保存上传文件到指定路径
                 fileClass.SaveAs(b);
 

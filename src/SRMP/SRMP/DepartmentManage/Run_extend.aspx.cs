@@ -484,7 +484,19 @@ namespace SRMP.DepartmentManage
         }
         protected void RgAllPrizeExtend_DeleteCommand(object source, GridCommandEventArgs e)
         {
-            new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend().Delete(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeExtendId"].ToString());
+            string prizeExtendId = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["PrizeExtendId"].ToString();
+            ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend xbll = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
+            if (!new PublicClass().PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_extend_btnExtendUpdate"))
+            {
+                Response.Redirect("../PageError.aspx");
+                return;
+            }
+            if (xbll.GetList("PrizeExtendId='" + prizeExtendId.Replace("'", "''") + "'").Tables[0].Rows[0]["AuditingState"].ToString() == "是")
+            {
+                Response.Write("<script>alert('该记录已经审核，不能进行调整操作，请取消审核！')</script>");
+                return;
+            }
+            xbll.Delete(prizeExtendId);
             sqlcl();
         }
     }

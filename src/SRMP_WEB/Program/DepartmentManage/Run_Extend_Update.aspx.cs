@@ -218,7 +218,7 @@ namespace SRMP.DepartmentManage
                                     }
                                     if (ivalue == 0)
                                     {
-                                        Str = Str + "教工号:"+ datarow[i]["教工号"] + "不存在或无银行卡\\n";
+                                        Str = Str + "教工号:"+ HttpUtility.JavaScriptStringEncode(datarow[i]["教工号"].ToString()) + "不存在或无银行卡\\n";
                                     }
                                     else
                                     {
@@ -229,7 +229,7 @@ namespace SRMP.DepartmentManage
                                         {
                                             if (Xh[i].ToString().Trim() == st_IdDs.Tables[0].Rows[j]["TeacherId"].ToString().Trim())
                                             {
-                                                Str = Str + "教工号:" + datarow[i]["教工号"] + "已经考核过!\\n";
+                                                Str = Str + "教工号:" + HttpUtility.JavaScriptStringEncode(datarow[i]["教工号"].ToString()) + "已经考核过!\\n";
                                             }
                                         }
                                     }
@@ -247,7 +247,7 @@ namespace SRMP.DepartmentManage
                                 {
                                     for (int j = i + 1; j < datarow.Length; j++)
                                     {
-                                        if (Xh[j] == Xh[i]) { Str = Str + "教工号:" + Xh[j] + "重复" + "\\n"; }
+                                        if (Xh[j] == Xh[i]) { Str = Str + "教工号:" + HttpUtility.JavaScriptStringEncode(Xh[j]) + "重复" + "\\n"; }
                                     }
                                 }
                                 if (Str != "")

@@ -361,15 +361,19 @@ namespace SRMP.Enrol
                                                                                                             Response.Write("<script>window.alert('成绩输入有误，请重新输入')</script>");return;
                                                                                                         }
                                                                                                     }
-                                                                                                    AddStu();
+                                                                                                    if (!AddStu()) return;
                                                                                                     ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
                                                                                                 }
         }
         #endregion
         #region 添加学生 u
-        public void AddStu()
+        public bool AddStu()
         {
-
+            if (dtpPayTime.SelectedDate == null)
+            {
+                Response.Write("<script>window.alert('缴费时间不能为空！');</script>");
+                return false;
+            }
 
             DataSet dsCheShi = bllCharge.GetList("");
 
@@ -407,7 +411,7 @@ namespace SRMP.Enrol
             aStu.St_SpecialityLog = dropSpecialty1.SelectedValue;
             aStu.St_SpecialityLogs = dropSpecialty2.SelectedValue;
             aStu.St_School = dropSchool.SelectedValue;
-            aStu.St_SchoolLog = dropSchool.SelectedItem.Text.ToString();
+            aStu.St_SchoolLog = dropSchool.SelectedItem == null ? "" : dropSchool.SelectedItem.Text.ToString();
             aStu.St_GradeChinese = txtExamC.Text.Trim();
             aStu.St_GradeMath = txtExamM.Text.Trim();
             aStu.St_GradeEnglish = txtExamE.Text.Trim();
@@ -446,7 +450,7 @@ namespace SRMP.Enrol
             if (Convert.ToInt32(txtFeepayable.Text) - Convert.ToInt32(aStu.St_derate) < (Convert.ToInt32(txtPay.Text)))
             { 
                 Response.Write("<script>window.alert('实际缴费已超出应缴费用，请重新核对数据！')</script>"); 
-            
+                return false;
             }
 
              if (Convert.ToInt32(txtFeepayable.Text) - Convert.ToInt32(aStu.St_derate) == (Convert.ToInt32(txtPay.Text)))
@@ -455,6 +459,7 @@ namespace SRMP.Enrol
             }
              bllStudent.Add(aStu);
              bllCharge.Add(aCharge);
+             return true;
         }
         #endregion
 
@@ -616,7 +621,7 @@ namespace SRMP.Enrol
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                AddStu();
+                                                                                                if (!AddStu()) return;
                                                                                                 Response.Redirect("Eno_Infor_Write_1_0.aspx");
                                                                                             }
                                                                                         }

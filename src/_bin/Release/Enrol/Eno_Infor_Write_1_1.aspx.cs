@@ -424,6 +424,11 @@ namespace SRMP.Enrol
                     Response.Write("<script>window.alert('收费发票号不能为空！');</script>");
                     return;
                 }
+                if (!dtpPayTime.SelectedDate.HasValue)
+                {
+                    Response.Write("<script>window.alert('缴费时间不能为空！');</script>");
+                    return;
+                }
                 bool j = System.Text.RegularExpressions.Regex.IsMatch(txtderate.Text.Trim(), @"^[0-9]*$");
                 if (!j)
                 {
@@ -547,7 +552,7 @@ namespace SRMP.Enrol
                 model.St_SpecialityLogs = dropSpecialty2.SelectedValue;
                 //录取学校
                 model.St_School = dropSchool.SelectedValue;
-                model.St_SchoolLog = dropSchool.SelectedItem.Text.ToString();
+                model.St_SchoolLog = dropSchool.SelectedItem == null ? "" : dropSchool.SelectedItem.Text.ToString();
                 //语文成绩
                 model.St_GradeChinese = txtExamC.Text.Trim();
                 //数学成绩
@@ -615,10 +620,10 @@ namespace SRMP.Enrol
                 }
                 //收费
                 //收费标准
-                MCharge.St_ChargeId = dd.Tables[0].Rows[0]["St_ChargeId"].ToString();
+                MCharge.St_ChargeId = dd.Tables[0].Rows.Count == 0 ? new ZendaVio.SRMP.EnrolStudents.DAL.Es_Charge().CreateId() : dd.Tables[0].Rows[0]["St_ChargeId"].ToString();
                 MCharge.St_ChargeExam = model.St_Exam;
                 //收费分类
-                MCharge.St_ChargeSort = dd.Tables[0].Rows[0]["St_ChargeSort"].ToString();
+                MCharge.St_ChargeSort = dd.Tables[0].Rows.Count == 0 ? "1" : dd.Tables[0].Rows[0]["St_ChargeSort"].ToString();
                 //收费名称
                 MCharge.St_ChargeNames = txtPayName.Text.Trim();
                 //收费金额
@@ -628,8 +633,11 @@ namespace SRMP.Enrol
                 //发票号
                 MCharge.St_ChargeNum = txtPayNum.Text.Trim();
 
-                bllCharge.Update(MCharge);
-                reString = "0";
+                if (dd.Tables[0].Rows.Count == 0)
+                    bllCharge.Add(MCharge);
+                else
+                    bllCharge.Update(MCharge);
+                reString = dd.Tables[0].Rows.Count == 0 ? txtPay.Text : "0";
                 for (int i = 0; i < dd.Tables[0].Rows.Count; i++)
                 {
                     MCharge = bllCharge.GetModel(dd.Tables[0].Rows[i]["St_ChargeId"].ToString() ?? "");

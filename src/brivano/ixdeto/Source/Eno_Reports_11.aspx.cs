@@ -306,7 +306,7 @@ namespace SRMP.Enrol
         /// </summary>
         public void datashow()
         {
-            lalname.Text = Request["queryString1"].ToString();
+            lalname.Text = Server.HtmlEncode(Request["queryString1"].ToString());
             DataSet ds = student.GetstuList(Request["queryString"].ToString());
             if (ds.Tables[0].Rows.Count == 0)
             {

@@ -228,9 +228,9 @@ namespace SRMP.CX
             strQuery = "";
             if (dropTeaching.SelectedValue != "全部")
             {
-                strQuery = "and TeachingId='" + dropTeaching.SelectedValue + "'";
+                strQuery = "&TeachingId=" + Server.UrlEncode(dropTeaching.SelectedValue);
             }
-            string Url = "..\\reports\\reportDepartment.aspx?strQuery=" + strQuery + "&TermId=" + dropTerm.SelectedValue;
+            string Url = "..\\reports\\reportDepartment.aspx?TermId=" + dropTerm.SelectedValue + strQuery;
             Response.Redirect(Url);
 
         }

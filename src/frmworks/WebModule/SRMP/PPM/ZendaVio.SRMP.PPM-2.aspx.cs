@@ -208,7 +208,7 @@ namespace SRMP.PPM
 
         private void DataLoad()
          {
-             queryString = "  tb_repairtime >= '" + dtpStartTime.SelectedDate.Value.ToString("yyyy-MM-dd") + "' and tb_repairtime <= '" + dtpEndTime.SelectedDate.Value.ToString("yyyy-MM-dd") + "'";
+             queryString = "  tb_repairtime >= '" + (dtpStartTime.SelectedDate ?? DateTime.MinValue).ToString("yyyy-MM-dd") + "' and tb_repairtime <= '" + (dtpEndTime.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + "'";
 
             if (cboreversestate.SelectedItem.Text != "全部")
             {
