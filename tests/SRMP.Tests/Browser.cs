@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using MySqlConnector;
+using Xunit;
 
 namespace SRMP.Tests
 {
@@ -15,6 +16,7 @@ namespace SRMP.Tests
         public string Url;
         public string Html;
         public byte[] Body;
+        public int Status;
         public override string ToString() { return Url + "\n" + Html; }
     }
 
@@ -138,7 +140,7 @@ namespace SRMP.Tests
                 MemoryStream received = new MemoryStream();
                 res.GetResponseStream().CopyTo(received);
                 using (StreamReader r = new StreamReader(new MemoryStream(received.ToArray()), Encoding.UTF8))
-                    return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd(), Body = received.ToArray() };
+                    return new Page { Url = res.ResponseUri.ToString(), Html = r.ReadToEnd(), Body = received.ToArray(), Status = (int)res.StatusCode };
             }
         }
 
@@ -161,6 +163,17 @@ namespace SRMP.Tests
         {
             Sql("insert into Os_User (Eo_UserId, Eo_UserLog, Eo_UserName, Eo_UserPwd, Eo_UserPopedom, Eo_UserState, Eo_UserWeave)"
                 + " select max(Eo_UserId)+1, '" + log + "', '" + name + "', 'E10ADC3949BA59ABBE56E057F20F883E', '" + popedom + "', '在职', '在编' from Os_User");
+        }
+
+        /// <summary>A request to a page (a postback of a form the administrator got, or a first visit) refused as a signed-out visitor
+        /// gets the sign-in script alone, and as a staff member holding no function goes to PageError.</summary>
+        public static void Refused(Func<Browser, Page> request)
+        {
+            Page signedOut = request(new Browser());
+            Assert.Contains("alert('请先登录！')", signedOut.Html);
+            Assert.DoesNotContain("<form", signedOut.Html);
+            if (Convert.ToInt64(Sql("select count(*) from Os_User where Eo_UserLog='t000'")) == 0) AddUser("t000", "无权教工", "");
+            Assert.EndsWith("/PageError.aspx", request(SignedIn("t000")).Url);
         }
 
         /// <summary>Runs SQL against the site's database and gives the first column of the first row.</summary>

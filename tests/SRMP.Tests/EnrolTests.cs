@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -132,7 +133,7 @@ namespace SRMP.Tests
         public void TheClassImportAssignsTheActiveYearsStudentsAndRefusesUnknownNumbers()
         {
             Reset();
-            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (51, '机电1班', '是', '1')");
+            Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (50, '机电1班', '是', '2'), (51, '机电1班', '是', '1')");
             Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', '张三', '1', 'null'), (62, 'K002', '李四', '1', 'null'), (63, 'K001', '往届', '2', 'null')");
             Browser b = Browser.SignedIn();
             Page tab = Tab(b, 3);
@@ -140,6 +141,8 @@ namespace SRMP.Tests
             byte[] bad = StructureTests.Xls(new[] { "准考证号", "班级名称" }, new[] { "K001", "机电1班" }, new[] { "K999", "机电1班" });
             Assert.Contains("准考证号:K999不存在", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.xls", bad)).Html);
             Assert.Equal(0L, Browser.Sql("select count(*) from Es_Student where St_Student_Class='51'"));
+            byte[] quoted = StructureTests.Xls(new[] { "准考证号", "班级名称" }, new[] { "K001", "机电'2班" });
+            Assert.Contains("alert('班级名:机电\\u00272班不存在\\n请检查！')", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.xls", quoted)).Html);
             byte[] good = StructureTests.Xls(new[] { "准考证号", "班级名称" }, new[] { "K001", "机电1班" }, new[] { "K002", "机电1班" });
             Assert.Contains("Excle表导入成功", b.Click(tab, "BtnUpStudent", null, ("FileUpClass", "classes.xls", good)).Html);
             Assert.Equal("61,62", Browser.Sql("select group_concat(St_StudentId order by St_StudentId) from Es_Student where St_Student_Class='51'"));
@@ -151,14 +154,20 @@ namespace SRMP.Tests
         {
             Reset();
             Browser.Sql("insert into Es_Class (St_ClassId, St_ClassName, St_ClassState, St_ClassYear) values (51, '机电1班', '是', '1'), (52, '机电2班', '是', '1')");
-            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', '张三', '1', '51')");
+            Browser.Sql("insert into Es_Student (St_StudentId, St_Exam, St_Name, St_StudentYear, St_Student_Class) values (61, 'K001', 'O''Neil', '1', '51')");
+            Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearStates, St_YearSort) values (2, '2027届', '没激活', 2)");
             Browser b = Browser.SignedIn();
-            Page move = b.Get("Enrol/Eno_Base_15.aspx");
-            move = b.Click(move, "BtnSelect", Fields("DropTYear", "1", "DropTClass", "51"));
-            Assert.Contains(">张三(K001)</option>", move.Html);
-            move = b.Click(move, "BtnTransfer", Fields("LstStaySelect", "61", "DropTGYear", "1", "DropTGClass", "52"));
-            Assert.Contains("成功", move.Html);
-            Assert.DoesNotContain(">张三(K001)</option>", move.Html);
+            Page move = b.PostBack(b.Get("Enrol/Eno_Base_15.aspx"), "DropTYear", "", Fields("DropTYear", "1"));
+            Page none = b.Click(move, "BtnSelect", Fields("DropTClass", "51", "TxtStuName", "无此人"));
+            Assert.Contains("请选择要调班的学生！", b.Click(none, "BtnTransfer", Fields("LstStaySelect", "没有符合条件的结果")).Html);
+            move = b.Click(move, "BtnSelect", Fields("DropTClass", "51"));
+            Assert.Contains(">O&#39;Neil(K001)</option>", move.Html);
+            Assert.Contains("请选择学生要调到的班级！", b.Click(move, "BtnTransfer", Fields("LstStaySelect", "61", "DropTGClass", "尚未添加")).Html);
+            Assert.Equal("51", Browser.Sql("select St_Student_Class from Es_Student where St_StudentId=61"));
+            move = b.PostBack(move, "DropTGYear", "", Fields("DropTGYear", "1"));
+            move = b.Click(move, "BtnTransfer", Fields("LstStaySelect", "61", "DropTGClass", "52"));
+            Assert.Contains("alert('学生O\\u0027Neil(K001)调到班级机电2班成功！')", move.Html);
+            Assert.DoesNotContain("(K001)</option>", move.Html);
             Assert.Equal("52", Browser.Sql("select St_Student_Class from Es_Student where St_StudentId=61"));
         }
     
@@ -176,7 +185,11 @@ namespace SRMP.Tests
             Assert.Contains("CloseAndRebind();", b.Click(view, "BtnOk", Fields("TxtName", "招生简章2027", "txtRemarks", "定稿")).Html);
             Assert.Equal("招生简章2027定稿.docx504B0304" + "00FF09", Browser.Sql("select concat(St_OriginalName, St_OriginalRemark, St_OriginalTemp, hex(St_OriginalFile)) from Es_Original where St_OriginalId=" + id));
 
+            b.Click(upload, "BtnOk", Fields("TxtName", "宣传册"), ("FileUdOriginal", "brochure.doc", file));
             Page list = b.Get("Enrol/Eno_Original_1.aspx");
+            Page found = b.Click(list, "BtnSelect", Fields("TxtFileName", "招生简章", "RdpEnd", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")));
+            Assert.DoesNotContain("<td>宣传册</td>", b.PostBack(found, "RgdOriginal", "Sort$St_OriginalName").Html);
+            Assert.Contains("开始时间段不能为空", b.Click(list, "BtnSelect", Fields("RdpStart", "")).Html);
             string row = RowIndex(list, "St_OriginalId", id);
             Assert.Contains("<td>招生简章2027</td>", list.Html);
             Assert.StartsWith("PK\u0003\u0004", b.Click(list, "BtnDownload", Fields("RgdOriginal", row)).Html);
@@ -242,6 +255,7 @@ namespace SRMP.Tests
             Browser.Sql("insert into Es_Year (St_YearId, St_YearName, St_YearStates, St_YearSort) values (2, '2027届', '没激活', 2)");
             Browser.Sql("insert into Es_Area (St_AreaId, St_AreaName, St_AreaYear) values (12, '南区', '2')");
             Browser.Sql("insert into Es_Shool (St_SchoolId, St_SchoolName, St_SchoolPopedom, St_SchoolYear) values (22, '第二中学', '12', '2')");
+            Browser.Sql("insert into Es_Area (St_AreaId, St_AreaName, St_AreaYear) values (13, '北区', '2')");
             Browser.Sql("insert into Es_SpecialityClass (St_SpecialityClassId, St_SpecialityClassName, St_SpecialityClassYear) values (32, '财经', '2')");
             Browser.Sql("insert into Es_Speciality (St_SpecialityId, St_SpecialityClass, St_SpecialityName, St_SpecialityYear) values (42, '32', '会计', '2')");
             Browser b = Browser.SignedIn();
@@ -253,6 +267,16 @@ namespace SRMP.Tests
             Assert.Contains("此准考证号已存在", b.Click(add, "btnNext", student).Html);
             Assert.Equal("孙八2第二中学3242是2500", Browser.Sql("select concat(St_Name, St_StudentYear, St_SchoolLog, St_Speciality, St_SpecialityLog, St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
             Assert.Equal("1学费2500", Browser.Sql("select concat(St_ChargeSort, St_ChargeNames, St_Charge) from Es_Charge where St_ChargeExam='K091' and St_ChargeNum='F091'"));
+            var other = new Dictionary<string, string>(student) { ["txtExamNumber"] = "K093", ["txtPayNum"] = "F093", ["txtPay"] = "2600" };
+            Assert.Contains("实际缴费已超出应缴费用", b.Click(add, "btnCom", other).Html);
+            other["txtPay"] = "2500";
+            other["dtpPayTime"] = "";
+            Assert.Contains("缴费时间不能为空", b.Click(add, "btnCom", other).Html);
+            Assert.Equal(0L, Browser.Sql("select (select count(*) from Es_Student where St_Exam='K093') + (select count(*) from Es_Charge where St_ChargeExam='K093')"));
+            Page north = b.PostBack(add, "dropGraSchool", "", Fields("dropGraSchool", "13"));
+            other.Remove("dtpPayTime");
+            Assert.Contains("CloseAndRebind();", b.Click(north, "btnCom", other).Html);
+            Assert.Equal("|是", Browser.Sql("select concat(St_SchoolLog, '|', St_Charge_State) from Es_Student where St_Exam='K093'"));
 
             string id = Browser.Sql("select St_StudentId from Es_Student where St_Exam='K091'").ToString();
             Page edit = b.Get("Enrol/Eno_Infor_Write_1_1.aspx?ID=" + id);
@@ -262,6 +286,15 @@ namespace SRMP.Tests
             Assert.Contains("实际缴费已超出应缴费用", b.Click(edit, "btnOk", Fields("txtPay", "2600")).Html);
             Assert.Contains("CloseAndRebind();", b.Click(edit, "btnOk", Fields("txtPay", "2000")).Html);
             Assert.Equal("否2000", Browser.Sql("select concat(St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
+
+            Browser.Sql("delete from Es_Charge where St_ChargeExam='K091'");
+            edit = b.Get("Enrol/Eno_Infor_Write_1_1.aspx?ID=" + id);
+            var payment = Fields("txtPayName", "学费", "txtPay", "2500", "txtPayNum", "F095", "dtpPayTime", "");
+            Assert.Contains("缴费时间不能为空", b.Click(edit, "btnOk", payment).Html);
+            payment["dtpPayTime"] = "2026-09-05";
+            Assert.Contains("CloseAndRebind();", b.Click(edit, "btnOk", payment).Html);
+            Assert.Equal("1学费2500F095", Browser.Sql("select concat(St_ChargeSort, St_ChargeNames, St_Charge, St_ChargeNum) from Es_Charge where St_ChargeExam='K091'"));
+            Assert.Equal("是2500", Browser.Sql("select concat(St_Charge_State, St_Actual) from Es_Student where St_Exam='K091'"));
         }
 
         /// <summary>The active year with two areas, schools, specialities and classes, three students and their payments.</summary>
@@ -305,7 +338,8 @@ namespace SRMP.Tests
             Assert.DoesNotContain(">第二中学</option>", schools);
 
             string condition = "St_StudentYear='1' and St_SchoolPopedom='11' and St_Time>='2026-01-01' and St_Time<='" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "'";
-            Page list = b.Get(Report("Eno_Reports_11.aspx", condition, "2026届学生信息"));
+            Page list = b.Get(Report("Eno_Reports_11.aspx", condition, "2026届春&秋学生信息"));
+            Assert.Contains("2026届春&amp;秋学生信息", list.Html);
             Assert.Contains("<td>91</td><td>K091</td><td>张一</td>", list.Html);
             Assert.Contains("<td>东区</td>", list.Html);
             Assert.DoesNotContain("K093", list.Html);
@@ -324,13 +358,15 @@ namespace SRMP.Tests
             ReportData();
             Browser b = Browser.SignedIn();
             string year = "St_StudentYear='1'";
-            Page schools = b.Get(Report("Eno_Reports_3.aspx", year, year, "毕业学校统计"));
+            Page schools = b.Get(Report("Eno_Reports_3.aspx", year, year, "春&秋毕业学校统计"));
+            Assert.Contains("春&amp;秋毕业学校统计", schools.Html);
             Assert.Contains("<td>第一中学</td><td>2</td><td>550</td><td>66.67%</td>", schools.Html);
             Assert.Contains("<td>第二中学</td><td>1</td><td>400</td><td>33.33%</td>", schools.Html);
             Assert.Contains("<td>总人数：3</td>", schools.Html);
             Page specialities = b.Get(Report("Eno_Reports_4.aspx", year, year, "专业统计"));
             Assert.Contains("<td>工科</td><td>机械</td><td>2</td><td>500</td><td>66.67%</td>", specialities.Html);
-            Page areas = b.Get(Report("Eno_Reports_5.aspx", year + " and St_SchoolPopedom='12'", year, "区域统计"));
+            Page areas = b.Get(Report("Eno_Reports_5.aspx", year + " and St_SchoolPopedom='12'", year, "春&秋区域统计"));
+            Assert.Contains("春&amp;秋区域统计", areas.Html);
             Assert.Contains("<td>西区</td><td>1</td><td>400</td><td>33.33%</td>", areas.Html);
             Assert.DoesNotContain("东区", areas.Html);
             Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_5.aspx", "St_StudentYear='9'", year, "区域统计")).Html);

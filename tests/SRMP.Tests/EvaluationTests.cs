@@ -56,6 +56,8 @@ namespace SRMP.Tests
             Assert.Contains("只能有一个学期是开的", b.Click(b.Get("GL/Run_term_info.aspx?ID=" + autumn), "btnConfirm", Fields("dropState", "1")).Html);
             Assert.Equal("0", Browser.Sql("select Eo_TermState from Eo_Term where Eo_TermId=" + autumn));
             Assert.Matches("2027春</td>.*?<td>开</td>", b.Get("GL/Run_Term.aspx").Html);
+            Assert.Contains("CloseAndRebind();", b.Click(b.Get("GL/Run_term_info.aspx?ID=" + spring), "btnConfirm", Fields("txtTerm", "2027春季", "dropState", "1")).Html);
+            Assert.Equal("2027春季1", Browser.Sql("select concat(Eo_TermName, Eo_TermState) from Eo_Term where Eo_TermId=" + spring));
         }
 
         [Fact]
@@ -116,6 +118,29 @@ namespace SRMP.Tests
                 "select concat(hex(Eo_TeachingPlan), hex(Eo_ClassFile), Eo_TeaPlanType, Eo_ClassType) from Eo_File where Eo_OpenDivision='8041'"));
             Assert.Equal(1L, Browser.Sql("select count(*) from Eo_File where Eo_OpenDivision='8041'"));
             Assert.Contains("ShowMsg()", b.Get("Upload/UploadClass.aspx").Html);
+        }
+
+        [Fact]
+        public void EvaluationPagesRefuseASignedOutOrUnentitledRequest()
+        {
+            OpenClass(8061, "无权课程");
+            string term = Staff();
+            Browser b = Browser.SignedIn();
+            Page list = b.Get("GL/Eo_OpenDivision.aspx");
+            Refused(x => x.PostBack(list, "grdDataShow", "Command$Delete$" + RowIndex(list, "Eo_OpenDivisionId", "8061")));
+            Page update = b.Get("GL/Eo_OpenDivisionUpdate.aspx?Eo_OpenDivisionId=8061");
+            Refused(x => x.Click(update, "btnSure", Fields("txtPlace", "无权地点")));
+            Page listeners = b.Get("GL/Eo_SetStaff.aspx");
+            Refused(x => x.Click(listeners, "btnAdd", Fields("lstStaySelect", UserId("e801"))));
+            Page look = b.Get("GL/Eo_EvaluateLook.aspx?Eo_OpenDivisionId=8061");
+            Refused(x => x.Click(look, "btnSure"));
+            Page info = b.Get("GL/Run_term_info.aspx?ID=" + term);
+            Refused(x => x.Click(info, "btnConfirm", Fields("txtTerm", "无权学期")));
+            foreach (string report in new[] { "reportQuery", "reportDepartment", "reportGroup" })
+                Refused(x => x.Get("reports/" + report + ".aspx?TermId=" + term));
+            Assert.Equal(1L, Browser.Sql("select count(*) from Eo_OpenDivision where Eo_OpenDivisionId=8061 and Eo_OpenDivisionPlace='教学楼'"));
+            Assert.Equal(1L, Browser.Sql("select count(*) from Eo_SetStaff where Eo_OpenDivisionId='8061'"));
+            Assert.Equal(0L, Browser.Sql("select count(*) from Eo_Term where Eo_TermName='无权学期'"));
         }
 
         [Fact]

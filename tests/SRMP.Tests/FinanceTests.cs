@@ -125,6 +125,39 @@ namespace SRMP.Tests
             Browser.Sql("insert into Pe_PopPrize (PrizeId, PrizeExtendId, TeacherId, Money, BoonDepartmentId) values (5201, '" + run + "', 'f501', 88.5, '')");
             string excel = b.Click(list, "BtnExport", selected).Html;
             Assert.Matches("f501.*会计教师.*6222-501.*88.50.*会计系.*在职.*在编", excel.Replace("\n", ""));
+
+            string delete = "Command$Delete$" + RowIndex(list, "PrizeExtendId", run);
+            Assert.Contains("该记录已经审核，不能进行调整操作", b.PostBack(list, "RgAllPrizeExtend", delete).Html);
+            Browser.Sql("update Pe_AllPrizeExtend set AuditingState='否' where PrizeExtendId=" + run);
+            Browser.Sql("insert into Os_UserRole (PdmId, PdmName, Remarks) values (520, '发放查看', '')");
+            Browser.Sql("insert into Os_FunctionCollate values (5201, 520, 'SRMP_Run_extend'), (5202, 520, 'SRMP_Run_extend_BtnSearch')");
+            Browser.AddUser("f520", "查看教工", "520;");
+            Browser viewer = Browser.SignedIn("f520");
+            Page viewed = viewer.Click(viewer.Get("DepartmentManage/Run_extend.aspx"), "BtnSearch", Fields("DropYear", "2026", "DropMonth", "04", "DropCardType", "工商银行"));
+            Assert.EndsWith("/PageError.aspx", viewer.PostBack(viewed, "RgAllPrizeExtend", delete).Url);
+            Assert.Equal(1L, Browser.Sql("select count(*) from Pe_AllPrizeExtend where PrizeExtendId=" + run));
+            b.PostBack(list, "RgAllPrizeExtend", delete);
+            Assert.Equal(0L, Browser.Sql("select count(*) from Pe_DepartmentPeizeExtend where PrizeExtendId='" + run + "'"));
+        }
+
+        [Fact]
+        public void BonusPagesRefuseASignedOutOrUnentitledRequest()
+        {
+            Run(5331);
+            Browser b = Browser.SignedIn();
+            Page special = b.Get("DepartmentManage/Run_Extend_SpecialUpdate.aspx?ID=5331");
+            Refused(x => x.Click(special, "BtnConfirm", Fields("TxtMoney", "999")));
+            Page update = b.Get("DepartmentManage/Run_Extend_Update.aspx?ID=5331");
+            Refused(x => x.Click(update, "BtnConfirm", Fields("RdpAccountTime", "2026-12-01")));
+            Page cards = b.Get("DepartmentManage/Run_PrizeCard_Insert.aspx");
+            Refused(x => x.Click(cards, "btnSure", Fields("dropCardType", "502"), ("File_SpecialPeople", "cards.xls", StructureTests.Xls(new[] { "教工号", "卡号" }, new[] { "f502", "6227-530" }))));
+            Page cardTypes = b.Get("DepartmentManage/Run_PrizeCard_CardType.aspx");
+            Refused(x => x.Click(cardTypes, "btnAdd", Fields("txtAddCard", "无权银行")));
+            Page prizeTypes = b.Get("DepartmentManage/Run_PrizeCard_PrizeType.aspx");
+            Refused(x => x.Click(prizeTypes, "btnAdd", Fields("txtAddPrize", "无权奖金")));
+            Assert.Equal(300m, Browser.Sql("select Money from Pe_PopPrize where PrizeId=5331"));
+            Assert.Equal(0L, Browser.Sql("select count(*) from Pe_PrizeCard where CardNo='6227-530'"));
+            Assert.Equal(0L, Browser.Sql("select (select count(*) from Pe_CardType where TypeName='无权银行') + (select count(*) from Pe_PrizeType where PrizeName='无权奖金')"));
         }
 
         [Fact]

@@ -55,6 +55,17 @@ namespace SRMP.Tests
         }
 
         [Fact]
+        public void RepairPagesRefuseASignedOutOrUnentitledRequest()
+        {
+            Browser b = Browser.SignedIn();
+            Page classes = b.Get("PPM/ZendaVio_SRMP_PPM_1_2.aspx");
+            Refused(x => x.Click(classes, "btnAdd", Fields("txtAddClass", "无权类别")));
+            Page create = b.Get("PPM/ZendaVio_SRMP_PPM_1_1.aspx");
+            Refused(x => x.Click(create, "btnQuery", Fields("txtaddress", "无权楼", "txtrepaircontent", "跳闸")));
+            Assert.Equal(0L, Browser.Sql("select (select count(*) from PPM_repairclass where tb_repairclass='无权类别') + (select count(*) from PPM_repairdetail where tb_address='无权楼')"));
+        }
+
+        [Fact]
         public void TheOfficeRepliesAndTheRequesterMarksTheRequestResolved()
         {
             Browser.Sql("insert into Os_Structure (StructureNo, StructureName, OrganizationalStructureNo, History) values (7131, '教务处', 1, '否'), (7132, '财务处', 1, '否')");
@@ -74,6 +85,7 @@ namespace SRMP.Tests
             Assert.Contains("CloseAndRebind();", b.Click(reply, "btnQuery", Fields("txtreverse", "明天上门")).Html);
             Assert.Equal("明天上门是", Browser.Sql("select concat(tb_repairreverse, tb_repairreversestate) from PPM_repairdetail where tb_repairdetailId=7131"));
             Assert.Contains("四号楼", b.Click(office, "btnQuery", Fields("cboreversestate", "否")).Html);
+            Assert.Contains("五号楼", b.Click(office, "btnQuery", Fields("dtpStartTime", "", "dtpEndTime", "")).Html);
             Assert.DoesNotContain("三号楼", b.Click(office, "btnQuery", Fields("cboreversestate", "否")).Html);
 
             Page mine = b.Get("PPM/ZendaVio_SRMP_PPM_1_4.aspx?Id=7131");

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Xunit;
 
@@ -59,6 +60,17 @@ namespace SRMP.Tests
             Assert.Contains("数据库连接失败,请与管理员联系！", b.Get("PageError.aspx?ErrorId=数据库连接失败,请与管理员联系！").Html);
             Assert.Contains("您没有此模块的使用权限", b.Get("PageError.aspx").Html);
             Assert.Contains("出错了", b.Get("message/PageMsgError.aspx?ErrorMsg=出错了").Html);
+            Assert.Contains("数量必须&lt;100,请与管理员联系！", b.Get("PageError.aspx?ErrorId=" + Uri.EscapeDataString("数量必须<100,请与管理员联系！")).Html);
+            Assert.Contains("金额&lt;0", b.Get("message/PageMsgError.aspx?ErrorMsg=" + Uri.EscapeDataString("金额<0")).Html);
+        }
+
+        [Fact]
+        public void AnErrorWithoutASessionIsLoggedAndShownAndTheLogIsNotServed()
+        {
+            Browser b = new Browser();
+            foreach (string page in new[] { "Eno_Base_61", "Eno_Base_3", "Eno_Base_8", "Eno_Base_11", "Eno_Base_13", "Eno_Reports_4" })
+                Assert.Contains("/PageError.aspx?ErrorId=", b.Get("Enrol/" + page + ".aspx?ID=0").Url);
+            Assert.Equal(403, b.Get("UserError.txt").Status);
         }
 
         [Fact]

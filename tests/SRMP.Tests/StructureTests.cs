@@ -229,5 +229,33 @@ namespace SRMP.Tests
             Assert.Contains("退休组织", history.Html);
             Assert.DoesNotContain("退休组织", b.Click(history, "btnConfirm", Fields("drpTime", "是")).Html);
         }
+
+        [Fact]
+        public void StructurePagesRefuseASignedOutOrUnentitledRequest()
+        {
+            Unit(711, "权限类别", "权限组织");
+            Browser b = Browser.SignedIn();
+            Page edit = b.Get("Structure/Per_Manage_2.aspx?Eo_UserId=1");
+            Refused(x => x.Click(edit, "btnConfirm", Fields("txtName", "无权改名")));
+            Refused(x => x.Get("Structure/Per_Manage_3.aspx?Eo_UserId=1"));
+            Page add = b.Get("Structure/Per_Manage_4.aspx");
+            Refused(x => x.Click(add, "btnConfirm", Fields("txtLog", "s711", "txtName", "无权新增")));
+            Page list = b.Get("Structure/Per_Manage_1.aspx");
+            Refused(x => x.PostBack(list, "grdDataShow", "Command$Delete$0"));
+            Page tree = b.Get("Structure/Str_Manage_1.aspx");
+            tree = b.PostBack(tree, "RadTreeView1", "Expand$" + NodePath(tree, "权限类别"));
+            Refused(x => x.PostBack(tree, "RadAjaxManager1", "delete", Fields("RadTreeView1", NodePath(tree, "权限组织"))));
+            Page end = b.Get("Structure/Str_Manage_8.aspx?StructureNo=7111");
+            Refused(x => x.Click(end, "btnSure", Fields("dtpEndTime", "2026-12-01")));
+            Page people = b.Get("Structure/Str_Manage_9.aspx?StructureNo=7111");
+            Refused(x => x.Click(people, "btnSure", Fields("dtpAddTime", "2026-12-01")));
+            Page jobs = b.Get("Structure/Str_Manage_10.aspx?OrganizationalStructureNo=711");
+            Refused(x => x.Click(jobs, "btnAdd", Fields("txtAddJob", "无权职位")));
+            Page members = b.Get("Structure/Str_Manage_11.aspx?StructureNo=7111");
+            Refused(x => x.Click(members, "btnSelect"));
+            Assert.Equal(0L, Browser.Sql("select count(*) from Os_User where Eo_UserLog='s711' or Eo_UserName='无权改名'"));
+            Assert.Equal(0L, Browser.Sql("select count(*) from Os_DepartmentJob where JobName='无权职位'"));
+            Assert.Equal(1L, Browser.Sql("select count(*) from Os_Structure where StructureNo=7111 and EndTime is null"));
+        }
     }
 }

@@ -106,6 +106,34 @@ namespace SRMP.Tests
             Assert.Contains("CloseAndRebind();", b.Click(detail, "btnSure", Fields("txtPassWord", "abcdef")).Html);
             Assert.Equal("907;", Browser.Sql("select Eo_UserPopedom from Os_User where Eo_UserLog='t907'"));
             Assert.Contains("角色：班主任;", Browser.SignedIn("t907", "abcdef").Get("Top.aspx").Html);
+
+            Browser.Sql("insert into Os_UserRole (PdmId, PdmName, Remarks) values (909, '教务主任', '')");
+            detail = b.Get("SystemManage/Run_UserManage_Detail.aspx?ID=t907");
+            detail = b.Click(detail, "btnDelete", Fields("lstUserRole", "907"));
+            detail = b.Click(detail, "btnAdd", Fields("lstSelectionRole", "909"));
+            detail = b.Click(detail, "btnAdd", Fields("lstSelectionRole", "907"));
+            Assert.Matches("lstUserRole[^/]*<option[^>]*value=\"909\">教务主任</option>\\s*<option[^>]*value=\"907\">班主任</option>", detail.Html);
+            Assert.Contains("CloseAndRebind();", b.Click(detail, "btnSure").Html);
+            Assert.Equal("909;907;", Browser.Sql("select Eo_UserPopedom from Os_User where Eo_UserLog='t907'"));
+        }
+
+        [Fact]
+        public void SystemPagesRefuseASignedOutOrUnentitledRequest()
+        {
+            Browser.Sql("insert into Os_UserRole (PdmId, PdmName, Remarks) values (910, '保留角色', '')");
+            Browser.AddUser("t910", "保留教工", "");
+            Browser b = Browser.SignedIn();
+            Page roles = b.Get("SystemManage/Run_UserManage.aspx");
+            Refused(x => x.PostBack(roles, "grdDataShow", "Command$Delete$" + RowIndex(roles, "PdmId", "910")));
+            Refused(x => x.Get("SystemManage/Run_PopedomManage.aspx"));
+            Page staff = b.Get("SystemManage/Run_PopedomManage.aspx");
+            Refused(x => x.Click(staff, "btnSure", Fields("txtName", "保留")));
+            Page functions = b.Get("SystemManage/Run_PopedomManage_Detail.aspx?ID=910");
+            Refused(x => x.Click(functions, "btnSure", Fields("txtRealName", "无权改名")));
+            Page account = b.Get("SystemManage/Run_UserManage_Detail.aspx?ID=t910");
+            Refused(x => x.Click(account, "btnSure", Fields("txtPassWord", "abcdef")));
+            Assert.Equal("保留角色", Browser.Sql("select PdmName from Os_UserRole where PdmId=910"));
+            Browser.SignedIn("t910");
         }
 
         [Fact]
