@@ -3,7 +3,9 @@ using System;
 namespace SRMP.Enrol
 {
     using System;
-    using System.Data;
+    using System.Collections.Generic;
+using System.Data;
+using System.Linq;
     using System.Web;
     using System.Web.Security;
     using System.Web.UI;
@@ -55,14 +57,16 @@ namespace SRMP.Enrol
             try
             {
                 lalname.Text = Server.HtmlEncode(Request["queryString2"].ToString());
-                DataSet dsarea = bllArea.Arealing(Request["queryString"].ToString());
+                List<object> values = new List<object>();
+                string condition = ZendaVio.SRMP.EnrolStudents.BLL.Es_Student.ReportFilter(Request.QueryString, values);
+                DataSet dsarea = bllArea.Arealing(condition, values.ToArray());
                 if (Int32.Parse(dsarea.Tables[0].Rows[0]["column1"].ToString()) == 0)
                 {
                     Response.Write("<script>window.alert('没有可以查询的数据')</script>");
                     ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CancelEdit();", true);
                     return;
                 }
-                DataSet ds = bllArea.BaAreaList(Request["queryString"].ToString(), Request["queryString1"].ToString());
+                DataSet ds = bllArea.BaAreaList(condition, condition, values.Concat(values).ToArray());
                 grdDataShow.DataSource = ds.Tables[0];
                 grdDataShow.Rebind();
             }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Web;
 using System.Web.UI;
@@ -124,7 +126,9 @@ namespace SRMP.Enrol
         public void datashow()
         {
             lalname.Text = Server.HtmlEncode(Request["queryString2"].ToString());
-            DataSet set = shool.shoolling(Request["queryString"].ToString());
+            List<object> values = new List<object>();
+            string condition = ZendaVio.SRMP.EnrolStudents.BLL.Es_Student.ReportFilter(Request.QueryString, values);
+            DataSet set = shool.shoolling(condition, values.ToArray());
             if (int.Parse(set.Tables[0].Rows[0]["column1"].ToString()) == 0)
             {
             
@@ -135,7 +139,7 @@ namespace SRMP.Enrol
             {
 
 
-                DataSet set1 = shool.GetshoolList(Request["queryString"].ToString(), Request["queryString1"].ToString());
+                DataSet set1 = shool.GetshoolList(condition, condition, values.Concat(values).ToArray());
 
                 boundcolumn();
                 this.grdDataShow1.DataSource = set1.Tables[0];

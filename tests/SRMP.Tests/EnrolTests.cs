@@ -320,9 +320,11 @@ namespace SRMP.Tests
             return Regex.Match(page.Html, "<select name=\"" + list + "\".*?</select>", RegexOptions.Singleline).Value;
         }
 
-        private static string Report(string page, params string[] parameters)
+        /// <summary>A report's URL as the launcher opens it: its title, then each filter's name and value.</summary>
+        private static string Report(string page, string title, params string[] filters)
         {
-            for (int i = 0; i < parameters.Length; i++) page += (i == 0 ? "?queryString=" : "&queryString" + i + "=") + Uri.EscapeDataString(parameters[i]);
+            page += (page == "Eno_Reports_11.aspx" || page == "Eno_Reports_9.aspx" ? "?queryString1=" : "?queryString2=") + Uri.EscapeDataString(title);
+            for (int i = 0; i < filters.Length; i += 2) page += "&" + filters[i] + "=" + Uri.EscapeDataString(filters[i + 1]);
             return "Enrol/" + page;
         }
 
@@ -337,15 +339,15 @@ namespace SRMP.Tests
             Assert.Contains(">第一中学</option>", schools);
             Assert.DoesNotContain(">第二中学</option>", schools);
 
-            string condition = "St_StudentYear='1' and St_SchoolPopedom='11' and St_Time>='2026-01-01' and St_Time<='" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "'";
-            Page list = b.Get(Report("Eno_Reports_11.aspx", condition, "2026届春&秋学生信息"));
+            Page list = b.Get(Report("Eno_Reports_11.aspx", "2026届春&秋学生信息", "St_StudentYear", "1", "St_SchoolPopedom", "11",
+                "St_TimeStart", "2026-01-01", "St_TimeEnd", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")));
             Assert.Contains("2026届春&amp;秋学生信息", list.Html);
             Assert.Contains("<td>91</td><td>K091</td><td>张一</td>", list.Html);
             Assert.Contains("<td>东区</td>", list.Html);
             Assert.DoesNotContain("K093", list.Html);
             Assert.DoesNotContain("家长姓名一", list.Html);
             Assert.Contains("家长姓名一", b.Click(list, "btnTabExport").Html);
-            Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_11.aspx", "St_StudentYear='1' and St_Name='无'", "2026届学生信息")).Html);
+            Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_11.aspx", "2026届学生信息", "St_StudentYear", "9")).Html);
 
             Page card = b.Get("Enrol/Eno_Reports_1_0.aspx?ID=91");
             Assert.Contains("张一", card.Html);
@@ -357,19 +359,18 @@ namespace SRMP.Tests
         {
             ReportData();
             Browser b = Browser.SignedIn();
-            string year = "St_StudentYear='1'";
-            Page schools = b.Get(Report("Eno_Reports_3.aspx", year, year, "春&秋毕业学校统计"));
+            Page schools = b.Get(Report("Eno_Reports_3.aspx", "春&秋毕业学校统计", "St_StudentYear", "1"));
             Assert.Contains("春&amp;秋毕业学校统计", schools.Html);
             Assert.Contains("<td>第一中学</td><td>2</td><td>550</td><td>66.67%</td>", schools.Html);
             Assert.Contains("<td>第二中学</td><td>1</td><td>400</td><td>33.33%</td>", schools.Html);
             Assert.Contains("<td>总人数：3</td>", schools.Html);
-            Page specialities = b.Get(Report("Eno_Reports_4.aspx", year, year, "专业统计"));
+            Page specialities = b.Get(Report("Eno_Reports_4.aspx", "专业统计", "St_StudentYear", "1"));
             Assert.Contains("<td>工科</td><td>机械</td><td>2</td><td>500</td><td>66.67%</td>", specialities.Html);
-            Page areas = b.Get(Report("Eno_Reports_5.aspx", year + " and St_SchoolPopedom='12'", year, "春&秋区域统计"));
+            Page areas = b.Get(Report("Eno_Reports_5.aspx", "春&秋区域统计", "St_StudentYear", "1", "St_SchoolPopedom", "12"));
             Assert.Contains("春&amp;秋区域统计", areas.Html);
-            Assert.Contains("<td>西区</td><td>1</td><td>400</td><td>33.33%</td>", areas.Html);
+            Assert.Contains("<td>西区</td><td>1</td><td>400</td><td>100.00%</td>", areas.Html);
             Assert.DoesNotContain("东区", areas.Html);
-            Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_5.aspx", "St_StudentYear='9'", year, "区域统计")).Html);
+            Assert.Contains("没有可以查询的数据", b.Get(Report("Eno_Reports_5.aspx", "区域统计", "St_StudentYear", "9")).Html);
         }
 
         [Fact]
@@ -398,9 +399,10 @@ namespace SRMP.Tests
         {
             ReportData();
             Browser b = Browser.SignedIn();
-            Page payments = b.Get(Report("Eno_Reports_9.aspx", "St_StudentYear='1' and St_Student_Class='51'", "2026届缴费信息"));
+            Page payments = b.Get(Report("Eno_Reports_9.aspx", "2026届缴费信息", "St_StudentYear", "1", "St_Student_Class", "51", "St_Name", "李"));
             Assert.Contains("<td>K092</td><td>李二</td><td>机械1班</td><td>学费</td><td>1000</td><td>2026-09-01</td><td>R3</td>", payments.Html);
-            Assert.Contains("总金额：4000", payments.Html);
+            Assert.Contains("总金额：1000", payments.Html);
+            Assert.DoesNotContain("K091", payments.Html);
             Assert.Contains("CancelEdit();", b.Click(b.Get("Enrol/Eno_Reports_7.aspx"), "btnTab1Export0").Html);
         }
 

@@ -4,36 +4,21 @@
 <head><title>招生报表</title>
 <script type="text/javascript">
 function val(id) { var e = document.getElementById(id); return e == null || e.disabled ? "" : e.value; }
-function sql(v) { return v.replace(/'/g, "''"); }
-function cond(year, filters) {
-  var w = "St_StudentYear='" + sql(val(year)) + "'";
-  for (var i = 0; i < filters.length; i += 2) {
-    var v = val(filters[i + 1]);
-    if (v != "" && v != "全部" && v != "尚未添加") w += " and " + filters[i] + "='" + sql(v) + "'";
-  }
-  return w;
-}
-function dates(w, from, to) {
-  if (val(from) != "") w += " and St_Time>='" + val(from) + "'";
-  if (val(to) != "") w += " and St_Time<='" + val(to) + "'";
-  return w;
-}
+function filter(name, id) { var v = val(id); return v == "" || v == "全部" || v == "尚未添加" ? "" : "&" + name + "=" + encodeURIComponent(v); }
 function title(year, text) { var e = document.getElementById(year); return e.options[e.selectedIndex].text + text; }
-function report(page, w, t, statistics) {
-  radopen(page + "?queryString=" + encodeURIComponent(w) + (statistics ? "&queryString1=" + encodeURIComponent(w) + "&queryString2=" : "&queryString1=") + encodeURIComponent(t), "Report");
-}
+function report(page, titleName, title, filters) { radopen(page + "?" + titleName + "=" + encodeURIComponent(title) + filters, "Report"); }
+function dates(from, to) { return filter("St_TimeStart", from) + filter("St_TimeEnd", to); }
 function openShowDetailWin1() {
-  report("Eno_Reports_11.aspx", dates(cond("DropYear", ["St_State", "DropState", "St_SchoolPopedom", "DropRegional", "St_School", "DropSchool",
-    "St_Speciality", "DropProCategories", "St_SpecialityLog", "DropProfessiona"]), "DtpDataStart", "DtpDateEnd"), title("DropYear", "学生信息"));
+  report("Eno_Reports_11.aspx", "queryString1", title("DropYear", "学生信息"), filter("St_StudentYear", "DropYear") + filter("St_State", "DropState") + filter("St_SchoolPopedom", "DropRegional")
+    + filter("St_School", "DropSchool") + filter("St_Speciality", "DropProCategories") + filter("St_SpecialityLog", "DropProfessiona") + dates("DtpDataStart", "DtpDateEnd"));
 }
 function openShowDetailWin2() {
-  var w = cond("DropYear0", ["St_Student_Class", "DropClass", "St_Exam", "txtStudentNum"]);
-  if (val("txtStudentName") != "") w += " and St_Name like '%" + sql(val("txtStudentName")) + "%'";
-  report("Eno_Reports_9.aspx", w, title("DropYear0", "缴费信息"));
+  report("Eno_Reports_9.aspx", "queryString1", title("DropYear0", "缴费信息"), filter("St_StudentYear", "DropYear0") + filter("St_Student_Class", "DropClass")
+    + filter("St_Exam", "txtStudentNum") + filter("St_Name", "txtStudentName"));
 }
-function openShowDetailWin3() { report("Eno_Reports_3.aspx", dates(cond("DropYear1", ["St_SchoolPopedom", "DropRegional1", "St_School", "DropSchool1"]), "DtpDataStart1", "DtpDateEnd1"), title("DropYear1", "毕业学校统计"), true); }
-function openShowDetailWin4() { report("Eno_Reports_4.aspx", dates(cond("DropYear2", ["St_Speciality", "DropProCategories1", "St_SpecialityLog", "DropProfessiona1"]), "DtpDataStart2", "DtpDateEnd2"), title("DropYear2", "专业统计"), true); }
-function openShowDetailWin5() { report("Eno_Reports_5.aspx", dates(cond("DropYear3", ["St_SchoolPopedom", "DropRegional2"]), "DtpDataStart3", "DtpDateEnd3"), title("DropYear3", "区域统计"), true); }
+function openShowDetailWin3() { report("Eno_Reports_3.aspx", "queryString2", title("DropYear1", "毕业学校统计"), filter("St_StudentYear", "DropYear1") + filter("St_SchoolPopedom", "DropRegional1") + filter("St_School", "DropSchool1") + dates("DtpDataStart1", "DtpDateEnd1")); }
+function openShowDetailWin4() { report("Eno_Reports_4.aspx", "queryString2", title("DropYear2", "专业统计"), filter("St_StudentYear", "DropYear2") + filter("St_Speciality", "DropProCategories1") + filter("St_SpecialityLog", "DropProfessiona1") + dates("DtpDataStart2", "DtpDateEnd2")); }
+function openShowDetailWin5() { report("Eno_Reports_5.aspx", "queryString2", title("DropYear3", "区域统计"), filter("St_StudentYear", "DropYear3") + filter("St_SchoolPopedom", "DropRegional2") + dates("DtpDataStart3", "DtpDateEnd3")); }
 function openShowDetailWin6() { radopen("Eno_Reports_6.aspx", "SelectClass"); }
 </script>
 </head>

@@ -96,7 +96,10 @@ namespace SRMP.reports
         private void DataShow()
         {
             ZendaVio.SRMP_BLL.BLL.Pe_PopPrize bllPop = new ZendaVio.SRMP_BLL.BLL.Pe_PopPrize();
-            DataSet ds = bllPop.GetPopExtendResports(Request["strQuery"]);
+            System.Collections.Generic.List<object> values = new System.Collections.Generic.List<object>();
+            string strQuery = ZendaVio.SRMP_BLL.Tool.DbHelperSQL.Filter(values, "ExtendMonth like concat(?, '%')", Request["ExtendYear"], "ExtendMonth=?", Request["ExtendMonth"],
+                "TeacherId like concat('%', ?, '%')", Request["TeacherId"], "Eo_UserName like concat('%', ?, '%')", Request["TeacherName"]);
+            DataSet ds = bllPop.GetPopExtendResports(strQuery, values.ToArray());
             RadDataShow.DataSource = ds.Tables[0];
             RadDataShow.Rebind();
         }

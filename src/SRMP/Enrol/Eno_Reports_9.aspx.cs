@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -122,7 +124,10 @@ namespace SRMP.Enrol
             {
                 lalname.Text = Server.HtmlEncode(Request["queryString1"].ToString());
                 boundcolumn();
-                DataSet ds = charge.GetargeList("St_State='是' and " + Request["queryString"].ToString());
+                List<object> values = new List<object>();
+                string condition = ZendaVio.SRMP_BLL.Tool.DbHelperSQL.Filter(values, "St_StudentYear=?", Request["St_StudentYear"], "St_Student_Class=?", Request["St_Student_Class"],
+                    "St_Exam=?", Request["St_Exam"], "St_Name like concat('%', ?, '%')", Request["St_Name"]);
+                DataSet ds = charge.GetargeList("St_State='是' and " + condition, values.ToArray());
 
                 if (ds.Tables[0].Rows.Count == 0)
                 {

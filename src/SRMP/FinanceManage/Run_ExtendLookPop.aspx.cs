@@ -145,24 +145,24 @@ namespace SRMP.FinanceManage
 
             if (DropMonth.SelectedValue == "全部")
             {
-                strQuery += "ExtendMonth like '" + DropYear.SelectedValue + "年%'";
+                strQuery += "ExtendYear=" + Server.UrlEncode(DropYear.SelectedValue + "年");
             }
             else
             {
-                strQuery += "ExtendMonth = '" + DropYear.SelectedValue + "年" + DropMonth.SelectedValue + "月'";
+                strQuery += "ExtendMonth=" + Server.UrlEncode(DropYear.SelectedValue + "年" + DropMonth.SelectedValue + "月");
             }
 
             if (txtTeacherNo.Text != "")
             {
-                strQuery += "and TeacherId like '%" + this.txtTeacherNo.Text.Trim().Replace("'", "''") + "%'";
+                strQuery += "&TeacherId=" + Server.UrlEncode(this.txtTeacherNo.Text.Trim());
             }
 
             if (txtTeacherName.Text != "")
             {
-                strQuery += "and Eo_UserName like '%" + txtTeacherName.Text.Trim().Replace("'", "''") + "%'";
+                strQuery += "&TeacherName=" + Server.UrlEncode(txtTeacherName.Text.Trim());
             }
             string strUrl = "";
-            strUrl = "..\\reports\\reportPopExtend.aspx?strQuery=" + Server.UrlEncode(strQuery);
+            strUrl = "..\\reports\\reportPopExtend.aspx?" + strQuery;
             Response.Redirect(strUrl);
         }
 

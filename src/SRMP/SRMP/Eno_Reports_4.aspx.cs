@@ -1,7 +1,9 @@
 using ZendaVio.SRMP.EnrolStudents.BLL;
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using Telerik.Web.UI;
 using Telerik.Web.UI.GridExcelBuilder;
@@ -97,7 +99,9 @@ namespace SRMP.Enrol
             {
                 lalname.Text = Server.HtmlEncode(Request["queryString2"].ToString());
                 boundcolumn();
-                DataSet dsc = spe.speling(Request["queryString"].ToString());
+                List<object> values = new List<object>();
+                string condition = ZendaVio.SRMP.EnrolStudents.BLL.Es_Student.ReportFilter(Request.QueryString, values);
+                DataSet dsc = spe.speling(condition, values.ToArray());
                 if (int.Parse(dsc.Tables[0].Rows[0]["column1"].ToString()) == 0)
                 {
                     Response.Write("<script>window.alert('没有可以查询的数据')</script>");
@@ -106,7 +110,7 @@ namespace SRMP.Enrol
                 }
 
 
-                DataSet ds = spe.GetspeList(Request["queryString"].ToString(), Request["queryString1"].ToString());
+                DataSet ds = spe.GetspeList(condition, condition, values.Concat(values).ToArray());
                 grdDataShow.DataSource = ds.Tables[0];
                 grdDataShow.Rebind();
             }

@@ -19,14 +19,14 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetSYAList(strWhere);
         }
 
-        public DataSet Arealing(string strWhere)
+        public DataSet Arealing(string strWhere, params object[] values)
         {
-            return dal.Arealing(strWhere);
+            return dal.Arealing(strWhere, values);
         }
 
-        public DataSet BaAreaList(string strWhere, string strWhere1)
+        public DataSet BaAreaList(string strWhere, string strWhere1, params object[] values)
         {
-            return dal.BaAreaList(strWhere, strWhere1);
+            return dal.BaAreaList(strWhere, strWhere1, values);
         }
 
         public string CreateId()

@@ -14,14 +14,14 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetList(strWhere);
         }
 
-        public DataSet shoolling(string strWhere)
+        public DataSet shoolling(string strWhere, params object[] values)
         {
-            return dal.shoolling(strWhere);
+            return dal.shoolling(strWhere, values);
         }
 
-        public DataSet GetshoolList(string strWhere, string strWhere1)
+        public DataSet GetshoolList(string strWhere, string strWhere1, params object[] values)
         {
-            return dal.GetshoolList(strWhere, strWhere1);
+            return dal.GetshoolList(strWhere, strWhere1, values);
         }
 
         public string CreateId()

@@ -19,14 +19,14 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.GetSpYear(strWhere);
         }
 
-        public DataSet speling(string strWhere)
+        public DataSet speling(string strWhere, params object[] values)
         {
-            return dal.speling(strWhere);
+            return dal.speling(strWhere, values);
         }
 
-        public DataSet GetspeList(string strWhere, string strWhere1)
+        public DataSet GetspeList(string strWhere, string strWhere1, params object[] values)
         {
-            return dal.GetspeList(strWhere, strWhere1);
+            return dal.GetspeList(strWhere, strWhere1, values);
         }
 
         public string CreateId()

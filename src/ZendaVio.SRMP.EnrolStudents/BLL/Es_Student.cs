@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 
 namespace ZendaVio.SRMP.EnrolStudents.BLL
@@ -8,6 +10,11 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
     public class Es_Student
     {
         private readonly DAL.Es_Student dal = new DAL.Es_Student();
+
+        public static string ReportFilter(NameValueCollection request, List<object> values)
+        {
+            return DAL.Es_Student.ReportFilter(request, values);
+        }
 
         public DataSet GetList(string strWhere)
         {
@@ -29,9 +36,9 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.StuCharge(strWhere);
         }
 
-        public DataSet GetstuList(string strWhere)
+        public DataSet GetstuList(string strWhere, params object[] values)
         {
-            return dal.GetstuList(strWhere);
+            return dal.GetstuList(strWhere, values);
         }
 
         public Model.Es_Student GetModel(string St_StudentId)

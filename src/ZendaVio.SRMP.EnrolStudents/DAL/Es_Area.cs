@@ -21,15 +21,15 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
         }
 
         /// <summary>符合条件的报名人数（column1）</summary>
-        public DataSet Arealing(string strWhere)
+        public DataSet Arealing(string strWhere, params object[] values)
         {
-            return Es_Student.Count(strWhere);
+            return Es_Student.Count(strWhere, values);
         }
 
         /// <summary>各区域的报名人数、平均成绩与所占百分比</summary>
-        public DataSet BaAreaList(string strWhere, string strWhere1)
+        public DataSet BaAreaList(string strWhere, string strWhere1, params object[] values)
         {
-            return Es_Student.Statistics("St_AreaName", "报名人数", strWhere, strWhere1);
+            return Es_Student.Statistics("St_AreaName", "报名人数", strWhere, strWhere1, values);
         }
 
         public string CreateId()

@@ -14,15 +14,15 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
         }
 
         /// <summary>符合条件的报名人数（column1）</summary>
-        public DataSet shoolling(string strWhere)
+        public DataSet shoolling(string strWhere, params object[] values)
         {
-            return Es_Student.Count(strWhere);
+            return Es_Student.Count(strWhere, values);
         }
 
         /// <summary>各毕业学校的人数、平均成绩与所占百分比</summary>
-        public DataSet GetshoolList(string strWhere, string strWhere1)
+        public DataSet GetshoolList(string strWhere, string strWhere1, params object[] values)
         {
-            return Es_Student.Statistics("St_Schoolname", "学校人数", strWhere, strWhere1);
+            return Es_Student.Statistics("St_Schoolname", "学校人数", strWhere, strWhere1, values);
         }
 
         public string CreateId()

@@ -21,15 +21,15 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
         }
 
         /// <summary>符合条件的报名人数（column1）</summary>
-        public DataSet speling(string strWhere)
+        public DataSet speling(string strWhere, params object[] values)
         {
-            return Es_Student.Count(strWhere);
+            return Es_Student.Count(strWhere, values);
         }
 
         /// <summary>各专业（第一志愿）的报名人数、平均成绩与所占百分比</summary>
-        public DataSet GetspeList(string strWhere, string strWhere1)
+        public DataSet GetspeList(string strWhere, string strWhere1, params object[] values)
         {
-            return Es_Student.Statistics("St_SpecialityClassName, St_SpecialityName", "报名人数", strWhere, strWhere1);
+            return Es_Student.Statistics("St_SpecialityClassName, St_SpecialityName", "报名人数", strWhere, strWhere1, values);
         }
 
         public string CreateId()

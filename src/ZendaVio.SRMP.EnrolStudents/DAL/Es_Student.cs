@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 using ZendaVio.SRMP_BLL.Tool;
 
@@ -44,23 +46,31 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             + " left join Es_SpecialityClass C1 on C1.St_SpecialityClassId=S.St_Speciality left join Es_Speciality P1 on P1.St_SpecialityId=S.St_SpecialityLog"
             + " left join Es_SpecialityClass C2 on C2.St_SpecialityClassId=S.St_Specialitys left join Es_Speciality P2 on P2.St_SpecialityId=S.St_SpecialityLogs) stu1";
 
-        public DataSet GetstuList(string strWhere)
+        public DataSet GetstuList(string strWhere, params object[] values)
         {
-            return DbHelperSQL.Query("select * from " + Report + DbHelperSQL.Where(strWhere) + " order by St_Exam");
+            return DbHelperSQL.Query("select * from " + Report + DbHelperSQL.Where(strWhere) + " order by St_Exam", values);
+        }
+
+        /// <summary>报表页面传入的筛选值（年度、是否有效、区域、毕业学校、专业大类、专业、录入时间段）：给出的每一项为一个条件，其值依次加入 values</summary>
+        public static string ReportFilter(NameValueCollection request, List<object> values)
+        {
+            return DbHelperSQL.Filter(values, "St_StudentYear=?", request["St_StudentYear"], "St_State=?", request["St_State"], "St_SchoolPopedom=?", request["St_SchoolPopedom"],
+                "St_School=?", request["St_School"], "St_Speciality=?", request["St_Speciality"], "St_SpecialityLog=?", request["St_SpecialityLog"],
+                "St_Time>=?", request["St_TimeStart"], "St_Time<=?", request["St_TimeEnd"]);
         }
 
         /// <summary>符合条件的报名人数（column1）</summary>
-        internal static DataSet Count(string strWhere)
+        internal static DataSet Count(string strWhere, object[] values)
         {
-            return DbHelperSQL.Query("select count(*) as column1 from " + Report + DbHelperSQL.Where(strWhere));
+            return DbHelperSQL.Query("select count(*) as column1 from " + Report + DbHelperSQL.Where(strWhere), values);
         }
 
-        /// <summary>按 groups 统计符合 strWhere 的报名人数（countName）、平均成绩与占 strWhere1 人数的百分比</summary>
-        internal static DataSet Statistics(string groups, string countName, string strWhere, string strWhere1)
+        /// <summary>按 groups 统计符合 strWhere 的报名人数（countName）、平均成绩与占 strWhere1 人数的百分比（values 先为 strWhere1 的值，后为 strWhere 的值）</summary>
+        internal static DataSet Statistics(string groups, string countName, string strWhere, string strWhere1, object[] values)
         {
             return DbHelperSQL.Query("select " + groups + ", count(*) as " + countName + ", round(avg(St_GradeAll+0), 2) as 平均成绩,"
                 + " concat(round(count(*)*100/(select count(*) from " + Report + DbHelperSQL.Where(strWhere1) + "), 2), '%') as 百分比 from " + Report
-                + DbHelperSQL.Where(strWhere) + " group by " + groups + " order by " + groups);
+                + DbHelperSQL.Where(strWhere) + " group by " + groups + " order by " + groups, values);
         }
 
         public Model.Es_Student GetModel(string St_StudentId)

@@ -44,9 +44,9 @@ namespace ZendaVio.SRMP_BLL.BLL
             return dal.GetList1(strWhere);
         }
 
-        public DataSet GetPopExtendResports(string strWhere)
+        public DataSet GetPopExtendResports(string strWhere, params object[] values)
         {
-            return dal.GetPopExtendResports(strWhere);
+            return dal.GetPopExtendResports(strWhere, values);
         }
     }
 }

@@ -38,11 +38,11 @@ namespace ZendaVio.SRMP_BLL.DAL
         }
 
         /// <summary>教工的发放金额、姓名、所在部门与发放月份</summary>
-        public DataSet GetPopExtendResports(string strWhere)
+        public DataSet GetPopExtendResports(string strWhere, params object[] values)
         {
             return DbHelperSQL.Query("select * from (select P.TeacherId, U.Eo_UserName, M.StructureName, P.Money, A.ExtendMonth from Pe_PopPrize P"
                 + " join Pe_AllPrizeExtend A on A.PrizeExtendId=P.PrizeExtendId left join Os_User U on U.Eo_UserLog=P.TeacherId"
-                + " left join " + Department + " on M.TeachersNo=P.TeacherId) R" + DbHelperSQL.Where(strWhere) + " order by ExtendMonth, TeacherId");
+                + " left join " + Department + " on M.TeachersNo=P.TeacherId) R" + DbHelperSQL.Where(strWhere) + " order by ExtendMonth, TeacherId", values);
         }
 
         public string CreateExcelId(int i)

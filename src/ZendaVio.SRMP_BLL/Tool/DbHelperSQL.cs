@@ -116,6 +116,19 @@ namespace ZendaVio.SRMP_BLL.Tool
             return string.IsNullOrWhiteSpace(strWhere) ? "" : " where " + strWhere;
         }
 
+        /// <summary>页面传入的筛选值：conditions 为（条件，值）对，值不为空的条件以 and 相连（条件中以 ? 代值），其值依次加入 values</summary>
+        public static string Filter(List<object> values, params string[] conditions)
+        {
+            List<string> where = new List<string>();
+            for (int i = 0; i < conditions.Length; i += 2)
+            {
+                if (string.IsNullOrEmpty(conditions[i + 1])) continue;
+                where.Add(conditions[i]);
+                values.Add(conditions[i + 1]);
+            }
+            return string.Join(" and ", where);
+        }
+
         /// <summary>新编号：当前最大值加一；一批中的第 offset 个再往后顺延</summary>
         public static string NewId(string table, string column, int offset = 0)
         {

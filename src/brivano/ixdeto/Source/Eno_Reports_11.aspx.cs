@@ -1,7 +1,9 @@
 using System;
 
 
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 
 using System.Web;
@@ -307,7 +309,9 @@ namespace SRMP.Enrol
         public void datashow()
         {
             lalname.Text = Server.HtmlEncode(Request["queryString1"].ToString());
-            DataSet ds = student.GetstuList(Request["queryString"].ToString());
+            List<object> values = new List<object>();
+            string condition = ZendaVio.SRMP.EnrolStudents.BLL.Es_Student.ReportFilter(Request.QueryString, values);
+            DataSet ds = student.GetstuList(condition, values.ToArray());
             if (ds.Tables[0].Rows.Count == 0)
             {
                 Response.Write("<script>window.alert('没有可以查询的数据')</script>");
