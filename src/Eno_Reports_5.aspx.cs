@@ -4,8 +4,8 @@ namespace SRMP.Enrol
 {
     using System;
     using System.Collections.Generic;
-using System.Data;
-using System.Linq;
+    using System.Data;
+    using System.Linq;
     using System.Web;
     using System.Web.Security;
     using System.Web.UI;

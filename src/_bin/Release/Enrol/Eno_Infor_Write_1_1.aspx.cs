@@ -619,11 +619,12 @@ namespace SRMP.Enrol
                     model.St_Charge_State = "是";
                 }
                 //收费
+                bool firstCharge = dd.Tables[0].Rows.Count == 0;//学生还没有缴费时新增第一笔
                 //收费标准
-                MCharge.St_ChargeId = dd.Tables[0].Rows.Count == 0 ? new ZendaVio.SRMP.EnrolStudents.DAL.Es_Charge().CreateId() : dd.Tables[0].Rows[0]["St_ChargeId"].ToString();
+                MCharge.St_ChargeId = firstCharge ? new ZendaVio.SRMP.EnrolStudents.DAL.Es_Charge().CreateId() : dd.Tables[0].Rows[0]["St_ChargeId"].ToString();
                 MCharge.St_ChargeExam = model.St_Exam;
                 //收费分类
-                MCharge.St_ChargeSort = dd.Tables[0].Rows.Count == 0 ? "1" : dd.Tables[0].Rows[0]["St_ChargeSort"].ToString();
+                MCharge.St_ChargeSort = firstCharge ? "1" : dd.Tables[0].Rows[0]["St_ChargeSort"].ToString();
                 //收费名称
                 MCharge.St_ChargeNames = txtPayName.Text.Trim();
                 //收费金额
@@ -633,11 +634,11 @@ namespace SRMP.Enrol
                 //发票号
                 MCharge.St_ChargeNum = txtPayNum.Text.Trim();
 
-                if (dd.Tables[0].Rows.Count == 0)
+                if (firstCharge)
                     bllCharge.Add(MCharge);
                 else
                     bllCharge.Update(MCharge);
-                reString = dd.Tables[0].Rows.Count == 0 ? txtPay.Text : "0";
+                reString = firstCharge ? txtPay.Text : "0";
                 for (int i = 0; i < dd.Tables[0].Rows.Count; i++)
                 {
                     MCharge = bllCharge.GetModel(dd.Tables[0].Rows[i]["St_ChargeId"].ToString() ?? "");
