@@ -187,6 +187,7 @@ namespace SRMP.Tests
 
             b.Click(upload, "BtnOk", Fields("TxtName", "宣传册"), ("FileUdOriginal", "brochure.doc", file));
             Page list = b.Get("Enrol/Eno_Original_1.aspx");
+            Assert.Contains("<td>宣传册</td>", b.PostBack(list, "RadAjaxManager1", "Rebind").Html);
             Page found = b.Click(list, "BtnSelect", Fields("TxtFileName", "招生简章", "RdpEnd", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd")));
             Assert.DoesNotContain("<td>宣传册</td>", b.PostBack(found, "RgdOriginal", "Sort$St_OriginalName").Html);
             Assert.Contains("开始时间段不能为空", b.Click(list, "BtnSelect", Fields("RdpStart", "")).Html);

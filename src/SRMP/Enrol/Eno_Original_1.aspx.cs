@@ -125,7 +125,7 @@ namespace SRMP.Enrol
             try
             {
                 queryString = queryString + " St_OriginalDate >= '" + (RdpStart.SelectedDate ?? DateTime.MinValue).ToString("yyyy-MM-dd") + "'";
-                queryString = queryString + "  and  St_OriginalDate <= '" + (RdpEnd.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + "'";
+                queryString = queryString + "  and  St_OriginalDate <= '" + (RdpEnd.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + " 23:59:59'";
                 if (TxtFileName.Text.ToString() != "")
                 {
                     queryString = queryString + " and  St_OriginalName like '%" + TxtFileName.Text.ToString().Replace("'", "''") + "%'";
