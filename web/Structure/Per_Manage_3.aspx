@@ -11,7 +11,7 @@ function CloseAndRebind() { GetRadWindow().BrowserWindow.refreshGrid(); GetRadWi
 <body>
 <form id="form1" runat="server">
   <telerik:RadScriptManager ID="RadScriptManager1" runat="server" />
-  <telerik:RadAjaxManager runat="server" OnAjaxRequest="Unnamed1_AjaxRequest" />
+  <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server" OnAjaxRequest="RadAjaxManager1_AjaxRequest" />
   <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server" />
   组织类别：<asp:DropDownList ID="drpStructure" runat="server" />
   是否历史：<asp:DropDownList ID="drpTime" runat="server"><asp:ListItem>全部</asp:ListItem><asp:ListItem>是</asp:ListItem><asp:ListItem>否</asp:ListItem></asp:DropDownList>

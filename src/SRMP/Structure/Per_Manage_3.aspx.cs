@@ -112,10 +112,10 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
-                Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
-                Testsw.Close();
+                using StreamWriter sw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
 
                 Response.Redirect("../PageError.aspx?ErrorId=" + Ex.Message.ToString() + ",请与管理员联系！");
             }
@@ -161,10 +161,10 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
-                Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
-                Testsw.Close();
+                using StreamWriter sw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
 
                 Response.Redirect("../PageError.aspx?ErrorId=" + Ex.Message.ToString() + ",请与管理员联系！");
             }
@@ -198,10 +198,10 @@ namespace SRMP.Structure
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
-                Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
-                Testsw.Close();
+                using StreamWriter sw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
 
                 Response.Redirect("../PageError.aspx?ErrorId=" + Ex.Message.ToString() + ",请与管理员联系！");
             }
@@ -239,7 +239,7 @@ namespace SRMP.Structure
         {
             LoadData();
         }
-        protected void Unnamed1_AjaxRequest(object sender, AjaxRequestEventArgs e)
+        protected void RadAjaxManager1_AjaxRequest(object sender, AjaxRequestEventArgs e)
         {
             if (e.Argument == "Rebind")
             {

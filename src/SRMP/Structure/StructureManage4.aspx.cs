@@ -95,8 +95,8 @@ namespace SRMP.Structure
                 Os_StructureTeacher structureteacherbll = new Os_StructureTeacher();
                 Os_Structure structurebll = new Os_Structure();
                 Os_DepartmentJob jobbll = new Os_DepartmentJob();
-                DataSet dsStructureateacher = structureteacherbll.GetList("StructureTeacherId='" + SqlValue(Request["ID"]) + "'");
-                DataSet dsStructure = structurebll.GetList("StructureNo='" + SqlValue(dsStructureateacher.Tables[0].Rows[0]["StructureNo"].ToString().Trim())+ "'");
+                DataSet dsStructureTeacher = structureteacherbll.GetList("StructureTeacherId='" + SqlValue(Request["ID"]) + "'");
+                DataSet dsStructure = structurebll.GetList("StructureNo='" + SqlValue(dsStructureTeacher.Tables[0].Rows[0]["StructureNo"].ToString().Trim())+ "'");
                 DataSet dsJob = jobbll.GetList("JobDepartment='" + SqlValue(dsStructure.Tables[0].Rows[0]["OrganizationalStructureNo"].ToString().Trim()) + "'");
                 for (int ijob = 0; ijob < dsJob.Tables[0].Rows.Count; ijob++)
                 {

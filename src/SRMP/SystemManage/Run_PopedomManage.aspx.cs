@@ -45,9 +45,9 @@ namespace SRMP.SystemManage
             {
                 btnDetail.Attributes["onclick"] = "openSelectReceiversWin();return false;";
                 BoundColumn();
-                DataOr();
-                DataStn();
-                Datazb();
+                LoadOrganizationalStructure();
+                LoadStructure();
+                LoadRole();
                 DataLoad();
             }
         }
@@ -84,10 +84,10 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -155,10 +155,10 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
 
@@ -226,15 +226,15 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
 
-        private void DataOr()
+        private void LoadOrganizationalStructure()
         {
             try
             {
@@ -256,15 +256,15 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
 		
-        private void DataStn()
+        private void LoadStructure()
         {
             try
             {
@@ -286,14 +286,14 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
-        private void Datazb()
+        private void LoadRole()
         {
             try
             {
@@ -315,10 +315,10 @@ namespace SRMP.SystemManage
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }

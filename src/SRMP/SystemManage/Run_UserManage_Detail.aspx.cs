@@ -20,7 +20,7 @@ namespace SRMP.SystemManage
         /// <summary>
         /// 用户操作类
         /// </summary>
-        ZendaVio.SRMP_BLL.BLL.Os_User ull = new ZendaVio.SRMP_BLL.BLL.Os_User();
+        ZendaVio.SRMP_BLL.BLL.Os_User bllUser = new ZendaVio.SRMP_BLL.BLL.Os_User();
         /// <summary>
         /// 角色操作类
         /// </summary>
@@ -53,7 +53,7 @@ namespace SRMP.SystemManage
                 {
                     LoadSelectedUserRole();
                     LoadStructure();
-                    LoadCs();
+                    LoadUser();
                 }
 
             }
@@ -94,9 +94,9 @@ namespace SRMP.SystemManage
                     r++;
 
                 }
-                ZendaVio.SRMP_BLL.BLL.Os_User ull = new ZendaVio.SRMP_BLL.BLL.Os_User();
+                ZendaVio.SRMP_BLL.BLL.Os_User bllUser = new ZendaVio.SRMP_BLL.BLL.Os_User();
                 ZendaVio.SRMP_BLL.Model.Os_User U = new ZendaVio.SRMP_BLL.Model.Os_User();
-                DataSet ds = ull.GetList("Eo_UserLog='" + SqlText(Convert.ToString(Request["ID"])) + "'");
+                DataSet ds = bllUser.GetList("Eo_UserLog='" + SqlText(Convert.ToString(Request["ID"])) + "'");
                 U.Eo_UserId = ds.Tables[0].Rows[0]["Eo_UserId"].ToString();
                 U.Eo_UserLog = Convert.ToString(Request["ID"]);
                 U.Eo_UserName = ds.Tables[0].Rows[0]["Eo_UserName"].ToString();
@@ -112,7 +112,7 @@ namespace SRMP.SystemManage
                 U.Eo_UserState = ds.Tables[0].Rows[0]["Eo_UserState"].ToString();
                 U.Eo_UserWeave = ds.Tables[0].Rows[0]["Eo_UserWeave"].ToString();
                 U.Eo_UserRemarks = ds.Tables[0].Rows[0]["Eo_UserRemarks"].ToString();
-                ull.Update(U);
+                bllUser.Update(U);
                 ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
             }
             catch (Exception s)
@@ -133,11 +133,9 @@ namespace SRMP.SystemManage
         private string md5(string passWord)
         {
             System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            Byte[] A_1 = System.Text.Encoding.Default.GetBytes(passWord);
-            Byte[] A_2 = md5.ComputeHash(A_1);
-            string B = BitConverter.ToString(A_2).Replace("-", "");
-            passWord = B;
-            return passWord;
+            Byte[] bytes = System.Text.Encoding.Default.GetBytes(passWord);
+            Byte[] hash = md5.ComputeHash(bytes);
+            return BitConverter.ToString(hash).Replace("-", "");
         }
         /// <summary>
         /// 在修改模块操作角色加添加方法，（添加角色）
@@ -166,16 +164,16 @@ namespace SRMP.SystemManage
             {
                 string UserLog = Convert.ToString(Request["ID"]);
 
-                ZendaVio.SRMP_BLL.BLL.Os_User Userll = new ZendaVio.SRMP_BLL.BLL.Os_User();
-                DataSet dsUser = Userll.GetList("Eo_UserLog='" + SqlText(UserLog) + "'");
+                ZendaVio.SRMP_BLL.BLL.Os_User bllUser = new ZendaVio.SRMP_BLL.BLL.Os_User();
+                DataSet dsUser = bllUser.GetList("Eo_UserLog='" + SqlText(UserLog) + "'");
                 if (dsUser.Tables[0].Rows[0]["Eo_UserPopedom"].ToString() != "")
                 {
-                    ZendaVio.SRMP_BLL.BLL.Os_UserRole UserRolell = new ZendaVio.SRMP_BLL.BLL.Os_UserRole();
+                    ZendaVio.SRMP_BLL.BLL.Os_UserRole bllUserRole = new ZendaVio.SRMP_BLL.BLL.Os_UserRole();
                     string[] strType = Regex.Split(dsUser.Tables[0].Rows[0]["Eo_UserPopedom"].ToString(), ";");
 
                     for (int i = 0; i < strType.Length - 1; i++)
                     {
-                        DataSet dsUserRole = UserRolell.GetList("PdmId='" + strType[i] + "'");
+                        DataSet dsUserRole = bllUserRole.GetList("PdmId='" + strType[i] + "'");
                         System.Web.UI.WebControls.ListItem itm = new ListItem();
                         itm.Text = dsUserRole.Tables[0].Rows[0]["PdmName"].ToString();
                         itm.Value = dsUserRole.Tables[0].Rows[0]["PdmId"].ToString();
@@ -287,17 +285,17 @@ namespace SRMP.SystemManage
         /// <summary>
         /// 加载组织架构
         /// </summary>
-        protected void LoadCs()
+        protected void LoadUser()
         {
             try
             {
                 string UserLog = Convert.ToString(Request["ID"]);
 
 
-                DataSet dsUser = ull.GetList("Eo_UserLog='" + SqlText(UserLog) + "'");
+                DataSet dsUser = bllUser.GetList("Eo_UserLog='" + SqlText(UserLog) + "'");
                 lblUserNo.Text = dsUser.Tables[0].Rows[0]["Eo_UserLog"].ToString();
                 lblName.Text = dsUser.Tables[0].Rows[0]["Eo_UserName"].ToString();
-                DataSet dsStructureTeacher = ull.GetStructureTeacherResult("TeachersNo='" + SqlText(UserLog) + "'and T2.History='否' and T1.History='否'");
+                DataSet dsStructureTeacher = bllUser.GetStructureTeacherResult("TeachersNo='" + SqlText(UserLog) + "'and T2.History='否' and T1.History='否'");
                 string StructureName = "";
                 //如果兼职，就添加所在的多个组织
                 for (int i = 0; i < dsStructureTeacher.Tables[0].Rows.Count; i++)
@@ -307,12 +305,12 @@ namespace SRMP.SystemManage
                 string RoleName = "";
                 if (dsUser.Tables[0].Rows[0]["Eo_UserPopedom"].ToString() != "")
                 {
-                    ZendaVio.SRMP_BLL.BLL.Os_UserRole UserRolell = new ZendaVio.SRMP_BLL.BLL.Os_UserRole();
+                    ZendaVio.SRMP_BLL.BLL.Os_UserRole bllUserRole = new ZendaVio.SRMP_BLL.BLL.Os_UserRole();
                     string[] strType = Regex.Split(dsUser.Tables[0].Rows[0]["Eo_UserPopedom"].ToString(), ";");
 
                     for (int i = 0; i < strType.Length - 1; i++)
                     {
-                        DataSet dsUserRole = UserRolell.GetList("PdmId='" + strType[i] + "'");
+                        DataSet dsUserRole = bllUserRole.GetList("PdmId='" + strType[i] + "'");
                         RoleName = RoleName + dsUserRole.Tables[0].Rows[0]["PdmName"].ToString() + ";";
                     }
                 }
