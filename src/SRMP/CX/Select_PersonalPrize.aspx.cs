@@ -154,7 +154,7 @@ namespace SRMP.CX
             }
         }
 
-        private void DateCard()
+        private void DataCard()
         {
             try
             {
@@ -184,7 +184,7 @@ namespace SRMP.CX
             }
         }
 
-        private void DateType()
+        private void DataType()
         {
             try
             {
@@ -279,8 +279,8 @@ namespace SRMP.CX
                             if (!base.IsPostBack)
                             {
                                 this.dropYear.SelectedValue = DateTime.Now.Year.ToString();
-                                this.DateType();
-                                this.DateCard();
+                                this.DataType();
+                                this.DataCard();
                                 this.BoundColumn1();
                                 this.DataLoad();
                                 this.BoundColumn2();

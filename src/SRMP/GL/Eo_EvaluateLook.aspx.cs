@@ -50,11 +50,11 @@ namespace SRMP.GL
                     catch (Exception r)
                     {
                         string b = Server.MapPath("..\\UserError.txt");
-                        using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                        objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                        using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                        sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                        objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                        objn.Close();
+                        sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                        sw.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
                     }
                 }
@@ -96,11 +96,11 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                objn.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -166,11 +166,11 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                objn.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -199,11 +199,11 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                objn.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -231,11 +231,11 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                objn.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
             }
         }

@@ -66,11 +66,11 @@ namespace SRMP.GL
                     catch (Exception r)
                     {
                         string b = Server.MapPath("..\\UserError.txt");
-                        using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                        objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                        using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                        sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                        objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                        objn.Close();
+                        sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                        sw.Close();
                         Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
                     }
                  }
@@ -128,11 +128,11 @@ namespace SRMP.GL
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                objn.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -154,11 +154,11 @@ namespace SRMP.GL
             catch (Exception y)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter obje = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                obje.WriteLine(y.Message.ToString() + y.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(y.Message.ToString() + y.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                obje.WriteLine("---------------------------------------------------------------------------------------------------");
-                obje.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + y.Message.ToString() + ",请与管理员联系！");
             }
 

@@ -50,8 +50,8 @@ namespace SRMP.GL
         {
             try
             {
-                Eo_Term _SrRNewsDAL = new Eo_Term();
-                DataSet set = _SrRNewsDAL.GetList("");
+                Eo_Term bllTerm = new Eo_Term();
+                DataSet set = bllTerm.GetList("");
                 DataColumn column = new DataColumn("StateName");
                 set.Tables[0].Columns.Add(column);
                 for (int i = 0; i < set.Tables[0].Rows.Count; i++)

@@ -57,10 +57,10 @@ namespace SRMP.YH
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -121,10 +121,10 @@ namespace SRMP.YH
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -258,10 +258,10 @@ namespace SRMP.YH
                 //记录错误日志
                 string UserError;
                 UserError = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter DebugFile = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
-                DebugFile.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now); ;
-                DebugFile.WriteLine("---------------------------------------------------------------------------------------------------");
-                DebugFile.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(UserError, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
 

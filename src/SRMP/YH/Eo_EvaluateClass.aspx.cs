@@ -46,7 +46,6 @@ namespace SRMP.YH
                         Response.Write("<script>window.alert('该行数据不存在！');</script>");
                         return;
                     }
-                    Eo_OpenDivision DV = new Eo_OpenDivision();
                     this.lblClassName.Text = _DataSet.Tables[0].Rows[0]["Eo_OpenDivisionName"].ToString();//课程名称
                     Os_User os = new Os_User();
                     DataSet _DataSet1 = os.GetList("Eo_UserId='" + SqlText(_DataSet.Tables[0].Rows[0]["Eo_OpenDivisionTer"].ToString().Trim()) + "'");
@@ -77,8 +76,7 @@ namespace SRMP.YH
         {
             try
             {
-                ZendaVio.SRMP_BLL.DAL.Eo_SetStaff _SrRNewsDAL = new ZendaVio.SRMP_BLL.DAL.Eo_SetStaff();
-                ZendaVio.SRMP_BLL.Model.Eo_SetStaff OR = new ZendaVio.SRMP_BLL.Model.Eo_SetStaff();
+                ZendaVio.SRMP_BLL.Model.Eo_SetStaff model = new ZendaVio.SRMP_BLL.Model.Eo_SetStaff();
                 Eo_SetStaff _Eo_SetStaff = new Eo_SetStaff();
                 string user = Session["Eo_UserId"].ToString();
                 DataSet _DataSetList = _Eo_SetStaff.GetList("Eo_OpenDivisionId='" + SqlText(Request["Eo_OpenDivisionId"]) + "' and Eo_UserId='" + SqlText(user) + "'");
@@ -92,12 +90,12 @@ namespace SRMP.YH
                     Response.Write("<script>window.alert('评语不能为空,添加失败！');</script>");
                     return;
                 }
-                OR.Eo_SetStaffId = _DataSetList.Tables[0].Rows[0]["Eo_SetStaffId"].ToString();
-                OR.Eo_UserId = user;
-                OR.Eo_Rating = this.rblLevel.SelectedValue.Trim();
-                OR.Eo_OpenDivisionId = System.Convert.ToString(Request["Eo_OpenDivisionId"]);
-                OR.Eo_Reviews= this.txtReviews.Text.Trim();
-                _Eo_SetStaff.Update(OR);
+                model.Eo_SetStaffId = _DataSetList.Tables[0].Rows[0]["Eo_SetStaffId"].ToString();
+                model.Eo_UserId = user;
+                model.Eo_Rating = this.rblLevel.SelectedValue.Trim();
+                model.Eo_OpenDivisionId = System.Convert.ToString(Request["Eo_OpenDivisionId"]);
+                model.Eo_Reviews= this.txtReviews.Text.Trim();
+                _Eo_SetStaff.Update(model);
                 ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true); 
             }
             catch (Exception ex)

@@ -75,23 +75,23 @@ namespace SRMP.reports
             EmployeeName.DataField = "Eo_UserName";
             EmployeeName.HeaderText = "教工姓名";
 
-            GridBoundColumn Staff = new GridBoundColumn();
-            RadDataShow.MasterTableView.Columns.Add(Staff);
-            Staff.UniqueName = "StructureName";
-            Staff.DataField = "StructureName";
-            Staff.HeaderText = "所属部门";
+            GridBoundColumn Department = new GridBoundColumn();
+            RadDataShow.MasterTableView.Columns.Add(Department);
+            Department.UniqueName = "StructureName";
+            Department.DataField = "StructureName";
+            Department.HeaderText = "所属部门";
 
-            GridBoundColumn Salary = new GridBoundColumn();
-            RadDataShow.MasterTableView.Columns.Add(Salary);
-            Salary.UniqueName = "Money";
-            Salary.DataField = "Money";
-            Salary.HeaderText = "金额";
+            GridBoundColumn Money = new GridBoundColumn();
+            RadDataShow.MasterTableView.Columns.Add(Money);
+            Money.UniqueName = "Money";
+            Money.DataField = "Money";
+            Money.HeaderText = "金额";
 
-            GridBoundColumn Work = new GridBoundColumn();
-            RadDataShow.MasterTableView.Columns.Add(Work);
-            Work.UniqueName = "ExtendMonth";
-            Work.DataField = "ExtendMonth";
-            Work.HeaderText = "奖金月份";
+            GridBoundColumn ExtendMonth = new GridBoundColumn();
+            RadDataShow.MasterTableView.Columns.Add(ExtendMonth);
+            ExtendMonth.UniqueName = "ExtendMonth";
+            ExtendMonth.DataField = "ExtendMonth";
+            ExtendMonth.HeaderText = "奖金月份";
         }
         private void DataShow()
         {
