@@ -18,15 +18,15 @@ namespace SRMP.DepartmentManage
                 Response.End();
             }
 
-            PublicClass Regietester = new PublicClass();
-            if (!Regietester.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Department_auditUpdate")) 
+            PublicClass publicClass = new PublicClass();
+            if (!publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Department_auditUpdate")) 
             { 
                 Response.Redirect("../PageError.aspx");
                 return;
             }
 
-            this.BtnConfirm.Visible = Regietester.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Department_auditUpdate_BtnConfirm");
-            this.BtnCancel.Visible  = Regietester.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Department_auditUpdate_BtnCancel");
+            this.BtnConfirm.Visible = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Department_auditUpdate_BtnConfirm");
+            this.BtnCancel.Visible  = publicClass.PublicMuster(Session["Eo_UserPopedom"].ToString(), "SRMP_Run_Department_auditUpdate_BtnCancel");
 
             try
             {

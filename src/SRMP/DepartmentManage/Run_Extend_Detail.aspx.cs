@@ -96,11 +96,11 @@ namespace SRMP.DepartmentManage
             {
                 //StructureName
                 RgDetail.MasterTableView.Columns.Clear();
-                GridBoundColumn NecessaryCertificateName = new GridBoundColumn();
-                RgDetail.MasterTableView.Columns.Add(NecessaryCertificateName);
-                NecessaryCertificateName.UniqueName = "StructureName";
-                NecessaryCertificateName.DataField = "StructureName";
-                NecessaryCertificateName.HeaderText = "部门名称";
+                GridBoundColumn StructureName = new GridBoundColumn();
+                RgDetail.MasterTableView.Columns.Add(StructureName);
+                StructureName.UniqueName = "StructureName";
+                StructureName.DataField = "StructureName";
+                StructureName.HeaderText = "部门名称";
 
                 GridBoundColumn AllMoney = new GridBoundColumn();
                 RgDetail.MasterTableView.Columns.Add(AllMoney);

@@ -72,9 +72,9 @@ namespace SRMP.DepartmentManage
                     queryString = queryString + " and Eo_UserName like '%" + SqlSafe(TxtUserName.Text.ToString()) + "%'";
                 }
 
-                ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend BMMain = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
-                DataSet BMMainId = BMMain.GetPrizeExtendId("BoonDepartmentId='" + SqlSafe(Convert.ToString(Request["ID"])) + "'");
-                if (BMMainId.Tables[0].Rows.Count == 0)
+                ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend allPrizeExtendBLL = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
+                DataSet dsPrizeExtendId = allPrizeExtendBLL.GetPrizeExtendId("BoonDepartmentId='" + SqlSafe(Convert.ToString(Request["ID"])) + "'");
+                if (dsPrizeExtendId.Tables[0].Rows.Count == 0)
                 {
                     Response.Write("<script>alert('该部门还没有相关数据！')</script>");
                     ClientScript.RegisterStartupScript(this.Page.GetType(),
@@ -82,7 +82,7 @@ namespace SRMP.DepartmentManage
                     return;
 
                 }
-                string PrizeExtendId = BMMainId.Tables[0].Rows[0]["PrizeExtendId"].ToString();
+                string PrizeExtendId = dsPrizeExtendId.Tables[0].Rows[0]["PrizeExtendId"].ToString();
               
                 string Depart=Convert.ToString(Request["ID"]);
                 ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend D_Detail = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();

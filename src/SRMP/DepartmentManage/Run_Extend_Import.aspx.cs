@@ -192,8 +192,8 @@ namespace SRMP.DepartmentManage
                     lv_pap.DepartmentCheck = "是";
 
                     //查询系部部门记录
-                    Pe_AllPrizeExtend dimp = new Pe_AllPrizeExtend();
-                    DataSet lv_dsBuild = dimp.GetBuildRecord();
+                    Pe_AllPrizeExtend allPrizeExtendBLL = new Pe_AllPrizeExtend();
+                    DataSet lv_dsBuild = allPrizeExtendBLL.GetBuildRecord();
                     DataSet lv_ds = lv_ppx.GetResult("", "");
                     Pe_DepartmentPeizeExtend lv_Pdp = new Pe_DepartmentPeizeExtend();
                     ZendaVio.SRMP_BLL.DAL.Pe_DepartmentPeizeExtend lv_pp = new ZendaVio.SRMP_BLL.DAL.Pe_DepartmentPeizeExtend();

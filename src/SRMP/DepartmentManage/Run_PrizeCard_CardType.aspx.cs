@@ -111,8 +111,8 @@ namespace SRMP.DepartmentManage
                     string selectedType = this.lstCardType.SelectedValue.Replace("'", "''");
                     ZendaVio.SRMP_BLL.BLL.Pe_PrizeCard se = new ZendaVio.SRMP_BLL.BLL.Pe_PrizeCard();
                     DataSet dsPrizeCard = se.GetList("TypeNo='" + selectedType + "'");
-                    ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend sysD = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
-                    DataSet dsPeAllPrize = sysD.GetList("CardTypeId='" + selectedType + "'");
+                    ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend allPrizeExtendBLL = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
+                    DataSet dsPeAllPrize = allPrizeExtendBLL.GetList("CardTypeId='" + selectedType + "'");
                     if (dsPrizeCard.Tables[0].Rows.Count != 0)
                     {
                         Response.Write("<script>window.alert('此卡正在使用当中，无法删除！');</script>");

@@ -71,10 +71,10 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter tream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                tream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                tream.WriteLine("---------------------------------------------------------------------------------------------------");
-                tream.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -101,10 +101,10 @@ namespace SRMP.DepartmentManage
             catch (Exception ex)
             {
                 string st = Server.MapPath("..\\UserError.txt");
-                using System.IO.StreamWriter tream = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
-                tream.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                tream.WriteLine("---------------------------------------------------------------------------------------------------");
-                tream.Close();
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(st, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
             }
         }

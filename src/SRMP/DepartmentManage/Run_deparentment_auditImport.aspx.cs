@@ -87,7 +87,7 @@ namespace SRMP.DepartmentManage
                     File_SpecialPeople.SaveAs(path);
 
                     DataSet dt = ExecleDs(path, file);
-                    DataRow[] drttsj = dt.Tables[0].Select();
+                    DataRow[] rows = dt.Tables[0].Select();
                     int number = (int)dt.Tables[0].Rows.Count;
                     if (dt.Tables[0].Columns[0].ToString().Trim() != "教工号" || dt.Tables[0].Columns[1].ToString().Trim() != "金额")
                     {
@@ -100,26 +100,23 @@ namespace SRMP.DepartmentManage
                     else
                     {
                         ZendaVio.SRMP_BLL.DAL.Pe_PopPrize tr = new ZendaVio.SRMP_BLL.DAL.Pe_PopPrize();
-                        ZendaVio.SRMP_BLL.Model.Pe_PopPrize popPrizeModel = new ZendaVio.SRMP_BLL.Model.Pe_PopPrize();
-                        Pe_PopPrize pkp = new Pe_PopPrize();
-                        Pe_DepartmentPeizeExtend peerm = new Pe_DepartmentPeizeExtend();
-                        DataSet testaddToDepar = peerm.GetList("DepartmentExtendId = '" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
+                        Pe_PopPrize popPrizeBLL = new Pe_PopPrize();
+                        Pe_DepartmentPeizeExtend departmentExtendBLL = new Pe_DepartmentPeizeExtend();
+                        DataSet dsDepartmentExtend = departmentExtendBLL.GetList("DepartmentExtendId = '" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
 
-                        Os_User ou = new Os_User();
                         Pe_PrizeCard pp = new Pe_PrizeCard();
-                        Os_OrganizationalStructure bbb = new Os_OrganizationalStructure();
                         //查询到二级单位下的福利卡
-                        Pe_AllPrizeExtend addTotpp = new Pe_AllPrizeExtend();
-                        string AllPrizeExtendId = testaddToDepar.Tables[0].Rows[0]["PrizeExtendId"].ToString().Trim();
-                        DataSet AllPrize = addTotpp.GetList("PrizeExtendId='" + AllPrizeExtendId + "'");
+                        Pe_AllPrizeExtend allPrizeExtendBLL = new Pe_AllPrizeExtend();
+                        string AllPrizeExtendId = dsDepartmentExtend.Tables[0].Rows[0]["PrizeExtendId"].ToString().Trim();
+                        DataSet AllPrize = allPrizeExtendBLL.GetList("PrizeExtendId='" + AllPrizeExtendId + "'");
                         DataSet deparprize = pp.GetfiveResult("  StructureNo='" + Session["DepartmentId"].ToString().Trim() + "'  and T9.TypeNo='" + AllPrize.Tables[0].Rows[0]["CardTypeId"].ToString().Trim() + "'and State='是'");
 
                         //**************获取excle表格数据*****************
-                        string[] str_JobNumber = new string[drttsj.Length];
-                        string[] str_Money = new string[drttsj.Length];
-                        string[] scoreId = new string[drttsj.Length];
+                        string[] str_JobNumber = new string[rows.Length];
+                        string[] str_Money = new string[rows.Length];
+                        string[] scoreId = new string[rows.Length];
                         string strC = "";
-                        for (int i = 0; i < drttsj.Length; i++)
+                        for (int i = 0; i < rows.Length; i++)
                         {
                             //验证该教师是否在本表格建立的二级单位中并且卡号存在
                             int isMainNo = 0;
@@ -128,30 +125,30 @@ namespace SRMP.DepartmentManage
 
                             for (int j = 0; j < deparprize.Tables[0].Rows.Count; j++)
                             {
-                                if (drttsj[i]["教工号"].ToString().Trim() == deparprize.Tables[0].Rows[j]["TeachersNo"].ToString().Trim() && deparprize.Tables[0].Rows[j]["CardNo"].ToString().Trim() != "")
+                                if (rows[i]["教工号"].ToString().Trim() == deparprize.Tables[0].Rows[j]["TeachersNo"].ToString().Trim() && deparprize.Tables[0].Rows[j]["CardNo"].ToString().Trim() != "")
                                 {
                                     isMainNo++;
                                 }
                             }
                             if (isMainNo==0)
                             {
-                                strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(drttsj[i]["教工号"].ToString()) + "不在本部门或不存在或没有卡号\\n";
+                                strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(rows[i]["教工号"].ToString()) + "不在本部门或不存在或没有卡号\\n";
                             }
                             else
                             {
                             
-                            str_JobNumber[i] = drttsj[i]["教工号"].ToString().Trim();
+                            str_JobNumber[i] = rows[i]["教工号"].ToString().Trim();
 
-                            DataSet dd = pkp.GetResult("PrizeExtendId='" + AllPrizeExtendId + "'", "");
+                            DataSet dd = popPrizeBLL.GetResult("PrizeExtendId='" + AllPrizeExtendId + "'", "");
                             for (int n = 0; n < dd.Tables[0].Rows.Count; n++)
                             {
                                 if (str_JobNumber[i].ToString().Trim() == dd.Tables[0].Rows[n]["TeacherId"].ToString().Trim())
                                 {
-                                    strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(drttsj[i]["教工号"].ToString()) + " 已经考核过\\n";
+                                    strC = strC + "教工号:" + System.Web.HttpUtility.JavaScriptStringEncode(rows[i]["教工号"].ToString()) + " 已经考核过\\n";
                                 }
                             }
                             }
-                            str_Money[i] = (drttsj[i]["金额"].ToString().Trim());
+                            str_Money[i] = (rows[i]["金额"].ToString().Trim());
                         }
                         if (strC != "")
                         {
@@ -159,9 +156,9 @@ namespace SRMP.DepartmentManage
                             return;
                         }
                         //********************验证导入的教工号是否有重复******************
-                        for (int i = 0; i < drttsj.Length - 1; i++)
+                        for (int i = 0; i < rows.Length - 1; i++)
                         {
-                            for (int t = i + 1; t < drttsj.Length; t++)
+                            for (int t = i + 1; t < rows.Length; t++)
                             {
                                 if (str_JobNumber[t] == str_JobNumber[i])
                                 {
@@ -176,39 +173,37 @@ namespace SRMP.DepartmentManage
                         }
                         //*************************执行导入命令
 
-                        string ifYN = pkp.Services(str_JobNumber, str_Money, scoreId, testaddToDepar.Tables[0].Rows[0]["PrizeExtendId"].ToString().Trim(), "否",Convert.ToString(Request["ID"]),drttsj.Length);
+                        string ifYN = popPrizeBLL.Services(str_JobNumber, str_Money, scoreId, dsDepartmentExtend.Tables[0].Rows[0]["PrizeExtendId"].ToString().Trim(), "否",Convert.ToString(Request["ID"]),rows.Length);
 
                         if (ifYN == "1")
                         {
                             //备注：以下程序为自动增加和修改部门的奖金总金额部分。
 
-                            Pe_PopPrize tkrr = new Pe_PopPrize();
-                            Pe_DepartmentPeizeExtend pedddxd = new Pe_DepartmentPeizeExtend();
-                            ZendaVio.SRMP_BLL.Model.Pe_DepartmentPeizeExtend pedspzd = new ZendaVio.SRMP_BLL.Model.Pe_DepartmentPeizeExtend();
-                            DataSet dds = pedddxd.GetList("DepartmentExtendId='" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
-                            DataSet ddspz = tkrr.GetList("BoonDepartmentId='" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
-                            pedspzd.DepartmentExtendId = dds.Tables[0].Rows[0]["DepartmentExtendId"].ToString();
-                            pedspzd.AllMoney = decimal.Parse( ddspz.Tables[0].Compute("Sum(Money)", "True").ToString());
-                            pedspzd.DepartmentId = dds.Tables[0].Rows[0]["DepartmentId"].ToString();
-                            pedspzd.PrizeExtendId = dds.Tables[0].Rows[0]["PrizeExtendId"].ToString();
-                            pedspzd.AuditingTime = "";
-                            pedspzd.Remarks = dds.Tables[0].Rows[0]["Remarks"].ToString();
-                            pedspzd.AuditingState = "否";
-                            pedddxd.Update(pedspzd);
+                            ZendaVio.SRMP_BLL.Model.Pe_DepartmentPeizeExtend departmentExtendModel = new ZendaVio.SRMP_BLL.Model.Pe_DepartmentPeizeExtend();
+                            DataSet dds = departmentExtendBLL.GetList("DepartmentExtendId='" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
+                            DataSet dsPopPrize = popPrizeBLL.GetList("BoonDepartmentId='" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
+                            departmentExtendModel.DepartmentExtendId = dds.Tables[0].Rows[0]["DepartmentExtendId"].ToString();
+                            departmentExtendModel.AllMoney = decimal.Parse( dsPopPrize.Tables[0].Compute("Sum(Money)", "True").ToString());
+                            departmentExtendModel.DepartmentId = dds.Tables[0].Rows[0]["DepartmentId"].ToString();
+                            departmentExtendModel.PrizeExtendId = dds.Tables[0].Rows[0]["PrizeExtendId"].ToString();
+                            departmentExtendModel.AuditingTime = "";
+                            departmentExtendModel.Remarks = dds.Tables[0].Rows[0]["Remarks"].ToString();
+                            departmentExtendModel.AuditingState = "否";
+                            departmentExtendBLL.Update(departmentExtendModel);
                             //自动修改奖金发放总表
-                            ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend dddxd = new ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend();
-                            DataSet d = pedddxd.GetList("PrizeExtendId='" + AllPrizeExtendId + "'");
-                            dddxd.PrizeExtendId = AllPrize.Tables[0].Rows[0]["PrizeExtendId"].ToString();
-                            dddxd.PrizeTypeId = AllPrize.Tables[0].Rows[0]["PrizeTypeId"].ToString();
-                            dddxd.AccountTime = AllPrize.Tables[0].Rows[0]["AccountTime"].ToString();
-                            dddxd.AllMoney = decimal.Parse(d.Tables[0].Compute("Sum(AllMoney)", "True").ToString());
-                            dddxd.AuditingState = AllPrize.Tables[0].Rows[0]["AuditingState"].ToString();
-                            dddxd.CardTypeId = AllPrize.Tables[0].Rows[0]["CardTypeId"].ToString();
-                            dddxd.DepartmentCheck = AllPrize.Tables[0].Rows[0]["DepartmentCheck"].ToString();
-                            dddxd.ExtendMonth = AllPrize.Tables[0].Rows[0]["ExtendMonth"].ToString();
-                            dddxd.Remarks = AllPrize.Tables[0].Rows[0]["Remarks"].ToString();
-                            dddxd.Weave = AllPrize.Tables[0].Rows[0]["Weave"].ToString();
-                            addTotpp.Update(dddxd);
+                            ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend allPrizeExtendModel = new ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend();
+                            DataSet d = departmentExtendBLL.GetList("PrizeExtendId='" + AllPrizeExtendId + "'");
+                            allPrizeExtendModel.PrizeExtendId = AllPrize.Tables[0].Rows[0]["PrizeExtendId"].ToString();
+                            allPrizeExtendModel.PrizeTypeId = AllPrize.Tables[0].Rows[0]["PrizeTypeId"].ToString();
+                            allPrizeExtendModel.AccountTime = AllPrize.Tables[0].Rows[0]["AccountTime"].ToString();
+                            allPrizeExtendModel.AllMoney = decimal.Parse(d.Tables[0].Compute("Sum(AllMoney)", "True").ToString());
+                            allPrizeExtendModel.AuditingState = AllPrize.Tables[0].Rows[0]["AuditingState"].ToString();
+                            allPrizeExtendModel.CardTypeId = AllPrize.Tables[0].Rows[0]["CardTypeId"].ToString();
+                            allPrizeExtendModel.DepartmentCheck = AllPrize.Tables[0].Rows[0]["DepartmentCheck"].ToString();
+                            allPrizeExtendModel.ExtendMonth = AllPrize.Tables[0].Rows[0]["ExtendMonth"].ToString();
+                            allPrizeExtendModel.Remarks = AllPrize.Tables[0].Rows[0]["Remarks"].ToString();
+                            allPrizeExtendModel.Weave = AllPrize.Tables[0].Rows[0]["Weave"].ToString();
+                            allPrizeExtendBLL.Update(allPrizeExtendModel);
                             Response.Write("<script>alert('Excle表导入成功!')</script>");
                             ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
                         }

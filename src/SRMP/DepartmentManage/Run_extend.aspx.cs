@@ -209,35 +209,35 @@ namespace SRMP.DepartmentManage
         {
             try
             {
-                ZendaVio.SRMP_BLL.BLL.Pe_CardType GZ = new ZendaVio.SRMP_BLL.BLL.Pe_CardType();
-                DataSet DS = GZ.GetList("");
+                ZendaVio.SRMP_BLL.BLL.Pe_CardType cardTypeBLL = new ZendaVio.SRMP_BLL.BLL.Pe_CardType();
+                DataSet DS = cardTypeBLL.GetList("");
                 this.DropCardType.Items.Clear();
-                System.Web.UI.WebControls.ListItem XZ1 = new System.Web.UI.WebControls.ListItem();
-                XZ1.Value = "全部";
-                XZ1.Text = "全部";
-                DropCardType.Items.Add(XZ1);
+                System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem();
+                item.Value = "全部";
+                item.Text = "全部";
+                DropCardType.Items.Add(item);
                 for (int i = 0; i < DS.Tables[0].Rows.Count; i++)
                 {
-                    XZ1 = new System.Web.UI.WebControls.ListItem();
-                    XZ1.Text = DS.Tables[0].Rows[i]["TypeName"].ToString();
-                    XZ1.Value = DS.Tables[0].Rows[i]["TypeName"].ToString();
-                    DropCardType.Items.Add(XZ1);
+                    item = new System.Web.UI.WebControls.ListItem();
+                    item.Text = DS.Tables[0].Rows[i]["TypeName"].ToString();
+                    item.Value = DS.Tables[0].Rows[i]["TypeName"].ToString();
+                    DropCardType.Items.Add(item);
                 }
 
 
                 ZendaVio.SRMP_BLL.BLL.Pe_PrizeType p = new ZendaVio.SRMP_BLL.BLL.Pe_PrizeType();
                 DataSet CS = p.GetList("");
                 DropPrizeType.Items.Clear();
-                XZ1 = new System.Web.UI.WebControls.ListItem();
-                XZ1.Value = "全部";
-                XZ1.Text = "全部";
-                DropPrizeType.Items.Add(XZ1);
+                item = new System.Web.UI.WebControls.ListItem();
+                item.Value = "全部";
+                item.Text = "全部";
+                DropPrizeType.Items.Add(item);
                 for (int i = 0; i < CS.Tables[0].Rows.Count; i++)
                 {
-                    XZ1 = new System.Web.UI.WebControls.ListItem();
-                    XZ1.Text = CS.Tables[0].Rows[i]["PrizeName"].ToString();
-                    XZ1.Value = CS.Tables[0].Rows[i]["PrizeName"].ToString();
-                    DropPrizeType.Items.Add(XZ1);
+                    item = new System.Web.UI.WebControls.ListItem();
+                    item.Text = CS.Tables[0].Rows[i]["PrizeName"].ToString();
+                    item.Value = CS.Tables[0].Rows[i]["PrizeName"].ToString();
+                    DropPrizeType.Items.Add(item);
                 }
             }
             catch (Exception ex)
@@ -299,7 +299,7 @@ namespace SRMP.DepartmentManage
                 }
                 ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend Extend = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
                 ZendaVio.SRMP_BLL.DAL.Pe_AllPrizeExtend Ex = new ZendaVio.SRMP_BLL.DAL.Pe_AllPrizeExtend();
-                ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend ExMas = new ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend();
+                ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend allPrizeExtendModel = new ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend();
                 DataSet ds = Extend.GetList("PrizeExtendId='" + Convert.ToString(id).Replace("'", "''") + "'");
                 if (id == null)
                 {
@@ -310,18 +310,18 @@ namespace SRMP.DepartmentManage
                 ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend Detail = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
                 DataSet Detailds = Detail.GetDetail("PrizeExtendId='" + Convert.ToString(id).Replace("'", "''") + "'");
 
-                ExMas.PrizeExtendId = id.ToString();
-                ExMas.AllMoney = Decimal.Parse(ds.Tables[0].Rows[0]["AllMoney"].ToString());
-                ExMas.CardTypeId = ds.Tables[0].Rows[0]["CardTypeId"].ToString();
-                ExMas.ExtendMonth = ds.Tables[0].Rows[0]["ExtendMonth"].ToString();
-                ExMas.PrizeTypeId = ds.Tables[0].Rows[0]["PrizeTypeId"].ToString();
-                ExMas.Remarks = ds.Tables[0].Rows[0]["Remarks"].ToString();
-                ExMas.Weave = ds.Tables[0].Rows[0]["Weave"].ToString();
-                ExMas.DepartmentCheck = ds.Tables[0].Rows[0]["DepartmentCheck"].ToString();
-                ExMas.AuditingState = "是";
-                ExMas.AccountTime = DateTime.Now.ToString("yyyy-MM-dd");
+                allPrizeExtendModel.PrizeExtendId = id.ToString();
+                allPrizeExtendModel.AllMoney = Decimal.Parse(ds.Tables[0].Rows[0]["AllMoney"].ToString());
+                allPrizeExtendModel.CardTypeId = ds.Tables[0].Rows[0]["CardTypeId"].ToString();
+                allPrizeExtendModel.ExtendMonth = ds.Tables[0].Rows[0]["ExtendMonth"].ToString();
+                allPrizeExtendModel.PrizeTypeId = ds.Tables[0].Rows[0]["PrizeTypeId"].ToString();
+                allPrizeExtendModel.Remarks = ds.Tables[0].Rows[0]["Remarks"].ToString();
+                allPrizeExtendModel.Weave = ds.Tables[0].Rows[0]["Weave"].ToString();
+                allPrizeExtendModel.DepartmentCheck = ds.Tables[0].Rows[0]["DepartmentCheck"].ToString();
+                allPrizeExtendModel.AuditingState = "是";
+                allPrizeExtendModel.AccountTime = DateTime.Now.ToString("yyyy-MM-dd");
 
-                Extend.Update(ExMas);
+                Extend.Update(allPrizeExtendModel);
 
                 id = null;
                 sqlcl();
@@ -441,24 +441,24 @@ namespace SRMP.DepartmentManage
                 id = this.RgAllPrizeExtend.SelectedItems[0].OwnerTableView.DataKeyValues[this.RgAllPrizeExtend.SelectedItems[0].ItemIndex]["PrizeExtendId"];
                 ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend Extend = new ZendaVio.SRMP_BLL.BLL.Pe_AllPrizeExtend();
                 ZendaVio.SRMP_BLL.DAL.Pe_AllPrizeExtend Ex = new ZendaVio.SRMP_BLL.DAL.Pe_AllPrizeExtend();
-                ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend ExMas = new ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend();
+                ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend allPrizeExtendModel = new ZendaVio.SRMP_BLL.Model.Pe_AllPrizeExtend();
                 DataSet ds = Extend.GetList("PrizeExtendId='" + Convert.ToString(id).Replace("'", "''") + "'");
                 if (id == null)
                 {
                     Response.Write("<script>alert('请选择要审核的记录！')</script>");
                     return;
                 }
-                ExMas.PrizeExtendId = id.ToString();
-                ExMas.AllMoney = Decimal.Parse(ds.Tables[0].Rows[0]["AllMoney"].ToString());
-                ExMas.CardTypeId = ds.Tables[0].Rows[0]["CardTypeId"].ToString();
-                ExMas.ExtendMonth = ds.Tables[0].Rows[0]["ExtendMonth"].ToString();
-                ExMas.PrizeTypeId = ds.Tables[0].Rows[0]["PrizeTypeId"].ToString();
-                ExMas.Remarks = ds.Tables[0].Rows[0]["Remarks"].ToString();
-                ExMas.Weave = ds.Tables[0].Rows[0]["Weave"].ToString();
-                ExMas.AuditingState = "否";
-                ExMas.AccountTime = ds.Tables[0].Rows[0]["AccountTime"].ToString();
-                ExMas.DepartmentCheck =ds.Tables[0].Rows[0]["DepartmentCheck"].ToString();
-                Extend.Update(ExMas);
+                allPrizeExtendModel.PrizeExtendId = id.ToString();
+                allPrizeExtendModel.AllMoney = Decimal.Parse(ds.Tables[0].Rows[0]["AllMoney"].ToString());
+                allPrizeExtendModel.CardTypeId = ds.Tables[0].Rows[0]["CardTypeId"].ToString();
+                allPrizeExtendModel.ExtendMonth = ds.Tables[0].Rows[0]["ExtendMonth"].ToString();
+                allPrizeExtendModel.PrizeTypeId = ds.Tables[0].Rows[0]["PrizeTypeId"].ToString();
+                allPrizeExtendModel.Remarks = ds.Tables[0].Rows[0]["Remarks"].ToString();
+                allPrizeExtendModel.Weave = ds.Tables[0].Rows[0]["Weave"].ToString();
+                allPrizeExtendModel.AuditingState = "否";
+                allPrizeExtendModel.AccountTime = ds.Tables[0].Rows[0]["AccountTime"].ToString();
+                allPrizeExtendModel.DepartmentCheck =ds.Tables[0].Rows[0]["DepartmentCheck"].ToString();
+                Extend.Update(allPrizeExtendModel);
 
                 id = null;
                 sqlcl();

@@ -167,8 +167,8 @@ namespace SRMP.PPM
                                            + "' and tb_repairtime <= '" + (dtpEndTime.SelectedDate ?? DateTime.MaxValue).ToString("yyyy-MM-dd") + "'";
 
             string username = Session["Eo_UserLog"].ToString();         
-            ZendaVio.SRMP_PPM.BLL.PPM_repairdetail Sch_DetailC = new ZendaVio.SRMP_PPM.BLL.PPM_repairdetail();
-            DataSet ds = Sch_DetailC.GetList1("tb_repairpersonNo='" + username.Replace("'", "''") + "'" + queryString);
+            ZendaVio.SRMP_PPM.BLL.PPM_repairdetail bllPPM_repairdetail = new ZendaVio.SRMP_PPM.BLL.PPM_repairdetail();
+            DataSet ds = bllPPM_repairdetail.GetList1("tb_repairpersonNo='" + username.Replace("'", "''") + "'" + queryString);
             grdrepairdetail.DataSource = ds.Tables[0];
             grdrepairdetail.Rebind();
         }

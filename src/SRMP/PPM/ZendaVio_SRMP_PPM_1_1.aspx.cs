@@ -93,26 +93,26 @@ namespace SRMP.PPM
                     Response.Write("<script>alert('您没有加入行政部门,添加失败！')</script>");
                     return;
                 }
-                ZendaVio.SRMP_PPM.Model.PPM_repairdetail modelPRMS_REQ_HEAD = new ZendaVio.SRMP_PPM.Model.PPM_repairdetail();
+                ZendaVio.SRMP_PPM.Model.PPM_repairdetail model = new ZendaVio.SRMP_PPM.Model.PPM_repairdetail();
                 ZendaVio.SRMP_PPM.BLL.PPM_repairdetail bllPPM_repairdetail = new ZendaVio.SRMP_PPM.BLL.PPM_repairdetail();
                 ZendaVio.SRMP_PPM.DAL.PPM_repairdetail dalPPM_repairdetail = new ZendaVio.SRMP_PPM.DAL.PPM_repairdetail();
-                modelPRMS_REQ_HEAD.tb_repairdetailId = dalPPM_repairdetail.CreateId();
-                modelPRMS_REQ_HEAD.tb_repairtime = System.DateTime.Now.Date.ToString("yyyy-MM-dd");
-                modelPRMS_REQ_HEAD.tb_repairdepartment = sUserDeparment.Trim();
-                modelPRMS_REQ_HEAD.tb_repairclass = cborepairclass.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repairclassId = cborepairclass.SelectedValue.Trim();
-                modelPRMS_REQ_HEAD.tb_address = txtaddress.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_grade = txtgrade.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repaircontent = txtrepaircontent.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repairreason = txtrepairreason.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repaircompensation = txtcompensation.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repairpersonNo = sUserLog.Trim();
-                modelPRMS_REQ_HEAD.tb_repaircontact = txtrepaircontact.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repairremark = txtrepairremark.Text.Trim();
-                modelPRMS_REQ_HEAD.tb_repairreversestate = "否";
-                modelPRMS_REQ_HEAD.tb_repairresolvestate = "否";
+                model.tb_repairdetailId = dalPPM_repairdetail.CreateId();
+                model.tb_repairtime = System.DateTime.Now.Date.ToString("yyyy-MM-dd");
+                model.tb_repairdepartment = sUserDeparment.Trim();
+                model.tb_repairclass = cborepairclass.Text.Trim();
+                model.tb_repairclassId = cborepairclass.SelectedValue.Trim();
+                model.tb_address = txtaddress.Text.Trim();
+                model.tb_grade = txtgrade.Text.Trim();
+                model.tb_repaircontent = txtrepaircontent.Text.Trim();
+                model.tb_repairreason = txtrepairreason.Text.Trim();
+                model.tb_repaircompensation = txtcompensation.Text.Trim();
+                model.tb_repairpersonNo = sUserLog.Trim();
+                model.tb_repaircontact = txtrepaircontact.Text.Trim();
+                model.tb_repairremark = txtrepairremark.Text.Trim();
+                model.tb_repairreversestate = "否";
+                model.tb_repairresolvestate = "否";
 
-                bllPPM_repairdetail.Add(modelPRMS_REQ_HEAD);
+                bllPPM_repairdetail.Add(model);
                 ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
 
             }

@@ -55,10 +55,10 @@ namespace SRMP.PPM
             catch (Exception eError)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(eError.Message.ToString() + eError.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
-                Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
-                Testsw.Close();
+                using StreamWriter sw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(eError.Message.ToString() + eError.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
 
                 Response.Redirect("../PageError.aspx?ErrorId=" + eError.Message.ToString() + ",请与管理员联系！");
             }
@@ -115,10 +115,10 @@ namespace SRMP.PPM
             catch (Exception Ex)
             {
                 string Pathstr = Server.MapPath("..\\UserError.txt");
-                using StreamWriter Testsw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
-                Testsw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
-                Testsw.WriteLine("---------------------------------------------------------------------------------------------------");
-                Testsw.Close();
+                using StreamWriter sw = new StreamWriter(Pathstr, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(Ex.Message.ToString() + Ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
 
                 Response.Redirect("../PageError.aspx?ErrorId=" + Ex.Message.ToString() + ",请与管理员联系！");
             }
