@@ -100,23 +100,23 @@ namespace SRMP.Enrol
                 }
 
                 ID = EscapeSql(DropYear.Text.ToString());
-                NewMethodarea("St_AreaYear ='" + ID + "'");
-                NewMethodshool("St_SchoolYear ='" + ID + "'");
-                NewMethodspeclass("St_SpecialityClassYear='" + ID + "'");
-                NewMethodspe("St_SpecialityYear ='" + ID + "'");
-                NewMethodclass("St_ClassYear='" + ID + "'");
+                BindArea("St_AreaYear ='" + ID + "'");
+                BindSchool("St_SchoolYear ='" + ID + "'");
+                BindSpecialityClass("St_SpecialityClassYear='" + ID + "'");
+                BindSpeciality("St_SpecialityYear ='" + ID + "'");
+                BindClass("St_ClassYear='" + ID + "'");
 
-                NewMethodarea1("St_AreaYear ='" + ID + "'");
-                NewMethodshool1("St_SchoolYear ='" + ID + "'");
-                NewMethodspeclass1("St_SpecialityClassYear ='" + ID + "'");
-                NewMethodspe1("St_SpecialityYear ='" + ID + "'");
+                BindArea1("St_AreaYear ='" + ID + "'");
+                BindSchool1("St_SchoolYear ='" + ID + "'");
+                BindSpecialityClass1("St_SpecialityClassYear ='" + ID + "'");
+                BindSpeciality1("St_SpecialityYear ='" + ID + "'");
  
-                NewMethodarea2("St_AreaYear ='" + ID + "'");
+                BindArea2("St_AreaYear ='" + ID + "'");
 
-                NewMethodtime(ID);
-                NewMethodtime1(ID);
-                NewMethodtime2(ID);
-                NewMethodtime3(ID);
+                BindDates(ID);
+                BindDates1(ID);
+                BindDates2(ID);
+                BindDates3(ID);
                
             }
             catch (Exception ex)
@@ -135,7 +135,7 @@ namespace SRMP.Enrol
         /// 绑定招生区域信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodarea(string ID)
+        private void BindArea(string ID)
         {
             try
             {
@@ -177,7 +177,7 @@ namespace SRMP.Enrol
         /// 绑定招生区域信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodarea1(string ID)
+        private void BindArea1(string ID)
         {
             try
             {
@@ -220,7 +220,7 @@ namespace SRMP.Enrol
         /// 绑定招生区域信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodarea2(string ID)
+        private void BindArea2(string ID)
         {
             try
             {
@@ -262,7 +262,7 @@ namespace SRMP.Enrol
         /// 绑定招生学校信息
         /// </summary>
         /// <param name="ID">招生区域ID</param>
-        private void NewMethodshool(string ID)
+        private void BindSchool(string ID)
         {
             try
             {
@@ -304,7 +304,7 @@ namespace SRMP.Enrol
         /// 绑定招生学校信息
         /// </summary>
         /// <param name="ID">招生区域ID</param>
-        private void NewMethodshool1(string ID)
+        private void BindSchool1(string ID)
         {
             try
             {
@@ -346,7 +346,7 @@ namespace SRMP.Enrol
         /// 绑定专业类别信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodspeclass(string ID)
+        private void BindSpecialityClass(string ID)
         {
             try
             {
@@ -388,7 +388,7 @@ namespace SRMP.Enrol
         /// 绑定专业类别信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodspeclass1(string ID)
+        private void BindSpecialityClass1(string ID)
         {
             try
             {
@@ -430,7 +430,7 @@ namespace SRMP.Enrol
         /// 绑定专业信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodspe(string ID)
+        private void BindSpeciality(string ID)
         {
             try
             {
@@ -472,7 +472,7 @@ namespace SRMP.Enrol
         /// 绑定专业信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodspe1(string ID)
+        private void BindSpeciality1(string ID)
         {
             try
             {
@@ -514,7 +514,7 @@ namespace SRMP.Enrol
         /// 绑定班级信息
         /// </summary>
         /// <param name="ID">年份ID</param>
-        private void NewMethodclass(string ID)
+        private void BindClass(string ID)
         {
             try
             {
@@ -555,7 +555,7 @@ namespace SRMP.Enrol
         /// <summary>
         /// 绑定查询开始时间与结束时间
         /// </summary>
-        private void NewMethodtime(string ID)
+        private void BindDates(string ID)
         {
             try
             {
@@ -600,7 +600,7 @@ namespace SRMP.Enrol
         /// <summary>
         /// 绑定查询开始时间与结束时间
         /// </summary>
-        private void NewMethodtime1(string ID)
+        private void BindDates1(string ID)
         {
             try
             {
@@ -645,7 +645,7 @@ namespace SRMP.Enrol
         /// <summary>
         /// 绑定查询开始时间与结束时间
         /// </summary>
-        private void NewMethodtime2(string ID)
+        private void BindDates2(string ID)
         {
             try
             {
@@ -690,7 +690,7 @@ namespace SRMP.Enrol
         /// <summary>
         /// 绑定查询开始时间与结束时间
         /// </summary>
-        private void NewMethodtime3(string ID)
+        private void BindDates3(string ID)
         {
             try
             {
@@ -740,11 +740,11 @@ namespace SRMP.Enrol
             try
             {
                 ID = EscapeSql(DropYear.SelectedValue);
-                NewMethodarea("St_AreaYear ='" + ID + "'");
-                NewMethodshool("St_SchoolYear ='" + ID + "'");
-                NewMethodspeclass("St_SpecialityClassYear='" + ID + "'");
-                NewMethodspe("St_SpecialityYear ='" + ID + "'");
-                NewMethodtime(ID);
+                BindArea("St_AreaYear ='" + ID + "'");
+                BindSchool("St_SchoolYear ='" + ID + "'");
+                BindSpecialityClass("St_SpecialityClassYear='" + ID + "'");
+                BindSpeciality("St_SpecialityYear ='" + ID + "'");
+                BindDates(ID);
             }
             catch (Exception ex)
             {
@@ -766,12 +766,12 @@ namespace SRMP.Enrol
                 ID = EscapeSql(DropRegional.SelectedValue);
                 if (DropRegional.SelectedValue != "全部")
                 {
-                    NewMethodshool("St_SchoolPopedom='" + ID + "'");
+                    BindSchool("St_SchoolPopedom='" + ID + "'");
                 }
                 else
                 {
                     ID = EscapeSql(DropYear.SelectedValue);
-                    NewMethodshool("St_SchoolYear ='" + ID + "'");
+                    BindSchool("St_SchoolYear ='" + ID + "'");
                 }
             }
             catch (Exception ex)
@@ -794,12 +794,12 @@ namespace SRMP.Enrol
                 ID = EscapeSql(DropProCategories.SelectedValue);
                 if (DropProCategories.SelectedValue != "全部")
                 {
-                    NewMethodspe("St_SpecialityClass='" + ID + "'");
+                    BindSpeciality("St_SpecialityClass='" + ID + "'");
                 }
                 else
                 {
                     ID = EscapeSql(DropYear.SelectedValue);
-                    NewMethodspe("St_SpecialityYear ='" + ID + "'");
+                    BindSpeciality("St_SpecialityYear ='" + ID + "'");
                 }
             }
             catch (Exception ex)
@@ -821,7 +821,7 @@ namespace SRMP.Enrol
             {
                 ID = EscapeSql(DropYear0.SelectedValue);
 
-                NewMethodclass("St_ClassYear='" + ID + "'");
+                BindClass("St_ClassYear='" + ID + "'");
             }
             catch (Exception ex)
             {
@@ -841,9 +841,9 @@ namespace SRMP.Enrol
             try
             {
                 ID = EscapeSql(DropYear1.SelectedValue);  
-                NewMethodarea1("St_AreaYear ='" + ID + "'");
-                NewMethodshool1("St_SchoolYear ='" + ID + "'");
-                NewMethodtime1(ID);
+                BindArea1("St_AreaYear ='" + ID + "'");
+                BindSchool1("St_SchoolYear ='" + ID + "'");
+                BindDates1(ID);
             }
             catch (Exception ex)
             {
@@ -865,12 +865,12 @@ namespace SRMP.Enrol
                 ID = EscapeSql(DropRegional1.SelectedValue);
                 if (DropRegional1.SelectedValue != "全部")
                 {
-                    NewMethodshool1("St_SchoolPopedom='" + ID + "'");
+                    BindSchool1("St_SchoolPopedom='" + ID + "'");
                 }
                 else
                 {
                     ID = EscapeSql(DropYear1.SelectedValue);
-                    NewMethodshool1("St_SchoolYear ='" + ID + "'");
+                    BindSchool1("St_SchoolYear ='" + ID + "'");
                 }
             }
             catch (Exception ex)
@@ -891,9 +891,9 @@ namespace SRMP.Enrol
             try
             {
                 ID = EscapeSql(DropYear2.SelectedValue);
-                NewMethodspeclass1("St_SpecialityClassYear ='" + ID + "'");
-                NewMethodspe1("St_SpecialityYear ='" + ID + "'");
-                NewMethodtime2(ID);
+                BindSpecialityClass1("St_SpecialityClassYear ='" + ID + "'");
+                BindSpeciality1("St_SpecialityYear ='" + ID + "'");
+                BindDates2(ID);
             }
             catch (Exception ex)
             {
@@ -915,12 +915,12 @@ namespace SRMP.Enrol
                 ID = EscapeSql(DropProCategories1.SelectedValue);
                 if (DropProCategories1.SelectedValue != "全部")
                 {
-                    NewMethodspe1("St_SpecialityClass='" + ID + "'");
+                    BindSpeciality1("St_SpecialityClass='" + ID + "'");
                 }
                 else
                 {
                     ID = EscapeSql(DropYear2.SelectedValue);
-                    NewMethodspe1("St_SpecialityYear ='" + ID + "'");
+                    BindSpeciality1("St_SpecialityYear ='" + ID + "'");
                 }
             }
             catch (Exception ex)
@@ -941,8 +941,8 @@ namespace SRMP.Enrol
             try
             {
                 ID = EscapeSql(DropYear3.SelectedValue);
-                NewMethodarea2("St_AreaYear ='" + ID + "'");
-                NewMethodtime3(ID);
+                BindArea2("St_AreaYear ='" + ID + "'");
+                BindDates3(ID);
             }
             catch (Exception ex)
             {

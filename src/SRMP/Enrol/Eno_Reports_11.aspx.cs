@@ -25,7 +25,6 @@ namespace SRMP.Enrol
     public partial class Eno_Reports_11 : System.Web.UI.Page
     {
         ZendaVio.SRMP.EnrolStudents.BLL.Es_Student student = new ZendaVio.SRMP.EnrolStudents.BLL.Es_Student();
-        ZendaVio.SRMP.EnrolStudents.Model.Es_Student molstudent = new ZendaVio.SRMP.EnrolStudents.Model.Es_Student();
         protected void Page_Load(object sender, EventArgs e)
         {
             try

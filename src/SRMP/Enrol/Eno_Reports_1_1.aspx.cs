@@ -39,7 +39,7 @@ namespace SRMP.Enrol
             {
                 if (!this.IsPostBack)
                 {
-                    BoundCoumn();//添加标题
+                    BoundColumn();//添加标题
                     datashow();//添加缴费明细数据
                 }
             }
@@ -64,7 +64,7 @@ namespace SRMP.Enrol
             {
                 DataSet ds1 = student.GetList("St_Exam='" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
                 DataSet ds = charge.GetargeList("St_Exam='" + Convert.ToString(Request["ID"]).Replace("'", "''") + "'");
-                BoundCoumn();
+                BoundColumn();
                 grdDataShow.DataSource = ds.Tables[0];
                 grdDataShow.Rebind();
                 if (ds1.Tables[0].Rows.Count != 0)
@@ -90,7 +90,7 @@ namespace SRMP.Enrol
         /// <summary>
         /// 动态添加RadGrid标题
         /// </summary>
-        public void BoundCoumn()
+        public void BoundColumn()
         {
             try
             {

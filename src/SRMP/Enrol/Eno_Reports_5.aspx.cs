@@ -37,7 +37,7 @@ namespace SRMP.Enrol
         {
             try
             {
-                BoundCoumn();//添加标题
+                BoundColumn();//添加标题
                 datashow();
             }
             catch (Exception Error)
@@ -82,7 +82,7 @@ namespace SRMP.Enrol
             }
         }
 
-        public void BoundCoumn()
+        public void BoundColumn()
         {
             try
             {
