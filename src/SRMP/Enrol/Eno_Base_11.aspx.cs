@@ -79,26 +79,26 @@ namespace SRMP.Enrol
                 }
                 ZendaVio.SRMP.EnrolStudents.BLL.Es_Year Ye = new ZendaVio.SRMP.EnrolStudents.BLL.Es_Year();
                 ZendaVio.SRMP.EnrolStudents.Model.Es_Year ye = new ZendaVio.SRMP.EnrolStudents.Model.Es_Year();
-                DataSet kao = Ye.GetList("St_YearId='" + Convert.ToString(Request["ID"] ?? "").Replace("'", "''") + "'");
-                DataSet kaos = Ye.GetAllList();
-                if (TxtYearName.Text != kao.Tables[0].Rows[0]["St_YearName"].ToString())
+                DataSet dsYear = Ye.GetList("St_YearId='" + Convert.ToString(Request["ID"] ?? "").Replace("'", "''") + "'");
+                DataSet dsYears = Ye.GetAllList();
+                if (TxtYearName.Text != dsYear.Tables[0].Rows[0]["St_YearName"].ToString())
                 {
-                    for (int i = 0; i < kaos.Tables[0].Rows.Count; i++)
+                    for (int i = 0; i < dsYears.Tables[0].Rows.Count; i++)
                     {
-                        if (kaos.Tables[0].Rows[i]["St_YearName"].ToString() == TxtYearName.Text)
+                        if (dsYears.Tables[0].Rows[i]["St_YearName"].ToString() == TxtYearName.Text)
                         {
                             Response.Write("<script>alert('该年度名称已经存在，请检查！')</script>");
                             return;
                         }
                     }
                 }
-                if (DropState.SelectedValue != kao.Tables[0].Rows[0]["St_YearStates"].ToString())
+                if (DropState.SelectedValue != dsYear.Tables[0].Rows[0]["St_YearStates"].ToString())
                 {
                     if (DropState.SelectedValue == "激活")
                     {
-                        for (int i = 0; i < kaos.Tables[0].Rows.Count; i++)
+                        for (int i = 0; i < dsYears.Tables[0].Rows.Count; i++)
                         {
-                            if (kaos.Tables[0].Rows[i]["St_YearStates"].ToString() == "激活")
+                            if (dsYears.Tables[0].Rows[i]["St_YearStates"].ToString() == "激活")
                             {
                                 Response.Write("<script>alert('只能有一个年度为激活状态！请先关闭激活的年度，再设置另一年度为激活状态！')</script>");
                                 return;
@@ -107,8 +107,8 @@ namespace SRMP.Enrol
                     }
                 }
                 ye.St_Choose = null;
-                ye.St_YearId = kao.Tables[0].Rows[0]["St_YearId"].ToString();
-                ye.St_YearSort = kao.Tables[0].Rows[0]["St_YearSort"].ToString();
+                ye.St_YearId = dsYear.Tables[0].Rows[0]["St_YearId"].ToString();
+                ye.St_YearSort = dsYear.Tables[0].Rows[0]["St_YearSort"].ToString();
                 ye.St_YearTemp = null;
                 ye.St_YearName = TxtYearName.Text.ToString();
                 ye.St_YearTimeStart = RadDateStart.SelectedDate.Value;

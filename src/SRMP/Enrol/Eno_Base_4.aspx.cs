@@ -25,10 +25,10 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                stew.WriteLine("---------------------------------------------------------------------------------------------------");
-                stew.Close();
+                using StreamWriter sw = new StreamWriter(str, true, Encoding.Unicode);
+                sw.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
                 return;
             }
@@ -47,12 +47,12 @@ namespace SRMP.Enrol
             {
 
                 string str = Server.MapPath(@"..\UserError.txt");
-                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                stew.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
-                stew.Close();
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
                 return;
             }
@@ -79,7 +79,7 @@ namespace SRMP.Enrol
 
                 ZendaVio.SRMP.EnrolStudents.BLL.Es_SpecialityClass bllSpS = new ZendaVio.SRMP.EnrolStudents.BLL.Es_SpecialityClass();
                 DataSet dsSps = bllSpS.GetList("St_SpecialityClassYear='" + ds.Tables[0].Rows[0]["St_YearId"] + "'");
-                ListItem lsbrlb = new ListItem();
+                ListItem item = new ListItem();
                 if (dsSps.Tables[0].Rows.Count == 0)
                 {
 
@@ -89,7 +89,7 @@ namespace SRMP.Enrol
                 }
                 DropSpecialtys.Items.Clear();
 
-                DropSpecialtys.Items.Add(lsbrlb);
+                DropSpecialtys.Items.Add(item);
                 for (int i = 0; i < dsSps.Tables[0].Rows.Count; i++)
                 {
                     ListItem lb = new ListItem();
@@ -103,12 +103,12 @@ namespace SRMP.Enrol
             catch (Exception ex)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                stew.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.WriteLine(ex.Message.ToString() + ex.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
-                stew.Close();
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + ex.Message.ToString() + ",请与管理员联系！");
                 return;
             }
@@ -157,12 +157,12 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                stew.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
-                stew.Close();
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
                 return;
             }

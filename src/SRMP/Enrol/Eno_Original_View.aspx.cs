@@ -102,15 +102,14 @@ namespace SRMP.Enrol
 
                 //查询出数据
                 DataSet ds = Original.GetList("St_OriginalId='" + SafeSql(Convert.ToString(Request["ID"])) + "'");
-                ZendaVio.SRMP.EnrolStudents.Model.Es_Original Hubei = new ZendaVio.SRMP.EnrolStudents.Model.Es_Original();
-                Hubei = BllOriginal.GetModel(Convert.ToString(Request["ID"]));
+                ZendaVio.SRMP.EnrolStudents.Model.Es_Original stored = BllOriginal.GetModel(Convert.ToString(Request["ID"]));
 
-                Model.St_OriginalId = Hubei.St_OriginalId;
+                Model.St_OriginalId = stored.St_OriginalId;
                 Model.St_OriginalName = TxtName.Text;
                 Model.St_OriginalDate = DateTime.Now;
                 Model.St_OriginalRemark = txtRemarks.Text;
-                Model.St_OriginalFile = Hubei.St_OriginalFile;
-                Model.St_OriginalTemp = Hubei.St_OriginalTemp;
+                Model.St_OriginalFile = stored.St_OriginalFile;
+                Model.St_OriginalTemp = stored.St_OriginalTemp;
                 BllOriginal.Update(Model);
                 ClientScript.RegisterStartupScript(this.Page.GetType(), "mykey", "CloseAndRebind();", true);
             }

@@ -31,7 +31,7 @@ namespace SRMP.Enrol
                 string TypSid = dsStu.Tables[0].Rows[0]["St_Exam"].ToString();
                 btnAddPay.Attributes["onclick"] = "openShowDetailWin1('" + TypSid + "'); return false;";
                 btnInfor.Attributes["onclick"] = "openShowDetailWin2(); return false;";
-                BoundCoumn();
+                BoundColumn();
                 datashow(); 
             }
         }
@@ -76,8 +76,8 @@ namespace SRMP.Enrol
             }
         }
 
-        #region  BoundCoumn
-        public void BoundCoumn()
+        #region  BoundColumn
+        public void BoundColumn()
         {
             grdPay.Columns.Clear();
             #region grdTeaching

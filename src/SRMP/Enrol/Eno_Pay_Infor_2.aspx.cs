@@ -46,11 +46,11 @@ namespace SRMP.Enrol
             catch (Exception r)
             {
                 string b = Server.MapPath("..\\UserError.txt");
-                using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                objn.Close();
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
             }
         }
@@ -133,11 +133,11 @@ namespace SRMP.Enrol
                 catch (Exception r)
                 {
                     string b = Server.MapPath("..\\UserError.txt");
-                    using StreamWriter objn = new StreamWriter(b, true, System.Text.Encoding.Unicode);
-                    objn.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
+                    using StreamWriter sw = new StreamWriter(b, true, System.Text.Encoding.Unicode);
+                    sw.WriteLine(r.Message.ToString() + r.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + System.DateTime.Now);
 
-                    objn.WriteLine("---------------------------------------------------------------------------------------------------");
-                    objn.Close();
+                    sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                    sw.Close();
                     Response.Redirect("../PageError.aspx?ErrorId=" + r.Message.ToString() + ",请与管理员联系！");
                 }
             

@@ -49,10 +49,10 @@ namespace SRMP.Enrol
             catch (Exception er)
             {
                 string str = Server.MapPath(@"..\UserError.txt");
-                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                stew.WriteLine("---------------------------------------------------------------------------------------------------");
-                stew.Close();
+                using StreamWriter sw = new StreamWriter(str, true, Encoding.Unicode);
+                sw.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
                 return;
 
@@ -149,12 +149,12 @@ namespace SRMP.Enrol
             {
 
                 string str = Server.MapPath(@"..\UserError.txt");
-                using StreamWriter stew = new StreamWriter(str, true, Encoding.Unicode);
+                using StreamWriter sw = new StreamWriter(str, true, Encoding.Unicode);
                 //格式
-                stew.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
-                stew.WriteLine("---------------------------------------------------------------------------------------------------");
+                sw.WriteLine(er.Message.ToString() + er.ToString() + "---------" + Convert.ToString(Session["Eo_UserLog"]) + "--------" + DateTime.Now);
+                sw.WriteLine("---------------------------------------------------------------------------------------------------");
                 //关闭
-                stew.Close();
+                sw.Close();
                 Response.Redirect("../PageError.aspx?ErrorId=" + er.Message.ToString() + ",请与管理员联系！");
                 return;
             }
