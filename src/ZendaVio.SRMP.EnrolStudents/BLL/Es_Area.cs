@@ -24,9 +24,9 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.Arealing(strWhere, values);
         }
 
-        public DataSet BaAreaList(string strWhere, string strWhere1, params object[] values)
+        public DataSet BaAreaList(string strWhere, string baseWhere, params object[] values)
         {
-            return dal.BaAreaList(strWhere, strWhere1, values);
+            return dal.BaAreaList(strWhere, baseWhere, values);
         }
 
         public string CreateId()

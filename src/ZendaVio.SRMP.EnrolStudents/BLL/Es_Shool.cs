@@ -19,9 +19,9 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.shoolling(strWhere, values);
         }
 
-        public DataSet GetshoolList(string strWhere, string strWhere1, params object[] values)
+        public DataSet GetshoolList(string strWhere, string baseWhere, params object[] values)
         {
-            return dal.GetshoolList(strWhere, strWhere1, values);
+            return dal.GetshoolList(strWhere, baseWhere, values);
         }
 
         public string CreateId()

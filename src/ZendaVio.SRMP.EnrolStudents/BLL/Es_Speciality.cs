@@ -24,9 +24,9 @@ namespace ZendaVio.SRMP.EnrolStudents.BLL
             return dal.speling(strWhere, values);
         }
 
-        public DataSet GetspeList(string strWhere, string strWhere1, params object[] values)
+        public DataSet GetspeList(string strWhere, string baseWhere, params object[] values)
         {
-            return dal.GetspeList(strWhere, strWhere1, values);
+            return dal.GetspeList(strWhere, baseWhere, values);
         }
 
         public string CreateId()

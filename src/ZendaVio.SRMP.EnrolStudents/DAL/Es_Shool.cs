@@ -20,9 +20,9 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
         }
 
         /// <summary>各毕业学校的人数、平均成绩与所占百分比</summary>
-        public DataSet GetshoolList(string strWhere, string strWhere1, params object[] values)
+        public DataSet GetshoolList(string strWhere, string baseWhere, params object[] values)
         {
-            return Es_Student.Statistics("St_Schoolname", "学校人数", strWhere, strWhere1, values);
+            return Es_Student.Statistics("St_Schoolname", "学校人数", strWhere, baseWhere, values);
         }
 
         public string CreateId()

@@ -27,9 +27,9 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
         }
 
         /// <summary>各专业（第一志愿）的报名人数、平均成绩与所占百分比</summary>
-        public DataSet GetspeList(string strWhere, string strWhere1, params object[] values)
+        public DataSet GetspeList(string strWhere, string baseWhere, params object[] values)
         {
-            return Es_Student.Statistics("St_SpecialityClassName, St_SpecialityName", "报名人数", strWhere, strWhere1, values);
+            return Es_Student.Statistics("St_SpecialityClassName, St_SpecialityName", "报名人数", strWhere, baseWhere, values);
         }
 
         public string CreateId()

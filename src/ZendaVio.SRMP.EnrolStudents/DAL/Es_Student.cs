@@ -65,11 +65,11 @@ namespace ZendaVio.SRMP.EnrolStudents.DAL
             return DbHelperSQL.Query("select count(*) as column1 from " + Report + DbHelperSQL.Where(strWhere), values);
         }
 
-        /// <summary>按 groups 统计符合 strWhere 的报名人数（countName）、平均成绩与占 strWhere1 人数的百分比（values 先为 strWhere1 的值，后为 strWhere 的值）</summary>
-        internal static DataSet Statistics(string groups, string countName, string strWhere, string strWhere1, object[] values)
+        /// <summary>按 groups 统计符合 strWhere 的报名人数（countName）、平均成绩与占 baseWhere 人数的百分比（values 先为 baseWhere 的值，后为 strWhere 的值）</summary>
+        internal static DataSet Statistics(string groups, string countName, string strWhere, string baseWhere, object[] values)
         {
             return DbHelperSQL.Query("select " + groups + ", count(*) as " + countName + ", round(avg(St_GradeAll+0), 2) as 平均成绩,"
-                + " concat(round(count(*)*100/(select count(*) from " + Report + DbHelperSQL.Where(strWhere1) + "), 2), '%') as 百分比 from " + Report
+                + " concat(round(count(*)*100/(select count(*) from " + Report + DbHelperSQL.Where(baseWhere) + "), 2), '%') as 百分比 from " + Report
                 + DbHelperSQL.Where(strWhere) + " group by " + groups + " order by " + groups, values);
         }
 
