@@ -88,7 +88,7 @@ namespace SRMP.DepartmentManage
 
                     DataSet dt = ExecleDs(path, file);
                     DataRow[] rows = dt.Tables[0].Select();
-                    int number = (int)dt.Tables[0].Rows.Count;
+                    int number = dt.Tables[0].Rows.Count;
                     if (dt.Tables[0].Columns[0].ToString().Trim() != "教工号" || dt.Tables[0].Columns[1].ToString().Trim() != "金额")
                     {
                         Response.Write("<script>alert('请使用正规的Excel模板!')</script>");
